@@ -1,0 +1,11 @@
+namespace Tool.Form
+{
+    public enum Cte
+    {
+        /// <summary>
+        /// Values equal the HTML version numbers they name.
+        /// </summary>
+        Html4 = 4,
+        Html5 = 5
+    }
+}

@@ -1,0 +1,13 @@
+namespace Tool.Form
+{
+    /// <summary>
+    /// Plain holder; Cookies stays null until it is set.
+    /// </summary>
+    public class Mce
+    {
+        /// <summary>
+        /// 自动拉取Cookies
+        /// </summary>
+        public string Cookies { get; set; }
+    }
+}

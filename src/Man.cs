@@ -1,0 +1,167 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DwrUtility;
+using DwrUtility.Https;
+using Sunisoft.IrisSkin;
+
+namespace Tool.Form
+{
+    /// <summary>
+    /// 软件Step处理
+    /// </summary>
+    public partial class Man : System.Windows.Forms.Form
+    {
+        private readonly BackgroundWorker bgw = new BackgroundWorker { WorkerReportsProgress = true };
+
+        public Man()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 窗体加载
+        /// </summary>
+        private void Main_Load(object sender, EventArgs e)
+        {
+            Text = string.Format(Stv.Rq, Cfg.V);
+            panel1.Controls.Clear();
+            var su = new Stp(Ste.Computer);
+            su.Load += step1_Load;
+            panel1.Controls.Add(su);
+            Ms.Visible = true;
+            bgw.ProgressChanged += Bgw_ProgressChanged;
+            bgw.DoWork += Bgw_DoWork;
+            bgw.RunWorkerAsync();
+            Zz.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Ig, Cfg.V)); };
+            Jc.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Go, Cfg.V)); };
+        }
+
+        private void Bgw_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                var token = Thr.GetToken(new Nvm {
+                    Vs = Cfg.V,
+                    DeviceId = Cms.Gd()
+                });
+                foreach (string v in Cfg.Us())
+                {
+                    var res = Hrt.PostCheckNewVersion(string.Format(Stv.Nc, v), token);
+                    if (res != null)
+                    {
+                        bgw.ReportProgress(100, res);
+                        return;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void Bgw_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            var res = (Nvr)e.UserState;
+            if (res.HasNewVersion)
+            {
+                Nv.Visible = true;
+                Nv.Text = res.LinkTitle;
+                Nv.Click += (s, e1) => { System.Diagnostics.Process.Start(res.OpenUrl); };
+                var baseDir = AppDomain.CurrentDomain.BaseDirectory.TrimEndSlash();
+                var filePath = baseDir + "\\" + res.FileName;
+                if (IsInsideFolder(baseDir, filePath) && (!File.Exists(filePath) || !DwrUtility.ObjectExt.ToFileMd5(filePath).IsEquals(res.FileMd5Value)))
+                {
+                    var response = HttpRequestHelper.GetData(res.DownFileUrl);
+                    if (response != null && response.IsSuccessful && response.RawBytes.HasRow()) File.WriteAllBytes(filePath, response.RawBytes);
+                }
+            }
+            else Nv.Visible = false;
+        }
+
+        private static bool IsInsideFolder(string folder, string path)
+        {
+            try
+            {
+                var root = Path.GetFullPath(folder + "\\");
+                var full = Path.GetFullPath(path);
+                return full.Length > root.Length && full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// step1窗体加载事件
+        /// </summary>
+        private void step1_Load(object sender, EventArgs e)
+        {
+            var u = (Stp)sender;
+            int width = Width;
+            int height = Height;
+            Width = u.Width + 7;
+            Height = u.Height + 80;
+            var point = Location;
+            Location = new Point(point.X - (Width - width) / 2, point.Y - (Height - height) / 2);
+        }
+
+        /// <summary>
+        /// 窗体关闭事件
+        /// </summary>
+        private void Main_Window_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            Dispose(true);
+            Environment.Exit(0);
+        }
+
+        private void Spz(object sender, EventArgs e)
+        {
+            var config = new Cog();
+            var skinEngine = new SkinEngine(config) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
+            config.MdiParent = ParentForm;
+            config.KeyDown += form_KeyDown;
+            config.ShowDialog(this);
+        }
+
+        private void Ab(object sender, EventArgs e)
+        {
+            var about = new Abt();
+            var skinEngine = new SkinEngine(about) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
+            about.MdiParent = ParentForm;
+            about.KeyDown += form_KeyDown;
+            about.ShowDialog(this);
+        }
+
+        private void Syr(object sender, EventArgs e)
+        {
+            var report = new Erd();
+            var skinEngine = new SkinEngine(report) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
+            report.MdiParent = ParentForm;
+            report.KeyDown += form_KeyDown;
+            report.ShowDialog(this);
+        }
+
+        private void form_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape) ((System.Windows.Forms.Form)sender).Close();
+        }
+
+        private void Lsv(object sender, EventArgs e)
+        {
+            var history = new Hty();
+            var skinEngine = new SkinEngine(history) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
+            history.MdiParent = ParentForm;
+            history.KeyDown += form_KeyDown;
+            history.ShowDialog(this);
+        }
+
+        private void Main_Window_MouseEnter(object sender, EventArgs e)
+        {
+            Activate();
+        }
+    }
+}

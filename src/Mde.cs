@@ -1,0 +1,8 @@
+namespace Tool.Form
+{
+    /// <summary>
+    /// Returns whether the download to the given path succeeded; millisecond is a time limit given
+    /// in milliseconds.
+    /// </summary>
+    public delegate bool Mde(string url, string path, int millisecond, string userAgent);
+}
