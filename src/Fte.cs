@@ -14,6 +14,7 @@ namespace Tool.Form
         woff2 = 5,
         eot = 6,
         ttf = 7,
-        svg = 8
+        svg = 8,
+        jpg = 9
     }
 }

@@ -3,14 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Tool.DAL;
 using Tool;
 using System.Windows.Forms;
 using System.IO;
 using Cfg = Tool.Cfg;
 namespace Tool.Form
 {
-    public class Mts
+    public static class Mts
     {
 
         private static readonly Regex RegLink = new Regex(@"<link[^>]+>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -38,7 +37,7 @@ namespace Tool.Form
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        public static string ReplatePath(string path)
+        public static string ReplatePath(this string path)
         {
             if (string.IsNullOrWhiteSpace(path))
             {
@@ -251,7 +250,7 @@ namespace Tool.Form
         /// <param name="staticFile"></param>
         /// <param name="relativePath"></param>
         /// <returns></returns>
-        public static string GetRelativePath(string staticFile, string relativePath)
+        public static string GetRelativePath(this string staticFile, string relativePath)
         {
             string[] staticFileUrl = staticFile.Split('/');
             string[] resourceFileUrl = relativePath.Split('/');

@@ -64,7 +64,7 @@ namespace Tool.Form
 
         public string _PageCodeString { get; set; }
 
-        public Encoding _PageCode { get; set; }
+        public Encoding _PageCode => string.IsNullOrEmpty(_PageCodeString) ? null : Encoding.GetEncoding(_PageCodeString);
 
         public string _PageContent { get; set; }
 
@@ -183,12 +183,31 @@ namespace Tool.Form
 
     public class Ueg
     {
+        /// <summary>
+        /// Finds the page encoding of the entry on a thread of its own, so the window does not
+        /// wait, and saves the list with it.
+        /// </summary>
         public static void UpdateDcUrlListUrlEncoding(Guid UrlId)
         {
+            new Thread(StartThread) { IsBackground = true }.Start(UrlId);
         }
 
         private static void StartThread(object obj)
         {
+            try
+            {
+                var item = Sgr.GetUrlList().Find(m => m.Guid.Equals((Guid)obj));
+                var encoding = item == null ? null : Euy.GetEncoding(item.UrlHref);
+                if (encoding != null)
+                {
+                    item.UrlEncoding = encoding.WebName;
+                    Rfe.SaveMemoryToFile();
+                }
+            }
+            catch (Exception)
+            {
+                // The entry keeps its empty encoding, and 转到下一步 asks again.
+            }
         }
     }
 
@@ -313,6 +332,7 @@ namespace Tool.Form
                     {
                         LogId = i,
                         LogCategoryId = (int)log.Category,
+                        LogCategoryName = Cem.GetEnumDescription<Cen>((int)log.Category),
                         LogMessage = log.Message
 
                     });

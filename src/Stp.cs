@@ -7,11 +7,6 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Tool.Common;
-using Tool.Dal;
-using Tool.Dal.LiteDB;
-using Tool.Dal.SqlServer;
-using Tool.Resources;
 
 namespace Tool.Form
 {

@@ -57,8 +57,7 @@ namespace Tool.Form
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
-                var config = Sgr.GetConfig();
-                tbFolderPath.Text = config.Path;
+                tbFolderPath_TextChanged(sender, e);
                 tbFolderPath.Focus();
             }
 

@@ -1,0 +1,27 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Tool.Form
+{
+    /// <summary>
+    /// 关于软件: the program's title and version.
+    /// </summary>
+    public class Abt : System.Windows.Forms.Form
+    {
+        public Abt()
+        {
+            Controls.Add(new Label
+            {
+                Dock = DockStyle.Fill,
+                Text = string.Format(Stv.Rq, Cfg.V) + "\r\n\r\n版本：" + Cfg.V,
+                TextAlign = ContentAlignment.MiddleCenter
+            });
+            ClientSize = new Size(320, 120);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            KeyPreview = true;
+            MaximizeBox = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "关于软件";
+        }
+    }
+}

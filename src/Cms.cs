@@ -1,0 +1,20 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Tool.Form
+{
+    public class Cms
+    {
+        /// <summary>
+        /// This machine's id: the MD5 of its name, the same at every start.
+        /// </summary>
+        public static string Gd()
+        {
+            using (var md5 = MD5.Create())
+            {
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName))).Replace("-", "");
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Tool.Form
+{
+    /// <summary>
+    /// What the update check tells the update server: the version that runs, and on which machine.
+    /// </summary>
+    public class Nvm
+    {
+        public string Vs { get; set; }
+
+        public string DeviceId { get; set; }
+    }
+}

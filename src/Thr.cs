@@ -1,0 +1,17 @@
+using System;
+using System.Text;
+using Newtonsoft.Json;
+
+namespace Tool.Form
+{
+    public class Thr
+    {
+        /// <summary>
+        /// The token of the update check: the request as JSON, in Base64.
+        /// </summary>
+        public static string GetToken(Nvm model)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(model)));
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Linq;
+using System.Windows.Forms;
+using Sunisoft.IrisSkin;
+using Tool.Form;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowOpensWithItsMenuAndStepOne()
+        {
+            Ui.Run(() =>
+            {
+                // As Pgm.Main does, short of Application.Run.
+                Application.SetCompatibleTextRenderingDefault(false);
+                var man = new Man();
+                new SkinEngine(man) { SkinAllForm = true, SkinFile = "MSN.ssk" };
+                man.Show();
+                Application.DoEvents();
+
+                Assert.Equal(string.Format(Stv.Rq, Cfg.V), man.Text);
+                var menu = Ui.Get<MenuStrip>(man, "Ms").Items.Cast<ToolStripItem>().Select(i => i.Text);
+                Assert.Equal(new[] { "软件配置", "下载报告", "软件官网", "整站下载", "帮助" }, menu);
+                var step1 = Ui.Get<Panel>(man, "panel1").Controls.OfType<Stp>().Single();
+                Assert.Equal("第一步：添加网址", Ui.Get<GroupBox>(step1, "groupBox1").Text);
+                man.Hide();
+            });
+        }
+    }
+}
