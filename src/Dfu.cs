@@ -100,7 +100,10 @@ namespace Tool.Form
             }
             catch (Exception ex)
             {
-                return ((ex as WebException)?.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound;
+                using (var response = (ex as WebException)?.Response as HttpWebResponse)
+                {
+                    return response?.StatusCode == HttpStatusCode.NotFound;
+                }
             }
         }
     }

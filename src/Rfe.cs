@@ -72,6 +72,7 @@ namespace Tool.Form
         /// Writes the cached objects, not fresh files, so in-memory edits made through Sgr are what
         /// get persisted.
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void SaveMemoryToFile()
         {
             //Config.dll

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using Sunisoft.IrisSkin;
 using Tool.Form;
 using Xunit;
 
@@ -13,12 +12,7 @@ namespace Tool.Tests
         {
             Ui.Run(() =>
             {
-                // As Pgm.Main does, short of Application.Run.
-                Application.SetCompatibleTextRenderingDefault(false);
-                var man = new Man();
-                new SkinEngine(man) { SkinAllForm = true, SkinFile = "MSN.ssk" };
-                man.Show();
-                Application.DoEvents();
+                var man = Ui.OpenMain();
 
                 Assert.Equal(string.Format(Stv.Rq, Cfg.V), man.Text);
                 var menu = Ui.Get<MenuStrip>(man, "Ms").Items.Cast<ToolStripItem>().Select(i => i.Text);

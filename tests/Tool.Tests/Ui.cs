@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Concurrent;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Sunisoft.IrisSkin;
+using Tool.Form;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tool.Tests
 {
@@ -14,27 +19,59 @@ namespace Tool.Tests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+        /// <summary>
+        /// One thread holds every window of the run, as one program would.
+        /// </summary>
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (var action in Work.GetConsumingEnumerable())
+                {
+                    action();
+                }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
         public static void Run(Action body)
         {
             Exception error = null;
-            var thread = new Thread(() =>
+            using (var done = new ManualResetEventSlim())
             {
-                try
+                Work.Add(() =>
                 {
-                    body();
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
             }
+        }
+
+        /// <summary>
+        /// Opens the main window as Pgm.Main does, short of Application.Run.
+        /// </summary>
+        public static Man OpenMain()
+        {
+            var man = new Man();
+            new SkinEngine(man) { SkinAllForm = true, SkinFile = "MSN.ssk" };
+            man.Show();
+            Application.DoEvents();
+            return man;
         }
 
         public static T Get<T>(object owner, string field)

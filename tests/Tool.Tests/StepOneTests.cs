@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using Tool.Form;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class StepOneTests
+    {
+        private const string Utf8Page = "<html><head><meta charset=\"utf-8\"></head><body>首页</body></html>";
+        private const string GbkPage = "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=gbk\"></head><body>新闻</body></html>";
+
+        private static Stp OpenStepOne()
+        {
+            Sgr.GetUrlList().Clear();
+            return Ui.Get<Panel>(Ui.OpenMain(), "panel1").Controls.OfType<Stp>().Single();
+        }
+
+        private static string Save(Stp stp, string url, string dir, string fileName)
+        {
+            Ui.Get<TextBox>(stp, "tb_url").Text = url;
+            Ui.Get<TextBox>(stp, "tb_dir").Text = dir;
+            Ui.Get<TextBox>(stp, "tb_filename").Text = fileName;
+            // Enter pressed in the file name box.
+            Ui.Get<TextBox>(stp, "tb_filename").Focus();
+            Ui.Call(stp, "bt_save_Click", null, EventArgs.Empty);
+            return Ui.Get<Label>(stp, "lb_msg").Text;
+        }
+
+        private static Dictionary<string, string> SavedEncodings()
+        {
+            // The program may be writing the file just then.
+            try
+            {
+                var list = JsonConvert.DeserializeObject<List<Dut>>(File.ReadAllText(Sgr.GetPath() + "/Urls.dll"));
+                return list?.ToDictionary(d => d.UrlHref, d => d.UrlEncoding) ?? new Dictionary<string, string>();
+            }
+            catch (Exception e) when (e is IOException || e is JsonException)
+            {
+                return new Dictionary<string, string>();
+            }
+        }
+
+        [Fact]
+        public void AddedPagesAreListedAndKeptWithTheirEncodingFoundInTheBackground()
+        {
+            using (var site = new Site())
+            {
+                site.Add("/index.html", Utf8Page);
+                site.Add("/news/a.html", GbkPage, "text/html", Encoding.GetEncoding("gbk"));
+                Ui.Run(() =>
+                {
+                    var stp = OpenStepOne();
+                    Assert.Equal("添加成功", Save(stp, site.Root + "index.html", "/", "index.html"));
+                    Assert.Equal("添加成功", Save(stp, site.Root + "news/a.html", "/news/", "a.html"));
+                    Assert.Equal(2, Ui.Get<DataGridView>(stp, "gv_list").Rows.Count);
+
+                    var gbk = Encoding.GetEncoding("gbk").WebName;
+                    Ui.WaitFor(() => SavedEncodings().Values.SequenceEqual(new[] { "utf-8", gbk }));
+
+                    // Editing the address finds the encoding again.
+                    Ui.Get<DataGridView>(stp, "gv_list").Rows[1].Selected = true;
+                    Ui.Call(stp, "Update_Click", null, EventArgs.Empty);
+                    Assert.Equal("更新成功", Save(stp, site.Root + "index.html?news", "/news/", "a.html"));
+                    Ui.WaitFor(() => SavedEncodings().TryGetValue(site.Root + "index.html?news", out var encoding) && encoding == "utf-8");
+                });
+            }
+        }
+
+        [Fact]
+        public void MistakesAreRefusedWithTheirMessage()
+        {
+            Ui.Run(() =>
+            {
+                var stp = OpenStepOne();
+                Save(stp, "http://127.0.0.1/index.html", "/", "index.html");
+                Assert.Equal("网址必须以“http://”或“https://”开头", Save(stp, "127.0.0.1/a.html", "/", "a.html"));
+                Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(stp, "http://127.0.0.1/b.html", "/", "b"));
+                Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(stp, "http://127.0.0.1/c.html", "/", "c?.html"));
+                Assert.Equal("文件名已存在", Save(stp, "http://127.0.0.1/d.html", "/", "INDEX.html"));
+                Assert.Single(Sgr.GetUrlList());
+            });
+        }
+
+        public static IEnumerable<object[]> Pages => new[]
+        {
+            // The byte-order mark comes before the page's meta and the header.
+            new object[] { new byte[] { 0xEF, 0xBB, 0xBF }.Concat(Encoding.ASCII.GetBytes("<meta charset=\"gbk\">")).ToArray(), "text/html; charset=big5", "utf-8" },
+            // The page's meta comes before the header.
+            new object[] { Encoding.ASCII.GetBytes("<meta charset=\"gbk\">"), "text/html; charset=big5", "gbk" },
+            // A charset that .NET doesn't know is passed over.
+            new object[] { Encoding.ASCII.GetBytes("<meta charset=\"nonsense\">"), "text/html; charset=big5", "big5" },
+            // Nothing declared: bytes that aren't UTF-8 are taken for gb2312.
+            new object[] { Encoding.GetEncoding("gbk").GetBytes("<p>中文</p>"), "text/html", "gb2312" },
+            new object[] { Encoding.UTF8.GetBytes("<p>中文</p>"), "text/html", "utf-8" },
+        };
+
+        [Theory]
+        [MemberData(nameof(Pages))]
+        public void PageEncodingFollowsTheMarkThenTheMetaThenTheHeaderThenTheGuess(byte[] body, string contentType, string expected)
+        {
+            using (var site = new Site())
+            {
+                site.Add("/p.html", body, contentType);
+                Assert.Equal(Encoding.GetEncoding(expected).CodePage, Euy.GetEncoding(site.Root + "p.html").CodePage);
+            }
+        }
+
+        [Fact]
+        public void UnreadablePageGivesTheDownloadsDefaultEncoding()
+        {
+            Cfg.InitModel = null;
+            Assert.Null(Euy.GetEncoding(Site.Down + "p.html"));
+            Cfg.InitModel = new Iml { DefaultEncoding = Encoding.GetEncoding("big5") };
+            Assert.Equal("big5", Euy.GetEncoding(Site.Down + "p.html").WebName);
+            Cfg.InitModel = null;
+        }
+    }
+}
