@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -82,6 +83,41 @@ namespace Tool.Tests
         public static object Call(object owner, string method, params object[] args)
         {
             return owner.GetType().GetMethod(method, Private).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Opens a dialog (open does not return while it shows), runs check on it, then closes it.
+        /// </summary>
+        public static void Dialog<T>(Action open, Action<T> check) where T : System.Windows.Forms.Form
+        {
+            Exception error = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null)
+                    {
+                        return;
+                    }
+                    timer.Stop();
+                    try
+                    {
+                        check(dialog);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                    dialog.Close();
+                };
+                timer.Start();
+                open();
+            }
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
         }
 
         /// <summary>
