@@ -25,9 +25,9 @@ namespace Tool.Tests
         private readonly HttpListener listener = new HttpListener();
         private readonly ConcurrentDictionary<string, Page> pages = new ConcurrentDictionary<string, Page>();
 
-        public Site()
+        public Site(int port = 0)
         {
-            Root = "http://127.0.0.1:" + FreePort() + "/";
+            Root = "http://127.0.0.1:" + (port == 0 ? FreePort() : port) + "/";
             listener.Prefixes.Add(Root);
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Tool.Form;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class ReportTests
+    {
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        [Fact]
+        public void ReportListsWhatTheDownloadLeftAndRetriesTheFailedFiles()
+        {
+            using (var site = new Site())
+            {
+                var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+                site.Add("/late.png", new byte[] { 1, 2 }, "image/png");
+                Sgr.GetDownFailFile().Clear();
+                Sgr.GetLog().Clear();
+                Sgr.GetNoExistsFile().Clear();
+                // As Pcr.AddRecord hands them on.
+                Sgr.GetDownFailFile().Add(new Dff { FailId = 1, FailUrl = site.Root + "late.png", FailPath = path.Replace("/", "\\") });
+                Sgr.GetLog().Add(new Dog { LogId = 1, LogCategoryId = 3, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
+                Sgr.GetNoExistsFile().Add(new Nef { NoExistsId = 1, NoExistsUrl = site.Root + "gone.png", NoExistsPath = "/save/gone.png" });
+
+                Ui.Run(() =>
+                {
+                    var man = Ui.OpenMain();
+                    Ui.Dialog<Erd>(() => Ui.Call(man, "Syr", null, EventArgs.Empty), erd =>
+                    {
+                        var grids = All(erd).OfType<DataGridView>().ToList();
+                        Assert.Equal(new[] { site.Root + "late.png", "转URI失败", site.Root + "gone.png" }, grids.Select(g => g.Rows[0].Cells[0].Value));
+                        Assert.Equal("/save/gone.png", grids[2].Rows[0].Cells[1].Value);
+
+                        var ddf = All(erd).OfType<Ddf>().Single();
+                        var message = Ui.Get<Label>(ddf, "lb_msg");
+                        Ui.Call(ddf, "bt_down_Click", null, EventArgs.Empty);
+                        Ui.WaitFor(() => message.Text.StartsWith("已完成"));
+                        Assert.Equal("已完成:100%，成功:1，失败:0", message.Text);
+                        Assert.True(File.Exists(path));
+                        Assert.Empty(Sgr.GetDownFailFile());
+
+                        Ui.Call(ddf, "bt_down_Click", null, EventArgs.Empty);
+                        Assert.Equal("数据为空,拒绝执行.", message.Text);
+                        Ui.Call(ddf, "bt_export_Click", null, EventArgs.Empty);
+                        Assert.Equal("数据为空,导出失败.", message.Text);
+                    });
+                });
+            }
+        }
+    }
+}

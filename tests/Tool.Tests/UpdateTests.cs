@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using DwrUtility;
+using Tool.Form;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class UpdateTests
+    {
+        // The update server that the tests' settings name.
+        private const int Port = 18765;
+
+        [Fact]
+        public void NewerVersionShowsTheLinkAndItsFileArrivesOnce()
+        {
+            var offered = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Tool-9.9.9.zip");
+            Directory.CreateDirectory(Path.GetDirectoryName(offered));
+            File.WriteAllBytes(offered, Guid.NewGuid().ToByteArray());
+            var beside = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool-9.9.9.zip");
+            File.Delete(beside);
+            using (UpdateServer.Program.Start(Port, new Version("9.9.9"), offered))
+            {
+                Ui.Run(() =>
+                {
+                    var nv = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
+                    Ui.WaitFor(() => nv.Visible);
+                    Assert.Equal("有新版本了：v9.9.9", nv.Text);
+                    Assert.Equal(offered.ToFileMd5(), beside.ToFileMd5());
+
+                    var written = File.GetLastWriteTimeUtc(beside);
+                    var again = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
+                    Ui.WaitFor(() => again.Visible);
+                    Assert.Equal(written, File.GetLastWriteTimeUtc(beside));
+                });
+            }
+        }
+
+        [Fact]
+        public void ServerThatDoesNotAnswerLeavesTheWindowAsItIs()
+        {
+            Ui.Run(() =>
+            {
+                AssertNoLink();
+                using (var site = new Site(Port))
+                {
+                    site.Add("/api/version/check", "<html>busy</html>");
+                    AssertNoLink();
+                }
+            });
+        }
+
+        private static void AssertNoLink()
+        {
+            var man = Ui.OpenMain();
+            var bgw = Ui.Get<System.ComponentModel.BackgroundWorker>(man, "bgw");
+            Ui.WaitFor(() => !bgw.IsBusy);
+            Application.DoEvents();
+            Assert.False(Ui.Get<LinkLabel>(man, "Nv").Visible);
+        }
+    }
+}
