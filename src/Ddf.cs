@@ -24,6 +24,7 @@ namespace Tool.Form
         private int DownNumber;
         private int Success;
         private int Fail;
+        private int Reported;
         private IContainer components;
         private DataGridView gv_list;
         private Button bt_export;
@@ -115,7 +116,7 @@ namespace Tool.Form
                     return;
                 }
                 this.Total = Data.Count;
-                this.DownNumber = (this.Success = (this.Fail = 0));
+                this.DownNumber = this.Reported = (this.Success = (this.Fail = 0));
                 List<Dfm> list = new List<Dfm>();
                 foreach (var current in Data)
                 {
@@ -140,13 +141,11 @@ namespace Tool.Form
             this.lb_msg.ForeColor = Color.Red;
         }
         /// <summary>
-        /// Precondition: lists is non-empty, otherwise result stays null. Each file starts its own
-        /// asynchronous request. The worker then polls every 50 ms until the last request started
-        /// is complete.
+        /// Each file starts its own asynchronous request. The worker then polls every 50 ms until
+        /// the callback of every request has reported, so no report comes after the worker ends.
         /// </summary>
         private void BeginLoadFiles(List<Dfm> lists)
         {
-            IAsyncResult result = null;
             foreach (var current in lists)
             {
                 Dfm rdModel = new Dfm();
@@ -157,9 +156,9 @@ namespace Tool.Form
                 Dlf downLoadFile = new Dlf();
                 // rdModel travels as the async state, so the callback knows the record Id and the
                 // total count.
-                result = new Mde(downLoadFile.BeginRequest).BeginInvoke(current.Url, current.Path, this.TimeOut, Mts.UserAgent, new AsyncCallback(this.LoadFilesCompleteMethod), rdModel);
+                new Mde(downLoadFile.BeginRequest).BeginInvoke(current.Url, current.Path, this.TimeOut, Mts.UserAgent, new AsyncCallback(this.LoadFilesCompleteMethod), rdModel);
             }
-            while (!result.IsCompleted)
+            while (this.Reported < lists.Count)
             {
                 Thread.Sleep(50);
             }
@@ -188,6 +187,7 @@ namespace Tool.Form
             rdModel.Fail = this.Fail;
             rdModel.Action = Anm.Message;
             this.SetReportProgress(this.bgw, num, rdModel);
+            Interlocked.Increment(ref this.Reported);
         }
         /// <summary>
         /// Whole-number percentage, truncated. For example, 3 of 8 gives 37, 0 of n gives 0 and n

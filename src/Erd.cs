@@ -17,7 +17,7 @@ namespace Tool.Form
             AddPage(tabs, "运行日志", Grid(Sgr.GetLog(), "LogCategoryName", "分类", "LogMessage", "内容"));
             AddPage(tabs, "失效链接", Grid(Sgr.GetNoExistsFile(), "NoExistsUrl", "网址", "NoExistsPath", "保存路径"));
             Controls.Add(tabs);
-            ClientSize = new Size(500, 350);
+            ClientSize = new Size(560, 360);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             KeyPreview = true;
             MaximizeBox = false;
