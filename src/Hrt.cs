@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using Newtonsoft.Json;
 using RestSharp;
@@ -14,9 +15,11 @@ namespace Tool.Form
         {
             var model = Cfg.InitModel;
             var request = new RestRequest(Method.GET);
-            if (!string.IsNullOrEmpty(model.Cooike))
+            // The cookie as the Cookie box holds it: a=1; b=2
+            foreach (var cookie in (model.Cooike ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                request.AddHeader("Cookie", model.Cooike);
+                var pair = cookie.Split(new[] { '=' }, 2);
+                request.AddCookie(pair[0].Trim(), pair.Length > 1 ? pair[1].Trim() : "");
             }
             var response = new RestClient(url) { UserAgent = model.UserAgent }.Execute(request);
             return response.IsSuccessful ? (encoding ?? model.DefaultEncoding).GetString(response.RawBytes ?? new byte[0]) : "";

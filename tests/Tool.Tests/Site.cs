@@ -20,6 +20,8 @@ namespace Tool.Tests
             public int Failures;
             public int FailStatus = 500;
             public int Requests;
+            public string Cookie;
+            public string UserAgent;
         }
 
         private readonly HttpListener listener = new HttpListener();
@@ -77,6 +79,8 @@ namespace Tool.Tests
                 var response = context.Response;
                 if (pages.TryGetValue(context.Request.Url.PathAndQuery, out var page) || pages.TryGetValue(context.Request.Url.AbsolutePath, out page))
                 {
+                    page.Cookie = context.Request.Headers["Cookie"];
+                    page.UserAgent = context.Request.UserAgent;
                     response.StatusCode = Interlocked.Increment(ref page.Requests) <= page.Failures ? page.FailStatus : 200;
                     response.ContentType = page.Type;
                     if (response.StatusCode == 200)

@@ -127,6 +127,22 @@ namespace Tool.Tests
         }
 
         [Fact]
+        public void PagesAreAskedWithTheCookieAndUserAgentAndReadInTheSiteEncoding()
+        {
+            var gbk = Encoding.GetEncoding("gbk");
+            using (var site = new Site())
+            {
+                var page = site.Add("/p.html", "<p>中文</p>", "text/html", gbk);
+                Cfg.InitModel = new Iml { Cooike = "a=1; b=2", UserAgent = "tester", DefaultEncoding = gbk };
+
+                Assert.Equal("<p>中文</p>", Hrt.GetRequestContent(site.Root + "p.html"));
+                Assert.Equal("a=1; b=2", page.Cookie);
+                Assert.Equal("tester", page.UserAgent);
+                Assert.Equal("", Hrt.GetRequestContent(site.Root + "missing.html"));
+            }
+        }
+
+        [Fact]
         public void DeclaredCharsetIsReplacedInEitherMetaForm()
         {
             Assert.Equal("<meta charset='utf-8'><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\"><p>charset=gbk</p>",
