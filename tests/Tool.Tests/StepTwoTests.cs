@@ -142,6 +142,18 @@ namespace Tool.Tests
             }
         }
 
+        [Theory]
+        [InlineData("utf-8", true, new byte[] { 0xEF, 0xBB, 0xBF, 0xE4, 0xB8, 0xAD })]
+        [InlineData("utf-8", false, new byte[] { 0xE4, 0xB8, 0xAD })]
+        [InlineData("gbk", true, new byte[] { 0xD6, 0xD0 })]
+        public void FilesAreWrittenInTheSaveEncodingWithABomOnlyForUtf8WhenAsked(string encoding, bool bom, byte[] expected)
+        {
+            var path = Path.GetTempFileName();
+            Cfg.InitModel = new Iml { SaveEncoding = Encoding.GetEncoding(encoding), UserUtf8Bom = bom };
+            Feo.CreateFile(path, "中", true);
+            Assert.Equal(expected, File.ReadAllBytes(path));
+        }
+
         [Fact]
         public void DeclaredCharsetIsReplacedInEitherMetaForm()
         {
