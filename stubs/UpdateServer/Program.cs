@@ -4,9 +4,9 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using DwrUtility;
 using Newtonsoft.Json;
 
 namespace UpdateServer
@@ -63,7 +63,7 @@ namespace UpdateServer
                             LinkTitle = "有新版本了：v" + latest,
                             OpenUrl = root,
                             FileName = name,
-                            FileMd5Value = Md5(file),
+                            FileMd5Value = file.ToFileMd5(),
                             DownFileUrl = root + "files/" + Uri.EscapeDataString(name)
                         }));
                         context.Response.ContentType = "application/json";
@@ -83,14 +83,6 @@ namespace UpdateServer
                 }
             }) { IsBackground = true }.Start();
             return listener;
-        }
-
-        private static string Md5(string file)
-        {
-            using (var md5 = MD5.Create())
-            {
-                return BitConverter.ToString(md5.ComputeHash(File.ReadAllBytes(file))).Replace("-", "").ToLowerInvariant();
-            }
         }
     }
 }

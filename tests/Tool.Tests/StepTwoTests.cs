@@ -75,7 +75,7 @@ namespace Tool.Tests
             Assert.Equal("body{background:url(../images/body.png)} @font-face{src:url('../fonts/f.woff2')}", File.ReadAllText(Path.Combine(root, "static/css/site.css")));
         }
 
-        private static Obj NewObj(bool absolute)
+        private static Obj NewObj()
         {
             Cfg.InitModel = new Iml { DefaultEncoding = Encoding.UTF8, SaveEncoding = Encoding.UTF8, DownloadDatetime = DateTime.Now };
             return new Obj
@@ -93,7 +93,7 @@ namespace Tool.Tests
         [InlineData(true, "/static/")]
         public void EachKindPointsAtItsFolderFromThePageOrFromTheRoot(bool absolute, string prefix)
         {
-            var obj = NewObj(absolute);
+            var obj = NewObj();
             string Relative(string folder) => absolute ? folder : "/news/".GetRelativePath(folder);
             var page = "http://h/news/p.html";
             var html = "<img alt=\"a\" src=\"i/a.png\"><td background='/b.gif'><p style=\"color:red;background:url( 'c.png' )\">"
@@ -115,7 +115,7 @@ namespace Tool.Tests
         [Fact]
         public void RepeatedNamesGetANumberAndEmptyAnchorDataAndScriptReferencesStay()
         {
-            var obj = NewObj(false);
+            var obj = NewObj();
             var html = "<img src=\"/x/logo.png\"><img src=\"/y/logo.png\"><img src=\"/x/logo.png\">"
                 + "<img src=\"\"><img src=\"#a\"><img src=\"data:image/gif;base64,R0l=\"><img src=\"javascript:void(0)\">";
 
