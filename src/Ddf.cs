@@ -171,15 +171,15 @@ namespace Tool.Form
             Dfm rdModel = (Dfm)asyncResult.AsyncState;
             Mde func = (Mde)asyncResult.AsyncDelegate;
             rdModel.IsDown = func.EndInvoke(async);
-            this.DownNumber++;
+            Interlocked.Increment(ref this.DownNumber);
             int num = this.CountPercen(this.DownNumber, rdModel.TotalNumber);
             if (rdModel.IsDown)
             {
-                this.Success++;
+                Interlocked.Increment(ref this.Success);
             }
             else
             {
-                this.Fail++;
+                Interlocked.Increment(ref this.Fail);
             }
             // Counts are copied into the model so the progress report carries the values at this
             // moment.
@@ -259,8 +259,9 @@ namespace Tool.Form
         }
         private void gv_list_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Column 0 is the URL link column. Its value is passed to explorer.exe.
-            if (e.ColumnIndex == 0)
+            // Column 0 is the URL link column. Its value is passed to explorer.exe; the header row
+            // (-1) holds none.
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 System.Diagnostics.Process.Start("explorer.exe", this.gv_list.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
             }

@@ -98,6 +98,7 @@ namespace Tool.Form
                 }
                 else
                 {
+                    Feo.DeleteFile(ho.Path);
                     ho.LoadNumber++;
                     if (ho.LoadNumber < 3)
                     {

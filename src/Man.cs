@@ -72,11 +72,22 @@ namespace Tool.Form
                 Nv.Click += (s, e1) => { System.Diagnostics.Process.Start(res.OpenUrl); };
                 var baseDir = AppDomain.CurrentDomain.BaseDirectory.TrimEndSlash();
                 var filePath = baseDir + "\\" + res.FileName;
-                if (IsInsideFolder(baseDir, filePath) && (!File.Exists(filePath) || !DwrUtility.ObjectExt.ToFileMd5(filePath).IsEquals(res.FileMd5Value)))
+                // The file is fetched on a thread of its own, so the window does not wait for it.
+                new System.Threading.Thread(() =>
                 {
-                    var response = HttpRequestHelper.GetData(res.DownFileUrl);
-                    if (response != null && response.IsSuccessful && response.RawBytes.HasRow()) File.WriteAllBytes(filePath, response.RawBytes);
-                }
+                    try
+                    {
+                        if (IsInsideFolder(baseDir, filePath) && (!File.Exists(filePath) || !DwrUtility.ObjectExt.ToFileMd5(filePath).IsEquals(res.FileMd5Value)))
+                        {
+                            var response = HttpRequestHelper.GetData(res.DownFileUrl);
+                            if (response != null && response.IsSuccessful && response.RawBytes.HasRow()) File.WriteAllBytes(filePath, response.RawBytes);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // A folder that can't be written keeps no file; the link still opens the page.
+                    }
+                }) { IsBackground = true }.Start();
             }
             else Nv.Visible = false;
         }
@@ -125,6 +136,7 @@ namespace Tool.Form
             config.MdiParent = ParentForm;
             config.KeyDown += form_KeyDown;
             config.ShowDialog(this);
+            config.Dispose();
         }
 
         private void Ab(object sender, EventArgs e)
@@ -134,6 +146,7 @@ namespace Tool.Form
             about.MdiParent = ParentForm;
             about.KeyDown += form_KeyDown;
             about.ShowDialog(this);
+            about.Dispose();
         }
 
         private void Syr(object sender, EventArgs e)
@@ -143,6 +156,7 @@ namespace Tool.Form
             report.MdiParent = ParentForm;
             report.KeyDown += form_KeyDown;
             report.ShowDialog(this);
+            report.Dispose();
         }
 
         private void form_KeyDown(object sender, KeyEventArgs e)
@@ -157,6 +171,7 @@ namespace Tool.Form
             history.MdiParent = ParentForm;
             history.KeyDown += form_KeyDown;
             history.ShowDialog(this);
+            history.Dispose();
         }
 
         private void Main_Window_MouseEnter(object sender, EventArgs e)

@@ -481,7 +481,7 @@ namespace Tool.Form
             MatchCollection ms = r1.Matches(content);
             if (ms.Count > 0)
             {
-                content = content.Replace(" ", "");
+                content = r1.Replace(content, "</$1>");
             }
 
             string newContent = (new Regex(@"[ ](\w+)=""([^""]*?)""", RegexOptions.IgnoreCase)).Replace(content, "");

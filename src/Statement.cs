@@ -688,7 +688,7 @@ namespace Tool.Form
         public void Show(object obj, string msg)
         {
             // The argument must be a Control, otherwise the cast throws InvalidCastException. Each
-            // call adds another MouseLeave handler to it.
+            // call adds a MouseLeave handler to it, which removes itself when the mouse leaves.
             var tb = (Control)obj;
             tb.MouseLeave += tb_MouseLeave;
             // Bounds is relative to the parent, so the tip shows 2 pixels below the control's
@@ -703,6 +703,7 @@ namespace Tool.Form
         private void tb_MouseLeave(object sender, EventArgs e)
         {
             Tooltip.Hide((IWin32Window)sender);
+            ((Control)sender).MouseLeave -= tb_MouseLeave;
         }
     }
 }

@@ -204,9 +204,10 @@ namespace Tool.Form
                         Ueg.UpdateDcUrlListUrlEncoding(item.Guid);
                     }
                 }
-                // Removes groupBox1 and everything in it; this control stays as the host of the
-                // next step.
+                // Removes and disposes groupBox1 and everything in it; this control stays as the
+                // host of the next step.
                 this.Controls.Clear();
+                groupBox1.Dispose();
                 this.Controls.Add(new Tep(SiteType));
             }
             else
@@ -395,7 +396,7 @@ namespace Tool.Form
                 this.tb_url.Focus();
                 msg("请输入网址", false);
             }
-            else if (!url.StartsWith("http://") && !url.StartsWith("https://"))
+            else if (!url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 this.tb_url.Focus();
                 msg("网址必须以“http://”或“https://”开头", false);
@@ -502,6 +503,7 @@ namespace Tool.Form
                 var ctl = new Control();
                 Point p = new Point(e.X, e.Y);
                 ctl.GetChildAtPoint(p);//转换坐标信息
+                ctl.Dispose();
                 //获取右键所在行
 
                 if (gv_list.HitTest(e.X, e.Y).RowIndex >= 0 && gv_list.HitTest(e.X, e.Y).ColumnIndex >= 0)
@@ -526,10 +528,11 @@ namespace Tool.Form
                     contextMenu.MenuItems.Add(menuItem2);
                     contextMenu.MenuItems.Add(menuItem1);
                     contextMenu.MenuItems.Add(menuItem3);
-                    contextMenu.MenuItems.Add(menuItem1);
+                    contextMenu.MenuItems.Add("-");
                     contextMenu.MenuItems.Add(menuItem4);
 
-                    gv_list.ContextMenu = contextMenu;//将ContextMenu属性绑定到相应的控件上
+                    // Shown here for this row only; a menu bound to the grid would show again on
+                    // every right-click, rows or none.
                     contextMenu.Show(gv_list, new Point(e.X + 10, e.Y));//弹出并设置坐标
                 }
             }
@@ -570,8 +573,10 @@ namespace Tool.Form
 
         private void gv_list_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Double-clicking a row opens it for editing, the same as the Edit menu item.
-            Update_Click(sender, e);
+            // Double-clicking a row opens it for editing, the same as the Edit menu item; the
+            // header is no row.
+            if (e.RowIndex >= 0)
+                Update_Click(sender, e);
         }
 
         /// <summary>

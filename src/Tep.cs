@@ -36,7 +36,9 @@ namespace Tool.Form
         private void bt_back_Click(object sender, EventArgs e)
         {
             Controls.Clear();
-            // Going back replaces this step with a new Stp for the same site type.
+            groupBox1.Dispose();
+            // Going back disposes this step's controls and puts a new Stp for the same site type
+            // in their place.
             Controls.Add(new Stp(SiteType));
         }
 
@@ -61,6 +63,7 @@ namespace Tool.Form
                 tbFolderPath.Focus();
             }
 
+            _timer?.Dispose();
             _timer = new Timer();
             _timer.Tick += timers_Tick;
             // Tag holds the start time that timers_Tick subtracts from. It must be set before the
@@ -160,6 +163,13 @@ namespace Tool.Form
         }
         private void bgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                // A run that failed shows its error the way Ace.Error does, and opens nothing.
+                _timer.Enabled = false;
+                bgw_ProgressChanged(sender, new ProgressChangedEventArgs(0, new Use { Action = Ace.Error, Information = e.Error.Message }));
+                return;
+            }
             // The result is opened in this order: index.html in the root, then the first listed
             // page whose file exists, then just the folder.
             pb_load.Value = 100;

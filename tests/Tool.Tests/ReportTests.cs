@@ -38,6 +38,8 @@ namespace Tool.Tests
                         var grids = All(erd).OfType<DataGridView>().ToList();
                         Assert.Equal(new[] { site.Root + "late.png", "转URI失败", site.Root + "gone.png" }, grids.Select(g => g.Rows[0].Cells[0].Value));
                         Assert.Equal("/save/gone.png", grids[2].Rows[0].Cells[1].Value);
+                        // A click on the address column's header opens nothing.
+                        Ui.Call(All(erd).OfType<Ddf>().Single(), "gv_list_CellContentClick", null, new DataGridViewCellEventArgs(0, -1));
 
                         var ddf = All(erd).OfType<Ddf>().Single();
                         var message = Ui.Get<Label>(ddf, "lb_msg");

@@ -8,8 +8,9 @@ using System.Threading;
 namespace Tool.Tests
 {
     /// <summary>
-    /// A web site on 127.0.0.1 that serves the pages a test gives it; the first Failures requests
-    /// of a page answer 500, and what it doesn't hold answers 404.
+    /// A web site on 127.0.0.1 that serves the pages a test gives it, each after its Delay in
+    /// milliseconds; the first Failures requests of a page answer 500, and what it doesn't hold
+    /// answers 404.
     /// </summary>
     public sealed class Site : IDisposable
     {
@@ -20,6 +21,7 @@ namespace Tool.Tests
             public int Failures;
             public int FailStatus = 500;
             public int Requests;
+            public int Delay;
             public string Cookie;
             public string UserAgent;
         }
@@ -85,6 +87,7 @@ namespace Tool.Tests
                     response.ContentType = page.Type;
                     if (response.StatusCode == 200)
                     {
+                        Thread.Sleep(page.Delay);
                         response.OutputStream.Write(page.Body, 0, page.Body.Length);
                     }
                 }

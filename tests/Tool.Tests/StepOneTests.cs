@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -84,6 +85,33 @@ namespace Tool.Tests
                 Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(stp, "http://127.0.0.1/c.html", "/", "c?.html"));
                 Assert.Equal("文件名已存在", Save(stp, "http://127.0.0.1/d.html", "/", "INDEX.html"));
                 Assert.Single(Sgr.GetUrlList());
+            });
+        }
+
+        [Fact]
+        public void RowMenuAndDoubleClickLeaveTheEmptyListAndTheHeaderAlone()
+        {
+            Ui.Run(() =>
+            {
+                var stp = OpenStepOne();
+                Save(stp, "http://127.0.0.1/index.html", "/", "index.html");
+                var grid = Ui.Get<DataGridView>(stp, "gv_list");
+                var row = grid.GetRowDisplayRectangle(0, false);
+                var form = stp.FindForm();
+                // The row's menu runs a loop of its own until Mono's menu tracker closes it.
+                using (new System.Threading.Timer(_ => form.BeginInvoke((Action)(() =>
+                {
+                    var tracker = typeof(Control).GetField("active_tracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    tracker.GetType().GetMethod("Deactivate", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(tracker, null);
+                })), null, 300, System.Threading.Timeout.Infinite))
+                {
+                    Ui.Call(stp, "gv_list_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, row.X + 20, row.Y + 5, 0));
+                }
+                Assert.Null(grid.ContextMenu);
+                Sgr.GetUrlList().Clear();
+                Ui.Call(stp, "GetDataBind");
+                Ui.Call(stp, "gv_list_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, -1));
+                Assert.Equal("添加", Ui.Get<Button>(stp, "bt_save").Text);
             });
         }
 

@@ -155,6 +155,12 @@ namespace Tool.Tests
         }
 
         [Fact]
+        public void TagsAreNormalisedWithTheirSpacesKept()
+        {
+            Assert.Equal("<base href=\"/a/\" target=\"_blank\" ></base>", Mts.FormatString("<base href=\"/a/\" target=_blank></base>"));
+        }
+
+        [Fact]
         public void DeclaredCharsetIsReplacedInEitherMetaForm()
         {
             Assert.Equal("<meta charset='utf-8'><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\"><p>charset=gbk</p>",

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using DwrUtility;
+using Newtonsoft.Json;
 using Tool.Form;
 using Xunit;
 
@@ -27,12 +28,33 @@ namespace Tool.Tests
                     var nv = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
                     Ui.WaitFor(() => nv.Visible);
                     Assert.Equal("有新版本了：v9.9.9", nv.Text);
+                    Ui.WaitFor(() => File.Exists(beside) && new FileInfo(beside).Length == 16);
                     Assert.Equal(offered.ToFileMd5(), beside.ToFileMd5());
 
                     var written = File.GetLastWriteTimeUtc(beside);
                     var again = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
                     Ui.WaitFor(() => again.Visible);
                     Assert.Equal(written, File.GetLastWriteTimeUtc(beside));
+                });
+            }
+        }
+
+        [Fact]
+        public void NewerVersionsFileArrivesWhileTheWindowGoesOn()
+        {
+            var beside = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tool-slow.zip");
+            File.Delete(beside);
+            using (var site = new Site(Port))
+            {
+                var answer = new Nvr { HasNewVersion = true, LinkTitle = "有新版本了：v9.9.9", FileName = "Tool-slow.zip", FileMd5Value = "", DownFileUrl = site.Root + "slow.zip" };
+                site.Add("/api/version/check", JsonConvert.SerializeObject(answer), "application/json");
+                site.Add("/slow.zip", new byte[] { 1, 2, 3 }, "application/zip").Delay = 2000;
+                Ui.Run(() =>
+                {
+                    var nv = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
+                    Ui.WaitFor(() => nv.Visible);
+                    Assert.False(File.Exists(beside));
+                    Ui.WaitFor(() => File.Exists(beside) && new FileInfo(beside).Length == 3);
                 });
             }
         }
