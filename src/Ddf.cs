@@ -171,8 +171,7 @@ namespace Tool.Form
             Dfm rdModel = (Dfm)asyncResult.AsyncState;
             Mde func = (Mde)asyncResult.AsyncDelegate;
             rdModel.IsDown = func.EndInvoke(async);
-            Interlocked.Increment(ref this.DownNumber);
-            int num = this.CountPercen(this.DownNumber, rdModel.TotalNumber);
+            int num = this.CountPercen(Interlocked.Increment(ref this.DownNumber), rdModel.TotalNumber);
             if (rdModel.IsDown)
             {
                 Interlocked.Increment(ref this.Success);
