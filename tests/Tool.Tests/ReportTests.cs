@@ -38,10 +38,10 @@ namespace Tool.Tests
                         var grids = All(erd).OfType<DataGridView>().ToList();
                         Assert.Equal(new[] { site.Root + "late.png", "转URI失败", site.Root + "gone.png" }, grids.Select(g => g.Rows[0].Cells[0].Value));
                         Assert.Equal("/save/gone.png", grids[2].Rows[0].Cells[1].Value);
-                        // A click on the address column's header opens nothing.
-                        Ui.Call(All(erd).OfType<Ddf>().Single(), "gv_list_CellContentClick", null, new DataGridViewCellEventArgs(0, -1));
 
                         var ddf = All(erd).OfType<Ddf>().Single();
+                        // A click on the address column's header opens nothing.
+                        Ui.Call(ddf, "gv_list_CellContentClick", null, new DataGridViewCellEventArgs(0, -1));
                         var message = Ui.Get<Label>(ddf, "lb_msg");
                         Ui.Call(ddf, "bt_down_Click", null, EventArgs.Empty);
                         Ui.WaitFor(() => message.Text.StartsWith("已完成"));
