@@ -91,10 +91,10 @@ namespace Tool.Form
         }
         
         /// <summary>
-        /// Defaults come from Cog at construction time; changing Cog later does not alter instances
-        /// already created.
+        /// Defaults come from ConfigForm at construction time; changing ConfigForm later does not
+        /// alter instances already created.
         /// </summary>
-        private string _Encoding = Cog.bm1;
+        private string _Encoding = ConfigForm.bm1;
         /// <summary>
         /// 转码
         /// </summary>
@@ -108,7 +108,7 @@ namespace Tool.Form
         /// Held separately from Encoding, so pages can be read in one encoding and written in
         /// another.
         /// </summary>
-        private string _saveencoding = Cog.bm2;
+        private string _saveencoding = ConfigForm.bm2;
         /// <summary>
         /// 保存编码
         /// </summary>

@@ -49,7 +49,7 @@ namespace Tool.Form
         }
         
         /// <summary>
-        /// Empty when no per-link encoding is recorded, unlike Dcg, which starts from a Cog
+        /// Empty when no per-link encoding is recorded, unlike Dcg, which starts from a ConfigForm
         /// default.
         /// </summary>
         private string _urlEncoding="";

@@ -235,16 +235,16 @@ namespace Tool.Form
             // encoding is detected. It is replaced in full at the end of this block.
             Cfg.InitModel = new Iml
             {
-                DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, Cog.bm1) ? Encoding.UTF8 : Encoding.GetEncoding(cfg.Encoding))
+                DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.bm1) ? Encoding.UTF8 : Encoding.GetEncoding(cfg.Encoding))
             };
             obj.ReportMessageProgressAction(obj, "获取网站编码……", 0, Ace.Begin);
 
             Encoding encode = Euy.GetEncoding(url);
-            // When cfg.Encoding equals Cog.bm1, the detected encoding is used. Otherwise the
+            // When cfg.Encoding equals ConfigForm.bm1, the detected encoding is used. Otherwise the
             // configured name goes to Encoding.GetEncoding, which throws on a name it does not
             // know.
-            initModel.DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, Cog.bm1) ? encode : Encoding.GetEncoding(cfg.Encoding));
-            if (DwrUtility.ObjectExt.IsEquals(cfg.SaveEncoding, Cog.bm2))
+            initModel.DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.bm1) ? encode : Encoding.GetEncoding(cfg.Encoding));
+            if (DwrUtility.ObjectExt.IsEquals(cfg.SaveEncoding, ConfigForm.bm2))
             {
                 initModel.SaveEncoding = encode;
                 initModel.IsChangePageEncoding = false;

@@ -16,7 +16,7 @@ namespace Tool.Form
         public static readonly string Rq = "网页离线保存工具 v{0}";
 
         /// <summary>
-        /// The title that Tep asks of the window it runs in: the main window's.
+        /// The title that Step2 asks of the window it runs in: the main window's.
         /// </summary>
         public static readonly string Ld = Rq;
 

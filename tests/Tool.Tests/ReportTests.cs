@@ -32,26 +32,26 @@ namespace Tool.Tests
 
                 Ui.Run(() =>
                 {
-                    var man = Ui.OpenMain();
-                    Ui.Dialog<Erd>(() => Ui.Call(man, "Syr", null, EventArgs.Empty), erd =>
+                    var main = Ui.OpenMain();
+                    Ui.Dialog<ReportForm>(() => Ui.Call(main, "Syr", null, EventArgs.Empty), report =>
                     {
-                        var grids = All(erd).OfType<DataGridView>().ToList();
+                        var grids = All(report).OfType<DataGridView>().ToList();
                         Assert.Equal(new[] { site.Root + "late.png", "转URI失败", site.Root + "gone.png" }, grids.Select(g => g.Rows[0].Cells[0].Value));
                         Assert.Equal("/save/gone.png", grids[2].Rows[0].Cells[1].Value);
 
-                        var ddf = All(erd).OfType<Ddf>().Single();
+                        var downFail = All(report).OfType<DataDownFailFile>().Single();
                         // A click on the address column's header opens nothing.
-                        Ui.Call(ddf, "gv_list_CellContentClick", null, new DataGridViewCellEventArgs(0, -1));
-                        var message = Ui.Get<Label>(ddf, "lb_msg");
-                        Ui.Call(ddf, "bt_down_Click", null, EventArgs.Empty);
+                        Ui.Call(downFail, "gv_list_CellContentClick", null, new DataGridViewCellEventArgs(0, -1));
+                        var message = Ui.Get<Label>(downFail, "lb_msg");
+                        Ui.Call(downFail, "bt_down_Click", null, EventArgs.Empty);
                         Ui.WaitFor(() => message.Text.StartsWith("已完成"));
                         Assert.Equal("已完成:100%，成功:1，失败:0", message.Text);
                         Assert.True(File.Exists(path));
                         Assert.Empty(Sgr.GetDownFailFile());
 
-                        Ui.Call(ddf, "bt_down_Click", null, EventArgs.Empty);
+                        Ui.Call(downFail, "bt_down_Click", null, EventArgs.Empty);
                         Assert.Equal("数据为空,拒绝执行.", message.Text);
-                        Ui.Call(ddf, "bt_export_Click", null, EventArgs.Empty);
+                        Ui.Call(downFail, "bt_export_Click", null, EventArgs.Empty);
                         Assert.Equal("数据为空,导出失败.", message.Text);
                     });
                 });

@@ -9,39 +9,39 @@ namespace Tool.Tests
 {
     public class SettingsTests
     {
-        private static string Save(Cog cog, string css, string encoding, string saveEncoding)
+        private static string Save(ConfigForm configForm, string css, string encoding, string saveEncoding)
         {
-            Ui.Get<TextBox>(cog, "tb_css").Text = css;
-            Ui.Get<ComboBox>(cog, "cb_encoding").Text = encoding;
-            Ui.Get<ComboBox>(cog, "cbSaveEncoding").Text = saveEncoding;
-            Ui.Call(cog, "bt_save_Click", null, EventArgs.Empty);
-            return Ui.Get<Label>(cog, "lb_msg").Text;
+            Ui.Get<TextBox>(configForm, "tb_css").Text = css;
+            Ui.Get<ComboBox>(configForm, "cb_encoding").Text = encoding;
+            Ui.Get<ComboBox>(configForm, "cbSaveEncoding").Text = saveEncoding;
+            Ui.Call(configForm, "bt_save_Click", null, EventArgs.Empty);
+            return Ui.Get<Label>(configForm, "lb_msg").Text;
         }
 
         [Fact]
         public void SettingsAreCheckedAndSaved()
         {
-            StepTwoTests.ResetSettings(Cog.bm2);
+            StepTwoTests.ResetSettings(ConfigForm.bm2);
             Ui.Run(() =>
             {
-                var man = Ui.OpenMain();
-                Ui.Dialog<Cog>(() => Ui.Call(man, "Spz", null, EventArgs.Empty), cog =>
+                var main = Ui.OpenMain();
+                Ui.Dialog<ConfigForm>(() => Ui.Call(main, "Spz", null, EventArgs.Empty), configForm =>
                 {
-                    Assert.Equal("/static/css/", Ui.Get<TextBox>(cog, "tb_css").Text);
-                    Assert.Equal("Css目录不正确,请以“/”开头和结尾", Save(cog, "css", Cog.bm1, Cog.bm2));
-                    Assert.Same(Ui.Get<TextBox>(cog, "tb_css"), cog.ActiveControl);
-                    Assert.Equal("输入的网站编码不支持", Save(cog, "/assets/css/", "nonsense", Cog.bm2));
-                    Assert.Equal("输入的保存编码不支持", Save(cog, "/assets/css/", Cog.bm1, "nonsense"));
+                    Assert.Equal("/static/css/", Ui.Get<TextBox>(configForm, "tb_css").Text);
+                    Assert.Equal("Css目录不正确,请以“/”开头和结尾", Save(configForm, "css", ConfigForm.bm1, ConfigForm.bm2));
+                    Assert.Same(Ui.Get<TextBox>(configForm, "tb_css"), configForm.ActiveControl);
+                    Assert.Equal("输入的网站编码不支持", Save(configForm, "/assets/css/", "nonsense", ConfigForm.bm2));
+                    Assert.Equal("输入的保存编码不支持", Save(configForm, "/assets/css/", ConfigForm.bm1, "nonsense"));
                     Assert.Equal("/static/css/", Sgr.GetConfig().CssFilePath);
 
-                    Ui.Get<CheckBox>(cog, "cbUtf8Bom").Checked = true;
-                    Assert.Equal("保存成功", Save(cog, "/assets/css/", Cog.bm1, "utf-8"));
+                    Ui.Get<CheckBox>(configForm, "cbUtf8Bom").Checked = true;
+                    Assert.Equal("保存成功", Save(configForm, "/assets/css/", ConfigForm.bm1, "utf-8"));
                 });
             });
 
             var saved = JsonConvert.DeserializeObject<Dcg>(File.ReadAllText(Sgr.GetPath() + "/Config.dll"));
-            Assert.Equal(new object[] { "/assets/css/", Cog.bm1, "utf-8", true }, new object[] { saved.CssFilePath, saved.Encoding, saved.SaveEncoding, saved.Utf8Bom });
-            StepTwoTests.ResetSettings(Cog.bm2);
+            Assert.Equal(new object[] { "/assets/css/", ConfigForm.bm1, "utf-8", true }, new object[] { saved.CssFilePath, saved.Encoding, saved.SaveEncoding, saved.Utf8Bom });
+            StepTwoTests.ResetSettings(ConfigForm.bm2);
         }
 
         [Fact]
@@ -49,9 +49,9 @@ namespace Tool.Tests
         {
             Ui.Run(() =>
             {
-                var man = Ui.OpenMain();
-                Ui.Dialog<Abt>(() => Ui.Call(man, "Ab", null, EventArgs.Empty), about => Assert.Contains(Cfg.V, about.Controls[0].Text));
-                Ui.Dialog<Hty>(() => Ui.Call(man, "Lsv", null, EventArgs.Empty), history => Assert.Contains("v" + Cfg.V, history.Controls[0].Text));
+                var main = Ui.OpenMain();
+                Ui.Dialog<AboutForm>(() => Ui.Call(main, "Ab", null, EventArgs.Empty), about => Assert.Contains(Cfg.V, about.Controls[0].Text));
+                Ui.Dialog<HistoryForm>(() => Ui.Call(main, "Lsv", null, EventArgs.Empty), history => Assert.Contains("v" + Cfg.V, history.Controls[0].Text));
             });
         }
     }

@@ -16,21 +16,21 @@ namespace Tool.Tests
         private const string Utf8Page = "<html><head><meta charset=\"utf-8\"></head><body>首页</body></html>";
         private const string GbkPage = "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=gbk\"></head><body>新闻</body></html>";
 
-        private static Stp OpenStepOne()
+        private static Step1 OpenStepOne()
         {
             Sgr.GetUrlList().Clear();
-            return Ui.Get<Panel>(Ui.OpenMain(), "panel1").Controls.OfType<Stp>().Single();
+            return Ui.Get<Panel>(Ui.OpenMain(), "panel1").Controls.OfType<Step1>().Single();
         }
 
-        private static string Save(Stp stp, string url, string dir, string fileName)
+        private static string Save(Step1 step1, string url, string dir, string fileName)
         {
-            Ui.Get<TextBox>(stp, "tb_url").Text = url;
-            Ui.Get<TextBox>(stp, "tb_dir").Text = dir;
-            Ui.Get<TextBox>(stp, "tb_filename").Text = fileName;
+            Ui.Get<TextBox>(step1, "tb_url").Text = url;
+            Ui.Get<TextBox>(step1, "tb_dir").Text = dir;
+            Ui.Get<TextBox>(step1, "tb_filename").Text = fileName;
             // Enter pressed in the file name box.
-            Ui.Get<TextBox>(stp, "tb_filename").Focus();
-            Ui.Call(stp, "bt_save_Click", null, EventArgs.Empty);
-            return Ui.Get<Label>(stp, "lb_msg").Text;
+            Ui.Get<TextBox>(step1, "tb_filename").Focus();
+            Ui.Call(step1, "bt_save_Click", null, EventArgs.Empty);
+            return Ui.Get<Label>(step1, "lb_msg").Text;
         }
 
         private static Dictionary<string, string> SavedEncodings()
@@ -56,18 +56,18 @@ namespace Tool.Tests
                 site.Add("/news/a.html", GbkPage, "text/html", Encoding.GetEncoding("gbk"));
                 Ui.Run(() =>
                 {
-                    var stp = OpenStepOne();
-                    Assert.Equal("添加成功", Save(stp, site.Root + "index.html", "/", "index.html"));
-                    Assert.Equal("添加成功", Save(stp, site.Root + "news/a.html", "/news/", "a.html"));
-                    Assert.Equal(2, Ui.Get<DataGridView>(stp, "gv_list").Rows.Count);
+                    var step1 = OpenStepOne();
+                    Assert.Equal("添加成功", Save(step1, site.Root + "index.html", "/", "index.html"));
+                    Assert.Equal("添加成功", Save(step1, site.Root + "news/a.html", "/news/", "a.html"));
+                    Assert.Equal(2, Ui.Get<DataGridView>(step1, "gv_list").Rows.Count);
 
                     var gbk = Encoding.GetEncoding("gbk").WebName;
                     Ui.WaitFor(() => SavedEncodings().Values.SequenceEqual(new[] { "utf-8", gbk }));
 
                     // Editing the address finds the encoding again.
-                    Ui.Get<DataGridView>(stp, "gv_list").Rows[1].Selected = true;
-                    Ui.Call(stp, "Update_Click", null, EventArgs.Empty);
-                    Assert.Equal("更新成功", Save(stp, site.Root + "index.html?news", "/news/", "a.html"));
+                    Ui.Get<DataGridView>(step1, "gv_list").Rows[1].Selected = true;
+                    Ui.Call(step1, "Update_Click", null, EventArgs.Empty);
+                    Assert.Equal("更新成功", Save(step1, site.Root + "index.html?news", "/news/", "a.html"));
                     Ui.WaitFor(() => SavedEncodings().TryGetValue(site.Root + "index.html?news", out var encoding) && encoding == "utf-8");
                 });
             }
@@ -78,12 +78,12 @@ namespace Tool.Tests
         {
             Ui.Run(() =>
             {
-                var stp = OpenStepOne();
-                Save(stp, "http://127.0.0.1/index.html", "/", "index.html");
-                Assert.Equal("网址必须以“http://”或“https://”开头", Save(stp, "127.0.0.1/a.html", "/", "a.html"));
-                Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(stp, "http://127.0.0.1/b.html", "/", "b"));
-                Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(stp, "http://127.0.0.1/c.html", "/", "c?.html"));
-                Assert.Equal("文件名已存在", Save(stp, "http://127.0.0.1/d.html", "/", "INDEX.html"));
+                var step1 = OpenStepOne();
+                Save(step1, "http://127.0.0.1/index.html", "/", "index.html");
+                Assert.Equal("网址必须以“http://”或“https://”开头", Save(step1, "127.0.0.1/a.html", "/", "a.html"));
+                Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(step1, "http://127.0.0.1/b.html", "/", "b"));
+                Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(step1, "http://127.0.0.1/c.html", "/", "c?.html"));
+                Assert.Equal("文件名已存在", Save(step1, "http://127.0.0.1/d.html", "/", "INDEX.html"));
                 Assert.Single(Sgr.GetUrlList());
             });
         }
@@ -93,11 +93,11 @@ namespace Tool.Tests
         {
             Ui.Run(() =>
             {
-                var stp = OpenStepOne();
-                Save(stp, "http://127.0.0.1/index.html", "/", "index.html");
-                var grid = Ui.Get<DataGridView>(stp, "gv_list");
+                var step1 = OpenStepOne();
+                Save(step1, "http://127.0.0.1/index.html", "/", "index.html");
+                var grid = Ui.Get<DataGridView>(step1, "gv_list");
                 var row = grid.GetRowDisplayRectangle(0, false);
-                var form = stp.FindForm();
+                var form = step1.FindForm();
                 // The row's menu runs a loop of its own until Mono's menu tracker closes it.
                 using (new System.Threading.Timer(_ => form.BeginInvoke((Action)(() =>
                 {
@@ -105,13 +105,13 @@ namespace Tool.Tests
                     tracker.GetType().GetMethod("Deactivate", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(tracker, null);
                 })), null, 300, System.Threading.Timeout.Infinite))
                 {
-                    Ui.Call(stp, "gv_list_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, row.X + 20, row.Y + 5, 0));
+                    Ui.Call(step1, "gv_list_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, row.X + 20, row.Y + 5, 0));
                 }
                 Assert.Null(grid.ContextMenu);
                 Sgr.GetUrlList().Clear();
-                Ui.Call(stp, "GetDataBind");
-                Ui.Call(stp, "gv_list_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, -1));
-                Assert.Equal("添加", Ui.Get<Button>(stp, "bt_save").Text);
+                Ui.Call(step1, "GetDataBind");
+                Ui.Call(step1, "gv_list_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, -1));
+                Assert.Equal("添加", Ui.Get<Button>(step1, "bt_save").Text);
             });
         }
 

@@ -44,13 +44,13 @@ namespace Tool.Tests
 
                 Ui.Run(() =>
                 {
-                    var stp = Ui.Get<Panel>(Ui.OpenMain(), "panel1").Controls.OfType<Stp>().Single();
-                    Ui.Call(stp, "bt_next_Click", null, EventArgs.Empty);
-                    var tep = stp.Controls.OfType<Tep>().Single();
-                    Ui.Get<TextBox>(tep, "tbFolderPath").Text = target;
-                    Ui.Call(tep, "bt_download_Click", null, EventArgs.Empty);
-                    Ui.WaitFor(() => Ui.Get<Button>(tep, "bt_download").Text == "重新下载", 60);
-                    Assert.Equal("执行完成，运行出错数：“0”，下载失败数：“1”，链接失效数：“1”", Ui.Get<Label>(tep, "lb_msg").Text);
+                    var step1 = Ui.Get<Panel>(Ui.OpenMain(), "panel1").Controls.OfType<Step1>().Single();
+                    Ui.Call(step1, "bt_next_Click", null, EventArgs.Empty);
+                    var step2 = step1.Controls.OfType<Step2>().Single();
+                    Ui.Get<TextBox>(step2, "tbFolderPath").Text = target;
+                    Ui.Call(step2, "bt_download_Click", null, EventArgs.Empty);
+                    Ui.WaitFor(() => Ui.Get<Button>(step2, "bt_download").Text == "重新下载", 60);
+                    Assert.Equal("执行完成，运行出错数：“0”，下载失败数：“1”，链接失效数：“1”", Ui.Get<Label>(step2, "lb_msg").Text);
                 });
             }
 

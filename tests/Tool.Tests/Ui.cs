@@ -64,15 +64,15 @@ namespace Tool.Tests
         }
 
         /// <summary>
-        /// Opens the main window as Pgm.Main does, short of Application.Run.
+        /// Opens the main window as Program.Main does, short of Application.Run.
         /// </summary>
-        public static Man OpenMain()
+        public static MainForm OpenMain()
         {
-            var man = new Man();
-            new SkinEngine(man) { SkinAllForm = true, SkinFile = "MSN.ssk" };
-            man.Show();
+            var main = new MainForm();
+            new SkinEngine(main) { SkinAllForm = true, SkinFile = "MSN.ssk" };
+            main.Show();
             Application.DoEvents();
-            return man;
+            return main;
         }
 
         public static T Get<T>(object owner, string field)

@@ -75,11 +75,11 @@ namespace Tool.Tests
 
         private static void AssertNoLink()
         {
-            var man = Ui.OpenMain();
-            var bgw = Ui.Get<System.ComponentModel.BackgroundWorker>(man, "bgw");
+            var main = Ui.OpenMain();
+            var bgw = Ui.Get<System.ComponentModel.BackgroundWorker>(main, "bgw");
             Ui.WaitFor(() => !bgw.IsBusy);
             Application.DoEvents();
-            Assert.False(Ui.Get<LinkLabel>(man, "Nv").Visible);
+            Assert.False(Ui.Get<LinkLabel>(main, "Nv").Visible);
         }
     }
 }

@@ -12,11 +12,11 @@ namespace Tool.Form
     /// <summary>
     /// 软件Step处理
     /// </summary>
-    public partial class Man : System.Windows.Forms.Form
+    public partial class MainForm : System.Windows.Forms.Form
     {
         private readonly BackgroundWorker bgw = new BackgroundWorker { WorkerReportsProgress = true };
 
-        public Man()
+        public MainForm()
         {
             InitializeComponent();
         }
@@ -28,7 +28,7 @@ namespace Tool.Form
         {
             Text = string.Format(Stv.Rq, Cfg.V);
             panel1.Controls.Clear();
-            var su = new Stp(Ste.Computer);
+            var su = new Step1(Ste.Computer);
             su.Load += step1_Load;
             panel1.Controls.Add(su);
             Ms.Visible = true;
@@ -111,7 +111,7 @@ namespace Tool.Form
         /// </summary>
         private void step1_Load(object sender, EventArgs e)
         {
-            var u = (Stp)sender;
+            var u = (Step1)sender;
             int width = Width;
             int height = Height;
             Width = u.Width + 7;
@@ -131,7 +131,7 @@ namespace Tool.Form
 
         private void Spz(object sender, EventArgs e)
         {
-            var config = new Cog();
+            var config = new ConfigForm();
             var skinEngine = new SkinEngine(config) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
             config.MdiParent = ParentForm;
             config.KeyDown += form_KeyDown;
@@ -141,7 +141,7 @@ namespace Tool.Form
 
         private void Ab(object sender, EventArgs e)
         {
-            var about = new Abt();
+            var about = new AboutForm();
             var skinEngine = new SkinEngine(about) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
             about.MdiParent = ParentForm;
             about.KeyDown += form_KeyDown;
@@ -151,7 +151,7 @@ namespace Tool.Form
 
         private void Syr(object sender, EventArgs e)
         {
-            var report = new Erd();
+            var report = new ReportForm();
             var skinEngine = new SkinEngine(report) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
             report.MdiParent = ParentForm;
             report.KeyDown += form_KeyDown;
@@ -166,7 +166,7 @@ namespace Tool.Form
 
         private void Lsv(object sender, EventArgs e)
         {
-            var history = new Hty();
+            var history = new HistoryForm();
             var skinEngine = new SkinEngine(history) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
             history.MdiParent = ParentForm;
             history.KeyDown += form_KeyDown;

@@ -12,16 +12,16 @@ namespace Tool.Form
 {
     /// <summary>
     /// First wizard step, hosted as a UserControl: collects URL, relative folder and file name into
-    /// the list returned by Sgr.GetUrlList(), then swaps itself for Tep.
+    /// the list returned by Sgr.GetUrlList(), then swaps itself for Step2.
     /// </summary>
-    public class Stp : UserControl
+    public class Step1 : UserControl
     {
         public Ste SiteType;
 
         /// <summary>
-        /// SiteType is kept only to hand on to Tep in bt_next_Click.
+        /// SiteType is kept only to hand on to Step2 in bt_next_Click.
         /// </summary>
-        public Stp(Ste siteType)
+        public Step1(Ste siteType)
         {
             SiteType = siteType;
             InitializeComponent();
@@ -208,7 +208,7 @@ namespace Tool.Form
                 // host of the next step.
                 this.Controls.Clear();
                 groupBox1.Dispose();
-                this.Controls.Add(new Tep(SiteType));
+                this.Controls.Add(new Step2(SiteType));
             }
             else
             {
@@ -887,12 +887,12 @@ namespace Tool.Form
             this.UrlFileName.Name = "UrlFileName";
             this.UrlFileName.ReadOnly = true;
             // 
-            // Stp
+            // Step1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBox1);
-            this.Name = "Stp";
+            this.Name = "Step1";
             this.Padding = new System.Windows.Forms.Padding(17);
             this.Size = new System.Drawing.Size(672, 440);
             this.Load += new System.EventHandler(this.Step1_Load);

@@ -13,7 +13,7 @@ namespace Tool.Form
     /// BOM option. Values are read from Sgr.GetConfig() on load and written back only when every
     /// check passes.
     /// </summary>
-    public class Cog : System.Windows.Forms.Form
+    public class ConfigForm : System.Windows.Forms.Form
     {
         private IContainer components;
 
@@ -45,7 +45,7 @@ namespace Tool.Form
         public static readonly string bm1 = Cfg.GetEncodingString1().First();
         public static readonly string bm2 = Cfg.GetEncodingString2().First();
 
-        public Cog()
+        public ConfigForm()
         {
             this.InitializeComponent();
             // Must follow InitializeComponent, which creates the combo boxes being filled here.
@@ -207,7 +207,7 @@ namespace Tool.Form
         }
         private void InitializeComponent()
         {
-            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Cog));
+            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(ConfigForm));
             this.label2 = new Label();
             this.tb_css = new TextBox();
             this.label7 = new Label();
@@ -375,7 +375,7 @@ namespace Tool.Form
             base.KeyPreview = true;
             base.MaximizeBox = false;
             base.MinimizeBox = false;
-            base.Name = "Cog";
+            base.Name = "ConfigForm";
             base.Opacity = 0.96;
             base.ShowIcon = false;
             base.ShowInTaskbar = false;

@@ -6,9 +6,9 @@ namespace Tool.Form
     /// <summary>
     /// 关于软件: the program's title and version.
     /// </summary>
-    public class Abt : System.Windows.Forms.Form
+    public class AboutForm : System.Windows.Forms.Form
     {
-        public Abt()
+        public AboutForm()
         {
             Controls.Add(new Label
             {

@@ -11,12 +11,12 @@ using DwrUtility;
 
 namespace Tool.Form
 {
-    public partial class Tep : UserControl
+    public partial class Step2 : UserControl
     {
         private Timer _timer;
         public Ste SiteType { get; set; }
 
-        public Tep(Ste siteType)
+        public Step2(Ste siteType)
         {
             SiteType = siteType;
             InitializeComponent();
@@ -37,9 +37,9 @@ namespace Tool.Form
         {
             Controls.Clear();
             groupBox1.Dispose();
-            // Going back disposes this step's controls and puts a new Stp for the same site type
+            // Going back disposes this step's controls and puts a new Step1 for the same site type
             // in their place.
-            Controls.Add(new Stp(SiteType));
+            Controls.Add(new Step1(SiteType));
         }
 
         private void bt_download_Click(object sender, EventArgs e)

@@ -1,6 +1,6 @@
 namespace Tool.Form
 {
-    partial class Tep
+    partial class Step2
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -422,12 +422,12 @@ namespace Tool.Form
             this.lbSaveEncoding.TabIndex = 2;
             this.lbSaveEncoding.Text = "保存编码：与网站编码一致";
             // 
-            // Tep
+            // Step2
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBox1);
-            this.Name = "Tep";
+            this.Name = "Step2";
             this.Padding = new System.Windows.Forms.Padding(17);
             this.Size = new System.Drawing.Size(672, 440);
             this.Load += new System.EventHandler(this.Step2_Load);

@@ -5,15 +5,15 @@ using System.Windows.Forms;
 namespace Tool.Form
 {
     /// <summary>
-    /// The download report: the failed files of the last download (Ddf), its log and its dead
-    /// links.
+    /// The download report: the failed files of the last download (DataDownFailFile), its log and
+    /// its dead links.
     /// </summary>
-    public class Erd : System.Windows.Forms.Form
+    public class ReportForm : System.Windows.Forms.Form
     {
-        public Erd()
+        public ReportForm()
         {
             var tabs = new TabControl { Dock = DockStyle.Fill };
-            AddPage(tabs, "下载失败", new Ddf());
+            AddPage(tabs, "下载失败", new DataDownFailFile());
             AddPage(tabs, "运行日志", Grid(Sgr.GetLog(), "LogCategoryName", "分类", "LogMessage", "内容"));
             AddPage(tabs, "失效链接", Grid(Sgr.GetNoExistsFile(), "NoExistsUrl", "网址", "NoExistsPath", "保存路径"));
             Controls.Add(tabs);

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Tool.Form
 {
-    static class Pgm
+    static class Program
     {
         /// <summary>
         /// 应用程序的主入口点。
@@ -13,7 +13,7 @@ namespace Tool.Form
         {
             // Must run before any window is created, otherwise Windows Forms throws.
             Application.SetCompatibleTextRenderingDefault(false);
-            Man fmMain = new Man();
+            MainForm fmMain = new MainForm();
             // The skin engine is bound before Run, so the main form and every later form are
             // skinned.
             Sunisoft.IrisSkin.SkinEngine skinEngine = new Sunisoft.IrisSkin.SkinEngine(fmMain);

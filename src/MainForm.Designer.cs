@@ -7,7 +7,7 @@ namespace Tool.Form
     using Sunisoft.IrisSkin;
     using System.Windows.Forms;
 
-    partial class Man
+    partial class MainForm
     {
         /// <summary>
         /// Required designer variable.
@@ -52,7 +52,7 @@ namespace Tool.Form
         /// </summary>
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(Man));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
             this.Ms = new MenuStrip();
             this.TsiA = new ToolStripMenuItem();
             this.TsiD = new ToolStripMenuItem();
@@ -164,7 +164,7 @@ namespace Tool.Form
             this.Nv.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Nv.Visible = false;
             //
-            // Man
+            // MainForm
             //
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.SystemColors.Control;
@@ -177,7 +177,7 @@ namespace Tool.Form
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.Ms;
             this.MaximizeBox = false;
-            this.Name = "Man";
+            this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Main_Window_FormClosed);
             this.Load += new System.EventHandler(this.Main_Load);

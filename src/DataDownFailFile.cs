@@ -15,7 +15,7 @@ namespace Tool.Form
     /// Panel listing failed downloads from Sgr.GetDownFailFile(). It can export them to HTML, retry
     /// them in the background or clear them.
     /// </summary>
-    public class Ddf : UserControl
+    public class DataDownFailFile : UserControl
     {
         /// <summary>
         /// Run counters, reset at the start of each retry and updated from download callbacks.
@@ -39,7 +39,7 @@ namespace Tool.Form
         /// </summary>
         private int TimeOut = 30000;
 
-        public Ddf()
+        public DataDownFailFile()
         {
             this.InitializeComponent();
         }
@@ -295,7 +295,7 @@ namespace Tool.Form
         }
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(Ddf));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(DataDownFailFile));
             this.gv_list = new DataGridView();
             this.FailUrl = new DataGridViewLinkColumn();
             this.FailPath = new DataGridViewTextBoxColumn();
