@@ -18,21 +18,21 @@ namespace Tool.Form
         /// <summary>
         /// 菜单栏 
         /// </summary>
-        private System.Windows.Forms.MenuStrip Ms;
+        private System.Windows.Forms.MenuStrip menuStrip;
 
-        private System.Windows.Forms.ToolStripMenuItem TsiA;
+        private System.Windows.Forms.ToolStripMenuItem tsiConfig;
 
         private SkinEngine skinEngine1;
 
         private System.Windows.Forms.Panel panel1;
 
-        private System.Windows.Forms.ToolStripMenuItem TsiB;
-        private System.Windows.Forms.ToolStripMenuItem TsiC;
-        private System.Windows.Forms.ToolStripMenuItem TsiD;
-        private ToolStripMenuItem Jc;
-        private ToolStripMenuItem Ls;
-        private LinkLabel Nv;
-        private ToolStripMenuItem Zz;
+        private System.Windows.Forms.ToolStripMenuItem tsiHelp;
+        private System.Windows.Forms.ToolStripMenuItem tsiAbout;
+        private System.Windows.Forms.ToolStripMenuItem tsiReport;
+        private ToolStripMenuItem tsiHome;
+        private ToolStripMenuItem tsiHistory;
+        private LinkLabel llNewVersion;
+        private ToolStripMenuItem tsiSiteDownload;
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
@@ -53,88 +53,88 @@ namespace Tool.Form
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
-            this.Ms = new MenuStrip();
-            this.TsiA = new ToolStripMenuItem();
-            this.TsiD = new ToolStripMenuItem();
-            this.Jc = new ToolStripMenuItem();
-            this.Zz = new ToolStripMenuItem();
-            this.TsiB = new ToolStripMenuItem();
-            this.Ls = new ToolStripMenuItem();
-            this.TsiC = new ToolStripMenuItem();
+            this.menuStrip = new MenuStrip();
+            this.tsiConfig = new ToolStripMenuItem();
+            this.tsiReport = new ToolStripMenuItem();
+            this.tsiHome = new ToolStripMenuItem();
+            this.tsiSiteDownload = new ToolStripMenuItem();
+            this.tsiHelp = new ToolStripMenuItem();
+            this.tsiHistory = new ToolStripMenuItem();
+            this.tsiAbout = new ToolStripMenuItem();
             this.skinEngine1 = new SkinEngine(this);
             this.panel1 = new Panel();
-            this.Nv = new LinkLabel();
-            this.Ms.SuspendLayout();
+            this.llNewVersion = new LinkLabel();
+            this.menuStrip.SuspendLayout();
             this.SuspendLayout();
             //
-            // Ms
+            // menuStrip
             //
-            this.Ms.ImageScalingSize = new System.Drawing.Size(18, 18);
-            this.Ms.Items.AddRange(new System.Windows.Forms.ToolStripItem[]
+            this.menuStrip.ImageScalingSize = new System.Drawing.Size(18, 18);
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[]
             {
-                this.TsiA,
-                this.TsiD,
-                this.Jc,
-                this.Zz,
-                this.TsiB,
+                this.tsiConfig,
+                this.tsiReport,
+                this.tsiHome,
+                this.tsiSiteDownload,
+                this.tsiHelp,
             });
-            this.Ms.Location = new System.Drawing.Point(0, 0);
-            this.Ms.Name = "Ms";
-            this.Ms.ShowItemToolTips = true;
-            this.Ms.Size = new System.Drawing.Size(673, 27);
-            this.Ms.TabIndex = 1;
-            this.Ms.Text = "ms";
+            this.menuStrip.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip.Name = "menuStrip";
+            this.menuStrip.ShowItemToolTips = true;
+            this.menuStrip.Size = new System.Drawing.Size(673, 27);
+            this.menuStrip.TabIndex = 1;
+            this.menuStrip.Text = "ms";
             //
-            // TsiA
+            // tsiConfig
             //
-            this.TsiA.Name = "TsiA";
-            this.TsiA.Size = new System.Drawing.Size(73, 23);
-            this.TsiA.Text = "软件配置";
-            this.TsiA.Click += new System.EventHandler(this.Spz);
+            this.tsiConfig.Name = "tsiConfig";
+            this.tsiConfig.Size = new System.Drawing.Size(73, 23);
+            this.tsiConfig.Text = "软件配置";
+            this.tsiConfig.Click += new System.EventHandler(this.tsiConfig_Click);
             //
-            // TsiD
+            // tsiReport
             //
-            this.TsiD.Name = "TsiD";
-            this.TsiD.Size = new System.Drawing.Size(73, 23);
-            this.TsiD.Text = "下载报告";
-            this.TsiD.Click += new System.EventHandler(this.Syr);
+            this.tsiReport.Name = "tsiReport";
+            this.tsiReport.Size = new System.Drawing.Size(73, 23);
+            this.tsiReport.Text = "下载报告";
+            this.tsiReport.Click += new System.EventHandler(this.tsiReport_Click);
             //
-            // Jc
+            // tsiHome
             //
-            this.Jc.Name = "Jc";
-            this.Jc.Size = new System.Drawing.Size(73, 23);
-            this.Jc.Text = "软件官网";
+            this.tsiHome.Name = "tsiHome";
+            this.tsiHome.Size = new System.Drawing.Size(73, 23);
+            this.tsiHome.Text = "软件官网";
             //
-            // Zz
+            // tsiSiteDownload
             //
-            this.Zz.Name = "Zz";
-            this.Zz.Size = new System.Drawing.Size(73, 23);
-            this.Zz.Text = "整站下载";
+            this.tsiSiteDownload.Name = "tsiSiteDownload";
+            this.tsiSiteDownload.Size = new System.Drawing.Size(73, 23);
+            this.tsiSiteDownload.Text = "整站下载";
             //
-            // TsiB
+            // tsiHelp
             //
-            this.TsiB.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[]
+            this.tsiHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[]
             {
-                this.Ls,
-                this.TsiC,
+                this.tsiHistory,
+                this.tsiAbout,
             });
-            this.TsiB.Name = "TsiB";
-            this.TsiB.Size = new System.Drawing.Size(47, 23);
-            this.TsiB.Text = "帮助";
+            this.tsiHelp.Name = "tsiHelp";
+            this.tsiHelp.Size = new System.Drawing.Size(47, 23);
+            this.tsiHelp.Text = "帮助";
             //
-            // Ls
+            // tsiHistory
             //
-            this.Ls.Name = "Ls";
-            this.Ls.Size = new System.Drawing.Size(130, 24);
-            this.Ls.Text = "历史版本";
-            this.Ls.Click += new System.EventHandler(this.Lsv);
+            this.tsiHistory.Name = "tsiHistory";
+            this.tsiHistory.Size = new System.Drawing.Size(130, 24);
+            this.tsiHistory.Text = "历史版本";
+            this.tsiHistory.Click += new System.EventHandler(this.tsiHistory_Click);
             //
-            // TsiC
+            // tsiAbout
             //
-            this.TsiC.Name = "TsiC";
-            this.TsiC.Size = new System.Drawing.Size(130, 24);
-            this.TsiC.Text = "关于软件";
-            this.TsiC.Click += new System.EventHandler(this.Ab);
+            this.tsiAbout.Name = "tsiAbout";
+            this.tsiAbout.Size = new System.Drawing.Size(130, 24);
+            this.tsiAbout.Text = "关于软件";
+            this.tsiAbout.Click += new System.EventHandler(this.tsiAbout_Click);
             //
             // skinEngine1
             //
@@ -149,41 +149,41 @@ namespace Tool.Form
             this.panel1.Size = new System.Drawing.Size(673, 465);
             this.panel1.TabIndex = 3;
             //
-            // Nv
+            // llNewVersion
             //
-            this.Nv.Font = new System.Drawing.Font("宋体", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            this.Nv.LinkBehavior = System.Windows.Forms.LinkBehavior.AlwaysUnderline;
-            this.Nv.LinkColor = System.Drawing.Color.Red;
-            this.Nv.Location = new System.Drawing.Point(392, 1);
-            this.Nv.Name = "Nv";
-            this.Nv.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.Nv.Size = new System.Drawing.Size(244, 23);
-            this.Nv.TabIndex = 5;
-            this.Nv.TabStop = true;
-            this.Nv.Text = "有新版本了";
-            this.Nv.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.Nv.Visible = false;
+            this.llNewVersion.Font = new System.Drawing.Font("宋体", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.llNewVersion.LinkBehavior = System.Windows.Forms.LinkBehavior.AlwaysUnderline;
+            this.llNewVersion.LinkColor = System.Drawing.Color.Red;
+            this.llNewVersion.Location = new System.Drawing.Point(392, 1);
+            this.llNewVersion.Name = "llNewVersion";
+            this.llNewVersion.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.llNewVersion.Size = new System.Drawing.Size(244, 23);
+            this.llNewVersion.TabIndex = 5;
+            this.llNewVersion.TabStop = true;
+            this.llNewVersion.Text = "有新版本了";
+            this.llNewVersion.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.llNewVersion.Visible = false;
             //
             // MainForm
             //
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.SystemColors.Control;
             this.ClientSize = new System.Drawing.Size(673, 492);
-            this.Controls.Add(this.Nv);
+            this.Controls.Add(this.llNewVersion);
             this.Controls.Add(this.panel1);
-            this.Controls.Add(this.Ms);
+            this.Controls.Add(this.menuStrip);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.IsMdiContainer = true;
-            this.MainMenuStrip = this.Ms;
+            this.MainMenuStrip = this.menuStrip;
             this.MaximizeBox = false;
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Main_Window_FormClosed);
             this.Load += new System.EventHandler(this.Main_Load);
             this.MouseEnter += new System.EventHandler(this.Main_Window_MouseEnter);
-            this.Ms.ResumeLayout(false);
-            this.Ms.PerformLayout();
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 

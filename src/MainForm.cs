@@ -31,12 +31,12 @@ namespace Tool.Form
             var su = new Step1(Ste.Computer);
             su.Load += step1_Load;
             panel1.Controls.Add(su);
-            Ms.Visible = true;
+            menuStrip.Visible = true;
             bgw.ProgressChanged += Bgw_ProgressChanged;
             bgw.DoWork += Bgw_DoWork;
             bgw.RunWorkerAsync();
-            Zz.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Ig, Cfg.V)); };
-            Jc.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Go, Cfg.V)); };
+            tsiSiteDownload.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Ig, Cfg.V)); };
+            tsiHome.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Go, Cfg.V)); };
         }
 
         private void Bgw_DoWork(object sender, DoWorkEventArgs e)
@@ -67,9 +67,9 @@ namespace Tool.Form
             var res = (Nvr)e.UserState;
             if (res.HasNewVersion)
             {
-                Nv.Visible = true;
-                Nv.Text = res.LinkTitle;
-                Nv.Click += (s, e1) => { System.Diagnostics.Process.Start(res.OpenUrl); };
+                llNewVersion.Visible = true;
+                llNewVersion.Text = res.LinkTitle;
+                llNewVersion.Click += (s, e1) => { System.Diagnostics.Process.Start(res.OpenUrl); };
                 var baseDir = AppDomain.CurrentDomain.BaseDirectory.TrimEndSlash();
                 var filePath = baseDir + "\\" + res.FileName;
                 // The file is fetched on a thread of its own, so the window does not wait for it.
@@ -89,7 +89,7 @@ namespace Tool.Form
                     }
                 }) { IsBackground = true }.Start();
             }
-            else Nv.Visible = false;
+            else llNewVersion.Visible = false;
         }
 
         private static bool IsInsideFolder(string folder, string path)
@@ -129,7 +129,7 @@ namespace Tool.Form
             Environment.Exit(0);
         }
 
-        private void Spz(object sender, EventArgs e)
+        private void tsiConfig_Click(object sender, EventArgs e)
         {
             var config = new ConfigForm();
             var skinEngine = new SkinEngine(config) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
@@ -139,7 +139,7 @@ namespace Tool.Form
             config.Dispose();
         }
 
-        private void Ab(object sender, EventArgs e)
+        private void tsiAbout_Click(object sender, EventArgs e)
         {
             var about = new AboutForm();
             var skinEngine = new SkinEngine(about) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
@@ -149,7 +149,7 @@ namespace Tool.Form
             about.Dispose();
         }
 
-        private void Syr(object sender, EventArgs e)
+        private void tsiReport_Click(object sender, EventArgs e)
         {
             var report = new ReportForm();
             var skinEngine = new SkinEngine(report) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };
@@ -164,7 +164,7 @@ namespace Tool.Form
             if (e.KeyCode == Keys.Escape) ((System.Windows.Forms.Form)sender).Close();
         }
 
-        private void Lsv(object sender, EventArgs e)
+        private void tsiHistory_Click(object sender, EventArgs e)
         {
             var history = new HistoryForm();
             var skinEngine = new SkinEngine(history) { SkinFile = "MSN.ssk", TitleFont = new Font("微软雅黑", 10F) };

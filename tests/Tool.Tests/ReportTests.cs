@@ -33,7 +33,7 @@ namespace Tool.Tests
                 Ui.Run(() =>
                 {
                     var main = Ui.OpenMain();
-                    Ui.Dialog<ReportForm>(() => Ui.Call(main, "Syr", null, EventArgs.Empty), report =>
+                    Ui.Dialog<ReportForm>(() => Ui.Call(main, "tsiReport_Click", null, EventArgs.Empty), report =>
                     {
                         var grids = All(report).OfType<DataGridView>().ToList();
                         Assert.Equal(new[] { site.Root + "late.png", "转URI失败", site.Root + "gone.png" }, grids.Select(g => g.Rows[0].Cells[0].Value));

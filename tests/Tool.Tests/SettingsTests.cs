@@ -25,7 +25,7 @@ namespace Tool.Tests
             Ui.Run(() =>
             {
                 var main = Ui.OpenMain();
-                Ui.Dialog<ConfigForm>(() => Ui.Call(main, "Spz", null, EventArgs.Empty), configForm =>
+                Ui.Dialog<ConfigForm>(() => Ui.Call(main, "tsiConfig_Click", null, EventArgs.Empty), configForm =>
                 {
                     Assert.Equal("/static/css/", Ui.Get<TextBox>(configForm, "tb_css").Text);
                     Assert.Equal("Css目录不正确,请以“/”开头和结尾", Save(configForm, "css", ConfigForm.bm1, ConfigForm.bm2));
@@ -50,8 +50,8 @@ namespace Tool.Tests
             Ui.Run(() =>
             {
                 var main = Ui.OpenMain();
-                Ui.Dialog<AboutForm>(() => Ui.Call(main, "Ab", null, EventArgs.Empty), about => Assert.Contains(Cfg.V, about.Controls[0].Text));
-                Ui.Dialog<HistoryForm>(() => Ui.Call(main, "Lsv", null, EventArgs.Empty), history => Assert.Contains("v" + Cfg.V, history.Controls[0].Text));
+                Ui.Dialog<AboutForm>(() => Ui.Call(main, "tsiAbout_Click", null, EventArgs.Empty), about => Assert.Contains(Cfg.V, about.Controls[0].Text));
+                Ui.Dialog<HistoryForm>(() => Ui.Call(main, "tsiHistory_Click", null, EventArgs.Empty), history => Assert.Contains("v" + Cfg.V, history.Controls[0].Text));
             });
         }
     }

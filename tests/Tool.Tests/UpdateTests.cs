@@ -25,14 +25,14 @@ namespace Tool.Tests
             {
                 Ui.Run(() =>
                 {
-                    var nv = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
-                    Ui.WaitFor(() => nv.Visible);
-                    Assert.Equal("有新版本了：v9.9.9", nv.Text);
+                    var newVersion = Ui.Get<LinkLabel>(Ui.OpenMain(), "llNewVersion");
+                    Ui.WaitFor(() => newVersion.Visible);
+                    Assert.Equal("有新版本了：v9.9.9", newVersion.Text);
                     Ui.WaitFor(() => File.Exists(beside) && new FileInfo(beside).Length == 16);
                     Assert.Equal(offered.ToFileMd5(), beside.ToFileMd5());
 
                     var written = File.GetLastWriteTimeUtc(beside);
-                    var again = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
+                    var again = Ui.Get<LinkLabel>(Ui.OpenMain(), "llNewVersion");
                     Ui.WaitFor(() => again.Visible);
                     Assert.Equal(written, File.GetLastWriteTimeUtc(beside));
                 });
@@ -51,8 +51,8 @@ namespace Tool.Tests
                 site.Add("/slow.zip", new byte[] { 1, 2, 3 }, "application/zip").Delay = 2000;
                 Ui.Run(() =>
                 {
-                    var nv = Ui.Get<LinkLabel>(Ui.OpenMain(), "Nv");
-                    Ui.WaitFor(() => nv.Visible);
+                    var newVersion = Ui.Get<LinkLabel>(Ui.OpenMain(), "llNewVersion");
+                    Ui.WaitFor(() => newVersion.Visible);
                     Assert.False(File.Exists(beside));
                     Ui.WaitFor(() => File.Exists(beside) && new FileInfo(beside).Length == 3);
                 });
@@ -79,7 +79,7 @@ namespace Tool.Tests
             var bgw = Ui.Get<System.ComponentModel.BackgroundWorker>(main, "bgw");
             Ui.WaitFor(() => !bgw.IsBusy);
             Application.DoEvents();
-            Assert.False(Ui.Get<LinkLabel>(main, "Nv").Visible);
+            Assert.False(Ui.Get<LinkLabel>(main, "llNewVersion").Visible);
         }
     }
 }
