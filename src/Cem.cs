@@ -10,10 +10,10 @@ namespace Tool.Form
 
         public static List<ListItem> EnumToListItem<TEnum>()
         {
-            return (EnumToListItem<TEnum>(Ene.Name));
+            return (EnumToListItem<TEnum>(EnumText.Name));
         }
 
-        public static List<ListItem> EnumToListItem<TEnum>(Ene name)
+        public static List<ListItem> EnumToListItem<TEnum>(EnumText name)
         {
             Type type = typeof(TEnum);
             List<ListItem> list = new List<ListItem>();
@@ -21,13 +21,13 @@ namespace Tool.Form
             {
                 switch (name)
                 {
-                    case Ene.Name:
+                    case EnumText.Name:
                         foreach (int v in Enum.GetValues(type))
                         {
                             list.Add(new ListItem(Enum.GetName(type, v), v.ToString()));
                         }
                         break;
-                    case Ene.Description:
+                    case EnumText.Description:
                         foreach (Int32 v in Enum.GetValues(type))
                         {
                             string description = GetEnumDescription<TEnum>(v);

@@ -19,7 +19,7 @@ namespace Tool
         /// <summary>
         /// Settings of the running download; Pcr sets it.
         /// </summary>
-        public static Iml InitModel { get; set; }
+        public static InitModel InitModel { get; set; }
 
         /// <summary>
         /// Website encodings; the first one means the encoding is read from the site.

@@ -61,7 +61,7 @@ namespace Tool.Form
             ArrayList arrayList = new ArrayList();
             foreach (string current in Cfg.GetEncodingString1())
             {
-                arrayList.Add(new Cim(current, current));
+                arrayList.Add(new ComboItem(current, current));
             }
             this.cb_encoding.DataSource = arrayList;
             this.cb_encoding.DisplayMember = "DisplayText";
@@ -80,7 +80,7 @@ namespace Tool.Form
             ArrayList arrayList = new ArrayList();
             foreach (string current in Cfg.GetEncodingString2())
             {
-                arrayList.Add(new Cim(current, current));
+                arrayList.Add(new ComboItem(current, current));
             }
             this.cbSaveEncoding.DataSource = arrayList;
             this.cbSaveEncoding.DisplayMember = "DisplayText";
@@ -101,7 +101,7 @@ namespace Tool.Form
             {
                 // Fields are set on the shared config object and then persisted with
                 // Rfe.SaveMemoryToFile. Nothing changes if any check failed.
-                Dcg Config = Sgr.GetConfig();
+                Config Config = Sgr.GetConfig();
                 Config.BackgroundImageFilePath = this.tb_bg.Text.Trim();
                 Config.CssFilePath = this.tb_css.Text.Trim();
                 Config.FlashFilePath = this.tb_flash.Text.Trim();
@@ -166,7 +166,7 @@ namespace Tool.Form
         }
         private void Config_Load(object sender, EventArgs e)
         {
-            Dcg Config = Sgr.GetConfig();
+            Config Config = Sgr.GetConfig();
             this.tb_bg.Text = Config.BackgroundImageFilePath;
             this.tb_css.Text = Config.CssFilePath;
             this.tb_flash.Text = Config.FlashFilePath;

@@ -54,17 +54,17 @@ namespace Tool.Form
             this.gv_list.MultiSelect = false;
             this.gv_list.ReadOnly = true;
             this.gv_list.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            this.gv_list.DataSource = new BindingList<Dff>(GetData());
+            this.gv_list.DataSource = new BindingList<LoadFail>(GetData());
             this.lb_msg.Text = "共“" + this.gv_list.Rows.Count.ToString() + "”项";
             this.lb_msg.ForeColor = Color.Green;
         }
-        private List<Dff> GetData()
+        private List<LoadFail> GetData()
         {
             return Sgr.GetDownFailFile();
         }
         private void bt_export_Click(object sender, EventArgs e)
         {
-            List<Dff> Data = GetData();
+            List<LoadFail> Data = GetData();
             if (Data.Count > 0)
             {
                 SaveFileDialog saveFileDialog = new SaveFileDialog
@@ -105,7 +105,7 @@ namespace Tool.Form
         }
         private void bt_down_Click(object sender, EventArgs e)
         {
-            List<Dff> Data = GetData();
+            List<LoadFail> Data = GetData();
             if (Data.Count > 0)
             {
                 // RunWorkerAsync throws while a run is active, so a second click is refused here.
@@ -117,10 +117,10 @@ namespace Tool.Form
                 }
                 this.Total = Data.Count;
                 this.DownNumber = this.Reported = (this.Success = (this.Fail = 0));
-                List<Dfm> list = new List<Dfm>();
+                List<RedownModel> list = new List<RedownModel>();
                 foreach (var current in Data)
                 {
-                    list.Add(new Dfm
+                    list.Add(new RedownModel
                     {
                         Id = current.FailId,
                         Url = current.FailUrl,
@@ -144,11 +144,11 @@ namespace Tool.Form
         /// Each file starts its own asynchronous request. The worker then polls every 50 ms until
         /// the callback of every request has reported, so no report comes after the worker ends.
         /// </summary>
-        private void BeginLoadFiles(List<Dfm> lists)
+        private void BeginLoadFiles(List<RedownModel> lists)
         {
             foreach (var current in lists)
             {
-                Dfm rdModel = new Dfm();
+                RedownModel rdModel = new RedownModel();
                 rdModel.Id = current.Id;
                 rdModel.Url = current.Url;
                 rdModel.Path = current.Path;
@@ -156,7 +156,7 @@ namespace Tool.Form
                 Dlf downLoadFile = new Dlf();
                 // rdModel travels as the async state, so the callback knows the record Id and the
                 // total count.
-                new Mde(downLoadFile.BeginRequest).BeginInvoke(current.Url, current.Path, this.TimeOut, Mts.UserAgent, new AsyncCallback(this.LoadFilesCompleteMethod), rdModel);
+                new DownLoadFileHandler(downLoadFile.BeginRequest).BeginInvoke(current.Url, current.Path, this.TimeOut, Mts.UserAgent, new AsyncCallback(this.LoadFilesCompleteMethod), rdModel);
             }
             while (this.Reported < lists.Count)
             {
@@ -168,8 +168,8 @@ namespace Tool.Form
             // The remoting AsyncResult gives back the delegate, whose EndInvoke yields the
             // download result.
             AsyncResult asyncResult = (AsyncResult)async;
-            Dfm rdModel = (Dfm)asyncResult.AsyncState;
-            Mde func = (Mde)asyncResult.AsyncDelegate;
+            RedownModel rdModel = (RedownModel)asyncResult.AsyncState;
+            DownLoadFileHandler func = (DownLoadFileHandler)asyncResult.AsyncDelegate;
             rdModel.IsDown = func.EndInvoke(async);
             int num = this.CountPercen(Interlocked.Increment(ref this.DownNumber), rdModel.TotalNumber);
             if (rdModel.IsDown)
@@ -184,7 +184,7 @@ namespace Tool.Form
             // moment.
             rdModel.Sucess = this.Success;
             rdModel.Fail = this.Fail;
-            rdModel.Action = Anm.Message;
+            rdModel.Action = RedownAction.Message;
             this.SetReportProgress(this.bgw, num, rdModel);
             Interlocked.Increment(ref this.Reported);
         }
@@ -207,24 +207,24 @@ namespace Tool.Form
         }
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.SetReportProgress(this.bgw, 0, new Dfm
+            this.SetReportProgress(this.bgw, 0, new RedownModel
             {
-                Action = Anm.Begin
+                Action = RedownAction.Begin
             });
-            List<Dfm> lists = (List<Dfm>)e.Argument;
+            List<RedownModel> lists = (List<RedownModel>)e.Argument;
             this.BeginLoadFiles(lists);
         }
         private void bgw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            Dfm redown = (Dfm)e.UserState;
+            RedownModel redown = (RedownModel)e.UserState;
             switch (redown.Action)
             {
-                case Anm.Begin:
+                case RedownAction.Begin:
                     this.bt_down.Enabled = false;
                     this.lb_msg.Text = "准备下载……";
                     this.lb_msg.ForeColor = Color.Blue;
                     break;
-                case Anm.Message:
+                case RedownAction.Message:
                     this.lb_msg.Text = "已下载:" + e.ProgressPercentage.ToString() + "%，成功:" + redown.Sucess.ToString() + "，失败:" + redown.Fail.ToString();
                     this.lb_msg.ForeColor = Color.Blue;
                     // A successful retry removes its record, matched by Id, from the shared
@@ -232,7 +232,7 @@ namespace Tool.Form
                     // foreach.
                     if (redown.IsDown)
                     {
-                        List<Dff> downFailFile = Sgr.GetDownFailFile();
+                        List<LoadFail> downFailFile = Sgr.GetDownFailFile();
                         foreach (var current in downFailFile)
                         {
                             if (current.FailId.Equals(redown.Id))
@@ -245,7 +245,7 @@ namespace Tool.Form
                     // The grid is rebuilt once the last expected report arrives.
                     if (this.DownNumber == redown.TotalNumber)
                     {
-                        this.gv_list.DataSource = new BindingList<Dff>(GetData());
+                        this.gv_list.DataSource = new BindingList<LoadFail>(GetData());
                     }
                     break;
             }
@@ -254,7 +254,7 @@ namespace Tool.Form
         {
             this.bt_down.Enabled = true;
             this.lb_msg.Text = "已完成:" + this.CountPercen(this.Success + this.Fail, this.Total).ToString() + "%，成功:" + this.Success.ToString() + "，失败:" + this.Fail.ToString();
-            this.gv_list.DataSource = new BindingList<Dff>(GetData());
+            this.gv_list.DataSource = new BindingList<LoadFail>(GetData());
         }
         private void gv_list_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {

@@ -17,7 +17,7 @@ namespace Tool.Form
         /// answers 404 is a dead link (hashTableNoExists) and is not tried again. Returns the
         /// addresses that need no further try: arrived, or dead.
         /// </summary>
-        public static List<string> DownFiles(Obj obj, int progressStart, int progressWidth)
+        public static List<string> DownFiles(DownloadModel obj, int progressStart, int progressWidth)
         {
             var ended = new List<string>();
             DownRound(obj, obj.Collections.hashTable, ended, progressStart, progressWidth, true);
@@ -29,13 +29,13 @@ namespace Tool.Form
         /// <summary>
         /// Starts every download through Dlf and waits until each request has ended.
         /// </summary>
-        private static void DownRound(Obj obj, Hashtable files, List<string> ended, int progressStart, int progressWidth, bool first)
+        private static void DownRound(DownloadModel obj, Hashtable files, List<string> ended, int progressStart, int progressWidth, bool first)
         {
             using (var pending = new CountdownEvent(1))
             {
                 foreach (DictionaryEntry item in files)
                 {
-                    var state = new Aof
+                    var state = new DownFileState
                     {
                         ReportMessageProgress = obj.ReportMessageProgress,
                         Url = item.Key.ToString(),
@@ -45,13 +45,13 @@ namespace Tool.Form
                         TotalNumber = files.Count,
                         obj = obj
                     };
-                    var down = new Mde(new Dlf().BeginRequest);
+                    var down = new DownLoadFileHandler(new Dlf().BeginRequest);
                     pending.AddCount();
                     down.BeginInvoke(state.Url, state.Path, obj._Timeout, obj.UserAgent, result =>
                     {
                         try
                         {
-                            Ended((Aof)result.AsyncState, down.EndInvoke(result), ended, first);
+                            Ended((DownFileState)result.AsyncState, down.EndInvoke(result), ended, first);
                         }
                         finally
                         {
@@ -64,7 +64,7 @@ namespace Tool.Form
             }
         }
 
-        private static void Ended(Aof state, bool arrived, List<string> ended, bool first)
+        private static void Ended(DownFileState state, bool arrived, List<string> ended, bool first)
         {
             var collections = state.obj.Collections;
             var dead = !arrived && IsDeadLink(state.Url, state.obj._Timeout);

@@ -26,7 +26,7 @@ namespace Tool.Form
         {
             _autoResetEvent = new AutoResetEvent(false);
             var t1 = new Thread(ProcessHttpWithAsyn);
-            t1.Start(new Olf { Url = url, Path = path, TimeOut = millisecond, LoadNumber = 0, UserAgent = userAgent });//参数通过Start参数传参
+            t1.Start(new HttpOption { Url = url, Path = path, TimeOut = millisecond, LoadNumber = 0, UserAgent = userAgent });//参数通过Start参数传参
             _autoResetEvent.WaitOne();//要加上这句就会阻止线程执行
             return File.Exists(path);
 
@@ -34,7 +34,7 @@ namespace Tool.Form
 
         private void ProcessHttpWithAsyn(object sender)
         {
-            Olf ho = (Olf)sender;
+            HttpOption ho = (HttpOption)sender;
             Stream responseStream = null;
             HttpWebRequest webRequest1 = null;
             HttpWebResponse response = null;

@@ -21,37 +21,37 @@ namespace Tool.Form
         private static readonly Regex RegCssUrl = new Regex(Bas.CssUrl, Options);
         private static readonly Regex RegLeftAlone = new Regex("^(#|data:|javascript:)", RegexOptions.IgnoreCase);
 
-        public static string GetHtmlBackground(Obj obj, string content, string baseHref, string relativePath)
+        public static string GetHtmlBackground(DownloadModel obj, string content, string baseHref, string relativePath)
         {
-            Func<string, string> background = url => LocalPath(obj, url, baseHref, Fte.gif, obj._DirectoryBackground, relativePath);
+            Func<string, string> background = url => LocalPath(obj, url, baseHref, FileType.gif, obj._DirectoryBackground, relativePath);
             content = Rewrite(content, RegBackground, background);
             return Rewrite(content, RegStyle, style => Rewrite(style, RegCssUrl, background));
         }
 
-        public static string GetHtmlPicture(Obj obj, string content, string baseHref, string relativePath)
+        public static string GetHtmlPicture(DownloadModel obj, string content, string baseHref, string relativePath)
         {
-            return Rewrite(content, RegPicture, url => LocalPath(obj, url, baseHref, Fte.gif, obj._DirectoryPicture, relativePath));
+            return Rewrite(content, RegPicture, url => LocalPath(obj, url, baseHref, FileType.gif, obj._DirectoryPicture, relativePath));
         }
 
-        public static string GetHtmlFlash(Obj obj, string content, string baseHref, string relativePath)
+        public static string GetHtmlFlash(DownloadModel obj, string content, string baseHref, string relativePath)
         {
-            return Rewrite(content, RegFlash, url => LocalPath(obj, url, baseHref, Fte.swf, obj._DirectoryFlash, relativePath));
+            return Rewrite(content, RegFlash, url => LocalPath(obj, url, baseHref, FileType.swf, obj._DirectoryFlash, relativePath));
         }
 
-        public static string GetHtmlScript(Obj obj, string content, string baseHref, string relativePath)
+        public static string GetHtmlScript(DownloadModel obj, string content, string baseHref, string relativePath)
         {
-            return Rewrite(content, RegScript, url => LocalPath(obj, url, baseHref, Fte.js, obj._DirectoryJs, relativePath));
+            return Rewrite(content, RegScript, url => LocalPath(obj, url, baseHref, FileType.js, obj._DirectoryJs, relativePath));
         }
 
         /// <summary>
         /// Stylesheets; each one met for the first time is also read in pageCode, its pictures and
         /// fonts pointed at their folders, and saved, so that it is not fetched again raw.
         /// </summary>
-        public static string GetHtmlLink(Obj obj, string content, string baseHref, string relativePath, Encoding pageCode)
+        public static string GetHtmlLink(DownloadModel obj, string content, string baseHref, string relativePath, Encoding pageCode)
         {
             return Rewrite(content, RegLink, url =>
             {
-                var fileName = FileName(obj, url, baseHref, Fte.css, obj._DirectoryCss, out string uri, out bool isNew);
+                var fileName = FileName(obj, url, baseHref, FileType.css, obj._DirectoryCss, out string uri, out bool isNew);
                 if (isNew)
                 {
                     var css = Hrt.GetRequestContent(uri, pageCode ?? Cfg.InitModel.DefaultEncoding);
@@ -59,9 +59,9 @@ namespace Tool.Form
                     {
                         css = Rewrite(css, RegCssUrl, cssUrl =>
                         {
-                            var isFont = Enum.TryParse(Path.GetExtension(cssUrl.Split('?', '#')[0]).TrimStart('.').ToLower(), out Fte type) && type >= Fte.woff && type <= Fte.svg;
+                            var isFont = Enum.TryParse(Path.GetExtension(cssUrl.Split('?', '#')[0]).TrimStart('.').ToLower(), out FileType type) && type >= FileType.woff && type <= FileType.svg;
                             return isFont ? LocalPath(obj, cssUrl, uri, type, obj._DirectoryFonts, obj._CssFonts)
-                                : LocalPath(obj, cssUrl, uri, Fte.gif, obj._DirectoryBackground, obj._CssBackground);
+                                : LocalPath(obj, cssUrl, uri, FileType.gif, obj._DirectoryBackground, obj._CssBackground);
                         });
                         Feo.CreateFile(obj._rootWebSite + obj._DirectoryCss + fileName, css, true);
                     }
@@ -70,7 +70,7 @@ namespace Tool.Form
             });
         }
 
-        private static string LocalPath(Obj obj, string url, string baseHref, Fte type, string folder, string relativePath)
+        private static string LocalPath(DownloadModel obj, string url, string baseHref, FileType type, string folder, string relativePath)
         {
             var fileName = FileName(obj, url, baseHref, type, folder, out _, out _);
             return fileName == null ? null : relativePath + fileName;
@@ -81,7 +81,7 @@ namespace Tool.Form
         /// address (uri); null when the reference stays as it is. isNew tells whether the address
         /// was met for the first time.
         /// </summary>
-        private static string FileName(Obj obj, string url, string baseHref, Fte type, string folder, out string uri, out bool isNew)
+        private static string FileName(DownloadModel obj, string url, string baseHref, FileType type, string folder, out string uri, out bool isNew)
         {
             uri = "";
             isNew = false;
@@ -99,11 +99,11 @@ namespace Tool.Form
 
         /// <summary>
         /// Replaces the group "url" of each match with what newValue gives for it (null leaves it),
-        /// with Shg keeping count of how far the text has moved.
+        /// with TextOffset keeping count of how far the text has moved.
         /// </summary>
         private static string Rewrite(string content, Regex regex, Func<string, string> newValue)
         {
-            var shg = new Shg();
+            var shg = new TextOffset();
             foreach (Match match in regex.Matches(content))
             {
                 var group = match.Groups["url"];

@@ -29,7 +29,7 @@ namespace Tool.Form
         /// Asks one update server whether there is a newer version; null when it doesn't answer or
         /// answers nothing usable.
         /// </summary>
-        public static Nvr PostCheckNewVersion(string url, string token)
+        public static NewVersionResponse PostCheckNewVersion(string url, string token)
         {
             var request = new RestRequest(Method.POST).AddParameter("token", token);
             var response = new RestClient(url) { Timeout = 10000 }.Execute(request);
@@ -39,7 +39,7 @@ namespace Tool.Form
             }
             try
             {
-                return JsonConvert.DeserializeObject<Nvr>(response.Content);
+                return JsonConvert.DeserializeObject<NewVersionResponse>(response.Content);
             }
             catch (JsonException)
             {

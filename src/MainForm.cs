@@ -28,7 +28,7 @@ namespace Tool.Form
         {
             Text = string.Format(Stv.Rq, Cfg.V);
             panel1.Controls.Clear();
-            var su = new Step1(Ste.Computer);
+            var su = new Step1(SiteType.Computer);
             su.Load += step1_Load;
             panel1.Controls.Add(su);
             menuStrip.Visible = true;
@@ -43,7 +43,7 @@ namespace Tool.Form
         {
             try
             {
-                var token = Thr.GetToken(new Nvm {
+                var token = Thr.GetToken(new NewVersionRequest {
                     Vs = Cfg.V,
                     DeviceId = Cms.Gd()
                 });
@@ -64,7 +64,7 @@ namespace Tool.Form
 
         private void Bgw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            var res = (Nvr)e.UserState;
+            var res = (NewVersionResponse)e.UserState;
             if (res.HasNewVersion)
             {
                 llNewVersion.Visible = true;

@@ -117,7 +117,7 @@ namespace Tool.Form
         /// <param name="relativePath">文件绝对路径的相对路径</param>
         /// <param name="fileName">生成的文件名</param>
         /// <returns></returns>
-        public static bool Add(Hashtable hashTable, Fte type, String uri, string root, string relativePath, ref string fileName)
+        public static bool Add(Hashtable hashTable, FileType type, String uri, string root, string relativePath, ref string fileName)
         {
             if (fileName == null) throw new ArgumentNullException("fileName");
 
@@ -138,7 +138,7 @@ namespace Tool.Form
                     //如果存在同名直接后面加个数字
                     if (name != "" && exten != "")
                     {
-                        if (type == Fte.css || type == Fte.jpg)
+                        if (type == FileType.css || type == FileType.jpg)
                         {
                             if (exten.ToLower() != "." + type.ToString().ToLower())//有随机数参数被截取
                             {
@@ -172,7 +172,7 @@ namespace Tool.Form
 
 
 
-        public static void AddLog(List<Log> log, string message, Cen category)
+        public static void AddLog(List<Log> log, string message, ErrorCategory category)
         {
             log.Add(new Log { Message = message, Category = category });
         }
@@ -202,7 +202,7 @@ namespace Tool.Form
             }
             catch
             {
-                AddLog(log, "转URI地址失败：" + url, Cen.ConvertURIFail);
+                AddLog(log, "转URI地址失败：" + url, ErrorCategory.ConvertURIFail);
                 return false;
             }
         }
@@ -329,11 +329,11 @@ namespace Tool.Form
         {
             get
             {
-                Dcg config = Sgr.GetConfig();
+                Config config = Sgr.GetConfig();
                 string userAgent = "";
                 if (config != null)
                 {
-                    userAgent = Mts.GetUserAgent((Uat)config.UserAgent);
+                    userAgent = Mts.GetUserAgent((UserAgentType)config.UserAgent);
                 }
                 return userAgent;
             }
@@ -347,7 +347,7 @@ namespace Tool.Form
         public static string GetUserAgent(int userAgent)
         {
             Sgr.GetConfig().UserAgent = userAgent;
-            return Mts.GetUserAgent((Uat)userAgent);
+            return Mts.GetUserAgent((UserAgentType)userAgent);
         }
 
         /// <summary>
@@ -355,89 +355,89 @@ namespace Tool.Form
         /// </summary>
         /// <param name="userAgent"></param>
         /// <returns></returns>
-        private static string GetUserAgent(Uat userAgent)
+        private static string GetUserAgent(UserAgentType userAgent)
         {
             string userAgentString = "";
             #region
             switch (userAgent)
             {
-                case Uat.PcIE10:
+                case UserAgentType.PcIE10:
                     userAgentString = "mozilla/5.0 (compatible; msie 9.0; qdesk 2.4.1265.203; windows nt 6.1; trident/6.0; slcc2; .net clr 2.0.50727; .net clr 3.5.30729; .net clr 3.0.30729; .net4.0c; .net4.0e; infopath.3) ";
                     break;
-                case Uat.PcChrome34:
+                case UserAgentType.PcChrome34:
                     userAgentString = "mozilla/5.0 (windows nt 6.1) applewebkit/537.36 (khtml, like gecko) chrome/34.0.1847.131 safari/537.36";
                     break;
-                case Uat.PcFireFox30:
+                case UserAgentType.PcFireFox30:
                     userAgentString = "mozilla/5.0 (windows nt 6.1; rv:30.0) gecko/20100101 firefox/30.0";
                     break;
-                case Uat.iPhoneIOS:
+                case UserAgentType.iPhoneIOS:
                     userAgentString = "Mozilla/5.0 (iPhone; U; CPU like Mac OS X; en-us) AppleWebKit/420+ (KHTML, like Gecko) Version/3.0 Mobile/1C28 Safari/419.3";
                     break;
-                case Uat.iPhoneIOS2:
+                case UserAgentType.iPhoneIOS2:
                     userAgentString = "Mozilla/5.0 (iPhone; U; CPU iPhone OS 2_0 like Mac OS X; en-us) AppleWebKit/525.18.1 (KHTML, like Gecko) Version/3.1.1 Mobile/5A347 Safari/52";
                     break;
-                case Uat.iPhoneIOS3:
+                case UserAgentType.iPhoneIOS3:
                     userAgentString = "Mozilla/5.0 (iPhone; U; CPU iPhone OS 3_0 like Mac OS X; en-us) AppleWebKit/528.18 (KHTML, like Gecko) Version/4.0 Mobile/7A341 Safari/528.16";
                     break;
-                case Uat.iPhoneIOS4:
+                case UserAgentType.iPhoneIOS4:
                     userAgentString = "Mozilla/5.0 (iPhone; U; CPU iPhone OS 4_3_2 like Mac OS X; en-us) AppleWebKit/533.17.9 (KHTML, like Gecko) Version/5.0.2 Mobile/8H7 Safari/6533.18.5";
                     break;
-                case Uat.iPhoneIOS5:
+                case UserAgentType.iPhoneIOS5:
                     userAgentString = "Mozilla/5.0 (iPhone; U; CPU iPhone OS 5_0 like Mac OS X) AppleWebKit/534.46 (KHTML, like Gecko) Mobile/9A334 Safari/7534.48.3";
                     break;
-                case Uat.iPhoneIOS6:
+                case UserAgentType.iPhoneIOS6:
                     userAgentString = "Mozilla/5.0 (iPhone; CPU iPhone OS 6_0 like Mac OS X) AppleWebKit/536.26 (KHTML, like Gecko) Version/6.0 Mobile/10A403 Safari/8536.25";
                     break;
-                case Uat.iPodIOS2:
+                case UserAgentType.iPodIOS2:
                     userAgentString = "Mozilla/5.0 (iPod; U; CPU like Mac OS X; en) AppleWebKit/420.1 (KHTML, like Gecko) Version/3.0 Mobile/3A100a Safari/419.3";
                     break;
-                case Uat.iPodIOS4:
+                case UserAgentType.iPodIOS4:
                     userAgentString = "Mozilla/5.0 (iPod; U; CPU iPhone OS 4_1 like Mac OS X; en-us) AppleWebKit/532.9 (KHTML, like Gecko) Version/4.0.5 Mobile/8B118 Safari/6531.22.7";
                     break;
-                case Uat.iPodIOS5:
+                case UserAgentType.iPodIOS5:
                     userAgentString = "Mozilla/5.0 (iPod; CPU iPhone OS 5_0_1 like Mac OS X) AppleWebKit/534.46 (KHTML, like Gecko) Version/5.1 Mobile/9A405 Safari/7534.48.3";
                     break;
-                case Uat.iPadIOS3:
+                case UserAgentType.iPadIOS3:
                     userAgentString = "Mozilla/5.0 (iPad; U; CPU OS 3_2 like Mac OS X; en-us) AppleWebKit/531.21.10 (KHTML, like Gecko) Version/4.0.4 Mobile/7B367 Safari/531.21.10";
                     break;
-                case Uat.iPadIOS4:
+                case UserAgentType.iPadIOS4:
                     userAgentString = "Mozilla/5.0 (iPad; U; CPU OS 4_2 like Mac OS X; zh-cn) AppleWebKit/533.17.9 (KHTML, like Gecko) Mobile/8C134";
                     break;
-                case Uat.iPadIOS5:
+                case UserAgentType.iPadIOS5:
                     userAgentString = "Mozilla/5.0 (iPad; CPU OS 5_0_1 like Mac OS X) AppleWebKit/534.46 (KHTML, like Gecko) Version/5.1 Mobile/9A405 Safari/7534.48.3";
                     break;
-                case Uat.iPadIOS6:
+                case UserAgentType.iPadIOS6:
                     userAgentString = "Mozilla/5.0 (iPad; CPU OS 6_0 like Mac OS X) AppleWebKit/536.26 (KHTML, like Gecko) Version/6.0 Mobile/10A403 Safari/8536.25";
                     break;
-                case Uat.AndroidOS15:
+                case UserAgentType.AndroidOS15:
                     userAgentString = "Mozilla/5.0 (Linux; U; Android 1.5; en-us; GDDJ-09 Build/CDB56) AppleWebKit/528.5+ (KHTML, like Gecko) Version/3.1.2 Mobile Safari/525.20.1";
                     break;
-                case Uat.AndroidOS16:
+                case UserAgentType.AndroidOS16:
                     userAgentString = "Mozilla/5.0 (Linux; U; Android 1.6; en-us; IS01 Build/S3082) AppleWebKit/528.5+ (KHTML, like Gecko) Version/3.1.2 Mobile Safari/525.20.1";
                     break;
-                case Uat.AndroidOS2x:
+                case UserAgentType.AndroidOS2x:
                     userAgentString = "Mozilla/5.0 (Linux; U; Android 2.1-update1; en-us; SonyEricssonSO-01B Build/2.0.2.B.0.29) AppleWebKit/530.17 (KHTML, like Gecko) Version/4.0 Mobile Safari/530.17";
                     break;
-                case Uat.AndroidOS3x:
+                case UserAgentType.AndroidOS3x:
                     userAgentString = "Mozilla/5.0 (Linux; U; Android 3.0.1; en-us; MZ604 Build/H.6.2-20) AppleWebKit/534.13 (KHTML, like Gecko) Version/4.0 Safari/534.13";
                     break;
-                case Uat.AndroidOS4x:
+                case UserAgentType.AndroidOS4x:
                     userAgentString = "Mozilla/5.0 (Linux; U; Android 4.0.1; en-us; Galaxy Nexus Build/ITL41D) AppleWebKit/534.30 (KHTML, like Gecko) Version/4.0 Mobile Safari/534.30";
                     break;
-                case Uat.AndroidOpera:
+                case UserAgentType.AndroidOpera:
                     userAgentString = "Opera/9.80 (Android 2.3.3; Linux; Opera Mobi/ADR-1111101157; U; en-us) Presto/2.9.201 Version/11.50";
                     break;
-                case Uat.AndroidFirefox:
+                case UserAgentType.AndroidFirefox:
                     userAgentString = "Mozilla/5.0 (Android; Linux armv7l; rv:9.0) Gecko/20111216 Firefox/9.0 Fennec/9.0";
                     break;
-                case Uat.WindowsPhoneOS6x:
+                case UserAgentType.WindowsPhoneOS6x:
                     userAgentString = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; KDDI-TS01; Windows Phone 6.5.3.5)";
                     break;
-                case Uat.WindowsPhoneOS7x:
+                case UserAgentType.WindowsPhoneOS7x:
                     userAgentString = "Mozilla/5.0 (compatible; MSIE 9.0; Windows Phone OS 7.5; Trident/5.0; IEMobile/9.0; FujitsuToshibaMobileCommun; IS12T; KDDI)";
                     break;
-                case Uat.PcWeiXin:
-                case Uat.MobileWeiXin:
+                case UserAgentType.PcWeiXin:
+                case UserAgentType.MobileWeiXin:
                     userAgentString = "Mozilla/5.0 (Windows NT 6.1; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/39.0.2171.95 Safari/537.36 MicroMessenger/6.5.2.501 NetType/WIFI WindowsWechat";
                     break;
             }

@@ -9,9 +9,9 @@ namespace Tool.Form
     /// </summary>
     public class Rfe
     {
-        public static Dcg GetConfig()
+        public static Config GetConfig()
         {
-            Dcg config = new Dcg();
+            Config config = new Config();
 
             string file = Sgr.GetPath() + "/Config.dll";
 
@@ -22,7 +22,7 @@ namespace Tool.Form
                 {
                     // A file holding only "null" deserializes to null, so the default object is
                     // kept instead of returning null.
-                    config = JsonConvert.DeserializeObject<Dcg>(fileText) ?? config;
+                    config = JsonConvert.DeserializeObject<Config>(fileText) ?? config;
                 }
                 catch
                 {
@@ -40,9 +40,9 @@ namespace Tool.Form
             return config;
         }
 
-        public static List<Dut> GetUrlList()
+        public static List<UrlItem> GetUrlList()
         {
-            var list = new List<Dut>();
+            var list = new List<UrlItem>();
 
             string file = Sgr.GetPath() + "/Urls.dll";
 
@@ -53,7 +53,7 @@ namespace Tool.Form
                 {
                     // Same rules as the settings: a null result keeps the empty list, and bad JSON
                     // is replaced by an empty list.
-                    list = JsonConvert.DeserializeObject<List<Dut>>(fileText) ?? list;
+                    list = JsonConvert.DeserializeObject<List<UrlItem>>(fileText) ?? list;
                 }
                 catch
                 {

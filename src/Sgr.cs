@@ -41,9 +41,9 @@ namespace Tool.Form
 
         private static readonly object LockConfig = new object();
 
-        private static Dcg _config;
+        private static Config _config;
 
-        public static Dcg GetConfig()
+        public static Config GetConfig()
         {
             // Once loaded, the settings are never reread from disk during this run.
             if (_config != null)
@@ -72,11 +72,11 @@ namespace Tool.Form
         /// Public setter lets callers replace or null the list; a null is recreated empty on the
         /// next GetDownFailFile call.
         /// </summary>
-        public static List<Dff> DownFailFile { get; set; }
+        public static List<LoadFail> DownFailFile { get; set; }
 
         private static readonly object LockDownFailFile = new object();
 
-        public static List<Dff> GetDownFailFile()
+        public static List<LoadFail> GetDownFailFile()
         {
             if (DownFailFile == null)
             {
@@ -84,7 +84,7 @@ namespace Tool.Form
                 {
                     if (DownFailFile == null)
                     {
-                        DownFailFile = new List<Dff>();
+                        DownFailFile = new List<LoadFail>();
                     }
                 }
             }
@@ -96,11 +96,11 @@ namespace Tool.Form
 
         #region Log
 
-        private static List<Dog> _log;
+        private static List<LogRecord> _log;
 
         private static readonly object LockLog = new object();
 
-        public static List<Dog> GetLog()
+        public static List<LogRecord> GetLog()
         {
             if (_log == null)
             {
@@ -110,7 +110,7 @@ namespace Tool.Form
                     {
                         // The lists are created under a lock, but List<T> itself is not
                         // thread-safe, so adding from several threads needs outside locking.
-                        _log = new List<Dog>();
+                        _log = new List<LogRecord>();
                     }
                 }
             }
@@ -121,11 +121,11 @@ namespace Tool.Form
 
         #region NoExistsFile
 
-        private static List<Nef> _noExistsFile;
+        private static List<NoExists> _noExistsFile;
 
         private static readonly object LockNoExistsFile = new object();
 
-        public static List<Nef> GetNoExistsFile()
+        public static List<NoExists> GetNoExistsFile()
         {
             if (_noExistsFile == null)
             {
@@ -133,7 +133,7 @@ namespace Tool.Form
                 {
                     if (_noExistsFile == null)
                     {
-                        _noExistsFile = new List<Nef>();
+                        _noExistsFile = new List<NoExists>();
                     }
                 }
             }
@@ -144,11 +144,11 @@ namespace Tool.Form
 
         #region UrlList
 
-        private static List<Dut> _urlList;
+        private static List<UrlItem> _urlList;
 
         private static readonly object LockUrlList = new object();
 
-        public static List<Dut> GetUrlList()
+        public static List<UrlItem> GetUrlList()
         {
             if (_urlList == null)
             {
@@ -169,11 +169,11 @@ namespace Tool.Form
 
         #region Memory Cache
 
-        private static Mce _cache;
+        private static MemoryCache _cache;
 
         private static readonly object LockMemoryCache = new object();
 
-        public static Mce GetMemoryCache()
+        public static MemoryCache GetMemoryCache()
         {
             if (_cache == null)
             {
@@ -181,8 +181,8 @@ namespace Tool.Form
                 {
                     if (_cache == null)
                     {
-                        // One shared Mce instance for the whole process.
-                        _cache = new Mce();
+                        // One shared MemoryCache instance for the whole process.
+                        _cache = new MemoryCache();
                     }
                 }
             }

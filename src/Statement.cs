@@ -12,9 +12,9 @@ using System.Windows.Forms;
 
 namespace Tool.Form
 {
-    public class Dcs
+    public class DownloadCollections
     {
-        public Dcs()
+        public DownloadCollections()
         {
             CatchError = "";
             DownloadNumberTotal = DownloadNumberFirst = DownloadNumberSecond = 0;
@@ -52,7 +52,7 @@ namespace Tool.Form
         public List<Log> log { get; set; }
     }
 
-    public class Lts
+    public class PageModel
     {
         public string _Url { get; set; }
 
@@ -83,14 +83,14 @@ namespace Tool.Form
         public string _HtmlFlash { get; set; }
     }
 
-    public class Use
+    public class ProgressReport
     {
-        public Ace Action { get; set; }
+        public ProgressAction Action { get; set; }
 
         public string Information { get; set; }
     }
 
-    public class Shg
+    public class TextOffset
     {
         public int _Number;
 
@@ -111,7 +111,7 @@ namespace Tool.Form
         /// Example: replacing a 5-character value with a 9-character one adds 4. Null arguments
         /// throw.
         /// </summary>
-        public Shg Record(string oldValue, string newValue)
+        public TextOffset Record(string oldValue, string newValue)
         {
             this.Number += newValue.Length - oldValue.Length;
             return this;
@@ -122,12 +122,12 @@ namespace Tool.Form
     {
         public string Message { get; set; }
 
-        public Cen Category { get; set; }
+        public ErrorCategory Category { get; set; }
     }
 
-    public class Aof
+    public class DownFileState
     {
-        public Action<Obj, string, int> ReportMessageProgress { get; set; }
+        public Action<DownloadModel, string, int> ReportMessageProgress { get; set; }
 
         public string Url { get; set; }
 
@@ -139,12 +139,12 @@ namespace Tool.Form
 
         public int TotalNumber { get; set; }
 
-        public Obj obj { get; set; }
+        public DownloadModel obj { get; set; }
     }
 
-    public class Dfm
+    public class RedownModel
     {
-        public Anm Action { get; set; }
+        public RedownAction Action { get; set; }
 
         public int Id { get; set; }
 
@@ -161,7 +161,7 @@ namespace Tool.Form
         public int Fail { get; set; }
     }
 
-    public class Olf
+    public class HttpOption
     {
         public string Url { get; set; }
 
@@ -213,16 +213,16 @@ namespace Tool.Form
 
     public class Pcr
     {
-        public void BeingDoWork(Obj obj)
+        public void BeingDoWork(DownloadModel obj)
         {
-            obj.ReportMessageProgressAction(obj, "准备下载……", 0, Ace.Begin);
+            obj.ReportMessageProgressAction(obj, "准备下载……", 0, ProgressAction.Begin);
             Thread.Sleep(50);
             var taskException = default(Exception);
             var cfg = Sgr.GetConfig();
             // Cookie and URL come from the first page only. With an empty list, the cookie is ""
             // and url is null.
             string cookie = obj._Lists.FirstOrDefault()?._Cookies ?? "";
-            var initModel = new Iml()
+            var initModel = new InitModel()
             {
                 Cooike = cookie,
                 UserAgent = obj.UserAgent,
@@ -233,11 +233,11 @@ namespace Tool.Form
             string url = obj._Lists.FirstOrDefault()?._Url;
             // A provisional model holding only DefaultEncoding stays in place while the site
             // encoding is detected. It is replaced in full at the end of this block.
-            Cfg.InitModel = new Iml
+            Cfg.InitModel = new InitModel
             {
                 DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.bm1) ? Encoding.UTF8 : Encoding.GetEncoding(cfg.Encoding))
             };
-            obj.ReportMessageProgressAction(obj, "获取网站编码……", 0, Ace.Begin);
+            obj.ReportMessageProgressAction(obj, "获取网站编码……", 0, ProgressAction.Begin);
 
             Encoding encode = Euy.GetEncoding(url);
             // When cfg.Encoding equals ConfigForm.bm1, the detected encoding is used. Otherwise the
@@ -264,7 +264,7 @@ namespace Tool.Form
             // Pages are fetched and saved before the cleanup below. Only directories that are
             // still empty afterwards get removed.
             BeginDoWork(obj);
-            foreach (Lts item in obj._Lists)
+            foreach (PageModel item in obj._Lists)
             {
                 DeleteNullDirectory(obj, (obj._rootWebSite + item._FilePath));
             }
@@ -294,7 +294,7 @@ namespace Tool.Form
             return progressBarCurrentValue + (progressBarCount > progressBarAddValue ? progressBarAddValue : progressBarCount);
         }
 
-        private void AddRecord(Obj obj)
+        private void AddRecord(DownloadModel obj)
         {
             // When any entry is still in hashTableLose, every remaining hashTable entry is copied
             // into hashTableFailSecond.
@@ -313,7 +313,7 @@ namespace Tool.Form
                 int i = 1;
                 foreach (DictionaryEntry dictionaryEntry in obj.Collections.hashTableFailSecond)
                 {
-                    downFailFileList.Add(new Dff
+                    downFailFileList.Add(new LoadFail
                     {
                         FailId = i,
                         FailUrl = dictionaryEntry.Key.ToString(),
@@ -328,11 +328,11 @@ namespace Tool.Form
                 int i = 1;
                 foreach (Log log in obj.Collections.log)
                 {
-                    getLog.Add(new Dog
+                    getLog.Add(new LogRecord
                     {
                         LogId = i,
                         LogCategoryId = (int)log.Category,
-                        LogCategoryName = Cem.GetEnumDescription<Cen>((int)log.Category),
+                        LogCategoryName = Cem.GetEnumDescription<ErrorCategory>((int)log.Category),
                         LogMessage = log.Message
 
                     });
@@ -345,7 +345,7 @@ namespace Tool.Form
                 int i = 1;
                 foreach (DictionaryEntry dictionaryEntry2 in obj.Collections.hashTableNoExists)
                 {
-                    getNoExistsFile.Add(new Nef
+                    getNoExistsFile.Add(new NoExists
                     {
                         NoExistsId = i,
                         NoExistsUrl = dictionaryEntry2.Key.ToString(),
@@ -356,7 +356,7 @@ namespace Tool.Form
             }
         }
 
-        private void BeginDoWork(Obj obj)
+        private void BeginDoWork(DownloadModel obj)
         {
             if (obj._Lists.Count > 0)
             {
@@ -365,7 +365,7 @@ namespace Tool.Form
                     // Page downloads report in the 4 to 19 band. Link rewriting uses 20 to 30, and
                     // the file download starts at 30.
                     int progressBarCount = CountProgressBar(4, 15, obj._Lists.Count, j);
-                    obj.ReportMessageProgressAction(obj, "下载页面:" + obj._Lists[j]._Url, progressBarCount, Ace.Message);
+                    obj.ReportMessageProgressAction(obj, "下载页面:" + obj._Lists[j]._Url, progressBarCount, ProgressAction.Message);
                     obj._Lists[j]._PageContent = Hrt.GetRequestContent(obj._Lists[j]._Url);
                     var match = new Regex(Bas.BaseTag, RegexOptions.IgnoreCase | RegexOptions.Singleline).Matches(obj._Lists[j]._PageContent);
                     if (match.Count > 0)
@@ -397,7 +397,7 @@ namespace Tool.Form
                 for (int i = 0; i < obj._Lists.Count; i++)
                 {
                     int progressBarCount = this.CountProgressBar(20, 10, obj._Lists.Count, i);
-                    obj.ReportMessageProgressAction(obj, obj._Lists[i]._Url, progressBarCount, Ace.Message);
+                    obj.ReportMessageProgressAction(obj, obj._Lists[i]._Url, progressBarCount, ProgressAction.Message);
                     string baseHref = (!string.IsNullOrEmpty(obj._Lists[i]._BaseHref)) ? obj._Lists[i]._BaseHref : obj._Lists[i]._Url;
                     obj._Lists[i]._PageContent = Glk.GetHtmlBackground(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlBackground);
                     obj._Lists[i]._PageContent = Glk.GetHtmlPicture(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlPicture);
@@ -472,9 +472,9 @@ namespace Tool.Form
             obj.Collections.hashTableHasLoad = hashTable2;
         }
 
-        private void CreateDirectory(Obj obj)
+        private void CreateDirectory(DownloadModel obj)
         {
-            foreach (Lts lts in obj._Lists)
+            foreach (PageModel lts in obj._Lists)
             {
                 Feo.CreateDirectory(obj._rootWebSite + lts._FilePath);
             }
@@ -486,7 +486,7 @@ namespace Tool.Form
             Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryFonts);
         }
 
-        private void DeleteNullDirectory(Obj obj, string path)
+        private void DeleteNullDirectory(DownloadModel obj, string path)
         {
             // Only an existing directory with no files and no subdirectories is deleted. A failure
             // is logged as FailedDeleteFolder instead of thrown, so cleanup of the other folders
@@ -503,7 +503,7 @@ namespace Tool.Form
             {
                 obj.Collections.log.Add(new Log
                 {
-                    Category = Cen.FailedDeleteFolder,
+                    Category = ErrorCategory.FailedDeleteFolder,
                     Message = ex.Message
                 });
             }
@@ -627,10 +627,10 @@ namespace Tool.Form
     }
     internal static class Eue
     {
-        public static Hse GetResponseEncoding(this RestSharp.IRestResponse response, string defaultEncoding = null)
+        public static ResponseEncoding GetResponseEncoding(this RestSharp.IRestResponse response, string defaultEncoding = null)
         {
             Hsu.GetResponseEncoding(response, out string headerEncoding, out string byteEncoding, out string contentEncoding, defaultEncoding);
-            return new Hse
+            return new ResponseEncoding
             {
                 HeaderEncoding = headerEncoding,
                 ByteEncoding = byteEncoding,
@@ -664,7 +664,7 @@ namespace Tool.Form
         }
     }
 
-    public class Hse
+    public class ResponseEncoding
     {
         public string HeaderEncoding { get; set; }
         public string ByteEncoding { get; set; }

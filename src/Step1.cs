@@ -16,12 +16,12 @@ namespace Tool.Form
     /// </summary>
     public class Step1 : UserControl
     {
-        public Ste SiteType;
+        public SiteType SiteType;
 
         /// <summary>
         /// SiteType is kept only to hand on to Step2 in bt_next_Click.
         /// </summary>
-        public Step1(Ste siteType)
+        public Step1(SiteType siteType)
         {
             SiteType = siteType;
             InitializeComponent();
@@ -65,7 +65,7 @@ namespace Tool.Form
         private void GetDataBind()
         {
             var list = Sgr.GetUrlList();
-            gv_list.DataSource = new BindingList<Dut>(list);
+            gv_list.DataSource = new BindingList<UrlItem>(list);
 
             lb_datamsg.Text = "共“" + list.Count + "”项";
             // With an empty list there is nothing to clear or download, so both buttons are
@@ -101,7 +101,7 @@ namespace Tool.Form
 
             #endregion 验证
 
-            var data = new Dut()
+            var data = new UrlItem()
             {
                 UrlHref = url,
                 UrlFilePath = dir,

@@ -14,9 +14,9 @@ namespace Tool.Form
     public partial class Step2 : UserControl
     {
         private Timer _timer;
-        public Ste SiteType { get; set; }
+        public SiteType SiteType { get; set; }
 
-        public Step2(Ste siteType)
+        public Step2(SiteType siteType)
         {
             SiteType = siteType;
             InitializeComponent();
@@ -104,28 +104,28 @@ namespace Tool.Form
             }
         }
 
-        private static Obj Pm { get; set; }
+        private static DownloadModel Pm { get; set; }
 
 
 
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
-            var obj = (Obj)e.Argument;
+            var obj = (DownloadModel)e.Argument;
             var dwr = new Pcr();
             dwr.BeingDoWork(obj);
             // The counts are read only after BeingDoWork returns, so they are final.
             string inf = $@"执行完成，运行出错数：“{obj.Collections.log.Count}”，下载失败数：“{obj.Collections.hashTableFailSecond.Count}”，链接失效数：“{obj.Collections.hashTableNoExists.Count}”";
             obj.MsgToolTip.Invoke(null);
             // Finished at 100 re-enables the buttons and shows bt_open in bgw_ProgressChanged.
-            obj.ReportMessageProgressAction.Invoke(obj, inf, 100, Ace.Finished);
+            obj.ReportMessageProgressAction.Invoke(obj, inf, 100, ProgressAction.Finished);
         }
 
         private void bgw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            var obj = (Use)e.UserState;
+            var obj = (ProgressReport)e.UserState;
             switch (obj.Action)
             {
-                case Ace.Begin:
+                case ProgressAction.Begin:
                     pb_load.Value = e.ProgressPercentage;
                     lb_msg.Text = obj.Information;
                     lb_msg.ForeColor = Color.Blue;
@@ -134,25 +134,25 @@ namespace Tool.Form
                     bt_back.Enabled = bt_download.Enabled = cb_pathsetting.Enabled = false;
                     break;
 
-                case Ace.Message:
+                case ProgressAction.Message:
                     pb_load.Value = e.ProgressPercentage;
                     lb_msg.Text = obj.Information;
                     lb_msg.ForeColor = Color.Blue;
                     break;
 
-                case Ace.MessageOnly:
+                case ProgressAction.MessageOnly:
                     lb_msg.Text = obj.Information;
                     lb_msg.ForeColor = Color.Blue;
                     break;
 
-                case Ace.Error:
+                case ProgressAction.Error:
                     pb_load.Value = 0;
                     lb_msg.Text = obj.Information;
                     lb_msg.ForeColor = Color.Red;
                     bt_back.Enabled = bt_download.Enabled = cb_pathsetting.Enabled = true;
                     break;
 
-                case Ace.Finished:
+                case ProgressAction.Finished:
                     pb_load.Value = e.ProgressPercentage;
                     lb_msg.Text = obj.Information;
                     lb_msg.ForeColor = Color.Blue;
@@ -165,9 +165,11 @@ namespace Tool.Form
         {
             if (e.Error != null)
             {
-                // A run that failed shows its error the way Ace.Error does, and opens nothing.
+                // A run that failed shows its error the way ProgressAction.Error does, and opens
+                // nothing.
+
                 _timer.Enabled = false;
-                bgw_ProgressChanged(sender, new ProgressChangedEventArgs(0, new Use { Action = Ace.Error, Information = e.Error.Message }));
+                bgw_ProgressChanged(sender, new ProgressChangedEventArgs(0, new ProgressReport { Action = ProgressAction.Error, Information = e.Error.Message }));
                 return;
             }
             // The result is opened in this order: index.html in the root, then the first listed
@@ -206,7 +208,7 @@ namespace Tool.Form
                 }
             }
         }
-        private Obj GetModel()
+        private DownloadModel GetModel()
         {
             var urllist = Sgr.GetUrlList();
             // Only the first URL decides the host folder, and an empty list throws here.
@@ -214,7 +216,7 @@ namespace Tool.Form
             var path = tbFolderPath.Text.Trim();
             var host = "/" + (new Uri(url)).Host;
             var log = Sgr.GetConfig();
-            var obj = new Obj
+            var obj = new DownloadModel
             {
                 RemovePreload = cbPreload.Checked,
                 _rootWebSite = path + host,
@@ -240,11 +242,11 @@ namespace Tool.Form
             obj._CssBackground = z ? obj._DirectoryBackground : obj._DirectoryCss.GetRelativePath(obj._DirectoryBackground);
             obj._CssFonts = z ? obj._DirectoryFonts : obj._DirectoryCss.GetRelativePath(obj._DirectoryFonts);
 
-            var listhttpurl = new List<Lts>();
+            var listhttpurl = new List<PageModel>();
             string cookies = tx_cookie.Text.Trim();
             for (var i = 0; i < urllist.Count; i++)
             {
-                var Model = new Lts
+                var Model = new PageModel
                 {
                     _Url = urllist[i].UrlHref.Trim(),
                     _FilePath = urllist[i].UrlFilePath.Trim(),
@@ -277,8 +279,8 @@ namespace Tool.Form
                 var cache = Sgr.GetMemoryCache();
                 tx_cookie.Text = cache.Cookies;
                 var ilist = new System.Collections.ArrayList();
-                ilist.Add(new Cim("相对路径", "0"));
-                ilist.Add(new Cim("绝对路径", "1"));
+                ilist.Add(new ComboItem("相对路径", "0"));
+                ilist.Add(new ComboItem("绝对路径", "1"));
                 cb_pathsetting.DataSource = ilist;
                 cb_pathsetting.DisplayMember = "DisplayText";
                 cb_pathsetting.ValueMember = "RealValue";
@@ -287,14 +289,14 @@ namespace Tool.Form
                 var ulist = new System.Collections.ArrayList();
                 var ua = "Mozilla/5.0 (Windows NT 6.1; Win64; x64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/69.0.3497.100 Safari/537.36";
                 tbUserAgent.Text = ua;
-                ulist.Add(new Cim("电脑Chrome", ua));
-                ulist.Add(new Cim("手机Chrome", "Mozilla/5.0 (iPhone; CPU iPhone OS 11_0 like Mac OS X) AppleWebKit/604.1.38 (KHTML, like Gecko) Version/11.0 Mobile/15A372 Safari/604.1"));
-                ulist.Add(new Cim("手机微信", "Mozilla/5.0 (linux; android 7.1.1; mi 6 build/nmf26x; wv) applewebkit/537.36 (khtml, like gecko) version/4.0 chrome/53.0.2785.49 mobile mqqbrowser/6.2 tbs/043632 safari/537.36 micromessenger/6.6.1200(0x26060031) nettype/wifi language/zh_cn"));
-                ulist.Add(new Cim("手机QQ", "Mozilla/5.0 (Linux; Android 5.1; OPPO R9tm Build/LMY47I; wv) AppleWebKit/537.36 (KHTML, like Gecko) Version/4.0 Chrome/53.0.2785.49 Mobile MQQBrowser/6.2 TBS/043128 Safari/537.36 V1_AND_SQ_7.0.0_676_YYB_D PA QQ/7.0.0.3135 NetType/4G WebP/0.3.0 Pixel/1080"));
-                ulist.Add(new Cim("手机支付宝", "Mozilla/5.0 (linux; u; android 6.0.1; zh-cn; mi 5 build/mxb48t) applewebkit/537.36 (khtml, like gecko) version/4.0 chrome/40.0.2214.89 ucbrowser/11.6.4.950 uws/2.11.0.39 mobile safari/537.36 ucbs/2.11.0.39 nebula nebulasdk/1.7.0 alipaydefined(nt:wifi,ws:360|0|3.0) aliapp(ap/10.1.10.1226101) alipayclient/10.1.10.1226101 language/zh-hans usestatusbar/true"));
+                ulist.Add(new ComboItem("电脑Chrome", ua));
+                ulist.Add(new ComboItem("手机Chrome", "Mozilla/5.0 (iPhone; CPU iPhone OS 11_0 like Mac OS X) AppleWebKit/604.1.38 (KHTML, like Gecko) Version/11.0 Mobile/15A372 Safari/604.1"));
+                ulist.Add(new ComboItem("手机微信", "Mozilla/5.0 (linux; android 7.1.1; mi 6 build/nmf26x; wv) applewebkit/537.36 (khtml, like gecko) version/4.0 chrome/53.0.2785.49 mobile mqqbrowser/6.2 tbs/043632 safari/537.36 micromessenger/6.6.1200(0x26060031) nettype/wifi language/zh_cn"));
+                ulist.Add(new ComboItem("手机QQ", "Mozilla/5.0 (Linux; Android 5.1; OPPO R9tm Build/LMY47I; wv) AppleWebKit/537.36 (KHTML, like Gecko) Version/4.0 Chrome/53.0.2785.49 Mobile MQQBrowser/6.2 TBS/043128 Safari/537.36 V1_AND_SQ_7.0.0_676_YYB_D PA QQ/7.0.0.3135 NetType/4G WebP/0.3.0 Pixel/1080"));
+                ulist.Add(new ComboItem("手机支付宝", "Mozilla/5.0 (linux; u; android 6.0.1; zh-cn; mi 5 build/mxb48t) applewebkit/537.36 (khtml, like gecko) version/4.0 chrome/40.0.2214.89 ucbrowser/11.6.4.950 uws/2.11.0.39 mobile safari/537.36 ucbs/2.11.0.39 nebula nebulasdk/1.7.0 alipaydefined(nt:wifi,ws:360|0|3.0) aliapp(ap/10.1.10.1226101) alipayclient/10.1.10.1226101 language/zh-hans usestatusbar/true"));
                 // The empty custom entry clears the box and focuses it, and bt_download_Click
                 // refuses to start until a value is typed.
-                ulist.Add(new Cim("自定义UserAgent", ""));
+                ulist.Add(new ComboItem("自定义UserAgent", ""));
                 cbSimulation.DataSource = ulist;
                 cbSimulation.DisplayMember = "DisplayText";
                 cbSimulation.ValueMember = "RealValue";
@@ -319,7 +321,7 @@ namespace Tool.Form
         private void CbSimulation_SelectedIndexChanged(object sender, EventArgs e)
         {
             var combox = ((ComboBox)sender);
-            var o = (Cim)combox.SelectedItem;
+            var o = (ComboItem)combox.SelectedItem;
             tbUserAgent.Text = o.RealValue;
             if (string.IsNullOrWhiteSpace(o.RealValue))
             {
@@ -355,20 +357,20 @@ namespace Tool.Form
             lb_msg.MouseHover += lb_msg_MouseHover;
         }
 
-        public void ReportMessage(Obj obj, string information)
+        public void ReportMessage(DownloadModel obj, string information)
         {
             // MessageOnly ignores the percentage, so the 0 passed here never resets the bar.
-            ReportMessageProgressAction(obj, information, 0, Ace.MessageOnly);
+            ReportMessageProgressAction(obj, information, 0, ProgressAction.MessageOnly);
         }
 
-        public void ReportMessageProgress(Obj obj, string information, int percentProgress)
+        public void ReportMessageProgress(DownloadModel obj, string information, int percentProgress)
         {
-            ReportMessageProgressAction(obj, information, percentProgress, Ace.Message);
+            ReportMessageProgressAction(obj, information, percentProgress, ProgressAction.Message);
         }
 
-        public void ReportMessageProgressAction(Obj obj, string information, int percentProgress, Ace action)
+        public void ReportMessageProgressAction(DownloadModel obj, string information, int percentProgress, ProgressAction action)
         {
-            var model = new Use
+            var model = new ProgressReport
             {
                 Action = action,
                 Information = information
@@ -383,7 +385,7 @@ namespace Tool.Form
             {
                 obj.Collections.log.Add(new Log
                 {
-                    Category = Cen.ReportProgressFail,
+                    Category = ErrorCategory.ReportProgressFail,
                     Message = model.Information
                 });
             }

@@ -9,7 +9,7 @@ namespace Tool.Form
         /// <summary>
         /// The token of the update check: the request as JSON, in Base64.
         /// </summary>
-        public static string GetToken(Nvm model)
+        public static string GetToken(NewVersionRequest model)
         {
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(model)));
         }

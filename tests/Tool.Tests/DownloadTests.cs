@@ -26,8 +26,8 @@ namespace Tool.Tests
                 Sgr.GetLog().Clear();
                 Sgr.GetNoExistsFile().Clear();
                 var root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-                var config = new Dcg();
-                var obj = new Obj
+                var config = new Config();
+                var obj = new DownloadModel
                 {
                     _rootWebSite = root,
                     _Timeout = 10000,
@@ -41,7 +41,7 @@ namespace Tool.Tests
                     ReportMessage = (o, m) => { },
                     ReportMessageProgress = (o, m, p) => { },
                     ReportMessageProgressAction = (o, m, p, a) => { },
-                    _Lists = new List<Lts> { new Lts { _Url = site.Root + "index.html", _FilePath = "/", _FileName = "index.html", _HtmlPicture = "static/picture/" } }
+                    _Lists = new List<PageModel> { new PageModel { _Url = site.Root + "index.html", _FilePath = "/", _FileName = "index.html", _HtmlPicture = "static/picture/" } }
                 };
 
                 new Pcr().BeingDoWork(obj);

@@ -26,9 +26,9 @@ namespace Tool.Tests
                 Sgr.GetLog().Clear();
                 Sgr.GetNoExistsFile().Clear();
                 // As Pcr.AddRecord hands them on.
-                Sgr.GetDownFailFile().Add(new Dff { FailId = 1, FailUrl = site.Root + "late.png", FailPath = path.Replace("/", "\\") });
-                Sgr.GetLog().Add(new Dog { LogId = 1, LogCategoryId = 3, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
-                Sgr.GetNoExistsFile().Add(new Nef { NoExistsId = 1, NoExistsUrl = site.Root + "gone.png", NoExistsPath = "/save/gone.png" });
+                Sgr.GetDownFailFile().Add(new LoadFail { FailId = 1, FailUrl = site.Root + "late.png", FailPath = path.Replace("/", "\\") });
+                Sgr.GetLog().Add(new LogRecord { LogId = 1, LogCategoryId = 3, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
+                Sgr.GetNoExistsFile().Add(new NoExists { NoExistsId = 1, NoExistsUrl = site.Root + "gone.png", NoExistsPath = "/save/gone.png" });
 
                 Ui.Run(() =>
                 {

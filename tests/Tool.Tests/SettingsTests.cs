@@ -39,7 +39,7 @@ namespace Tool.Tests
                 });
             });
 
-            var saved = JsonConvert.DeserializeObject<Dcg>(File.ReadAllText(Sgr.GetPath() + "/Config.dll"));
+            var saved = JsonConvert.DeserializeObject<Config>(File.ReadAllText(Sgr.GetPath() + "/Config.dll"));
             Assert.Equal(new object[] { "/assets/css/", ConfigForm.bm1, "utf-8", true }, new object[] { saved.CssFilePath, saved.Encoding, saved.SaveEncoding, saved.Utf8Bom });
             StepTwoTests.ResetSettings(ConfigForm.bm2);
         }

@@ -38,7 +38,7 @@ namespace Tool.Tests
             // The program may be writing the file just then.
             try
             {
-                var list = JsonConvert.DeserializeObject<List<Dut>>(File.ReadAllText(Sgr.GetPath() + "/Urls.dll"));
+                var list = JsonConvert.DeserializeObject<List<UrlItem>>(File.ReadAllText(Sgr.GetPath() + "/Urls.dll"));
                 return list?.ToDictionary(d => d.UrlHref, d => d.UrlEncoding) ?? new Dictionary<string, string>();
             }
             catch (Exception e) when (e is IOException || e is JsonException)
@@ -144,7 +144,7 @@ namespace Tool.Tests
         {
             Cfg.InitModel = null;
             Assert.Null(Euy.GetEncoding(Site.Down + "p.html"));
-            Cfg.InitModel = new Iml { DefaultEncoding = Encoding.GetEncoding("big5") };
+            Cfg.InitModel = new InitModel { DefaultEncoding = Encoding.GetEncoding("big5") };
             Assert.Equal("big5", Euy.GetEncoding(Site.Down + "p.html").WebName);
             Cfg.InitModel = null;
         }

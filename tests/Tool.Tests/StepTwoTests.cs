@@ -17,7 +17,7 @@ namespace Tool.Tests
         /// </summary>
         public static void ResetSettings(string saveEncoding)
         {
-            JsonConvert.PopulateObject(JsonConvert.SerializeObject(new Dcg { SaveEncoding = saveEncoding }), Sgr.GetConfig());
+            JsonConvert.PopulateObject(JsonConvert.SerializeObject(new Config { SaveEncoding = saveEncoding }), Sgr.GetConfig());
             Sgr.GetUrlList().Clear();
         }
 
@@ -39,8 +39,8 @@ namespace Tool.Tests
                     site.Add(file, Encoding.ASCII.GetBytes(file), "application/octet-stream");
                 }
                 ResetSettings("utf-8");
-                Sgr.GetUrlList().Add(new Dut { UrlHref = site.Root + "news/a.html", UrlFilePath = "/news/", UrlFileName = "a.html", UrlEncoding = gbk.WebName });
-                Sgr.GetUrlList().Add(new Dut { UrlHref = site.Root + "index.html", UrlFilePath = "/", UrlFileName = "index.html", UrlEncoding = "utf-8" });
+                Sgr.GetUrlList().Add(new UrlItem { UrlHref = site.Root + "news/a.html", UrlFilePath = "/news/", UrlFileName = "a.html", UrlEncoding = gbk.WebName });
+                Sgr.GetUrlList().Add(new UrlItem { UrlHref = site.Root + "index.html", UrlFilePath = "/", UrlFileName = "index.html", UrlEncoding = "utf-8" });
 
                 Ui.Run(() =>
                 {
@@ -75,10 +75,10 @@ namespace Tool.Tests
             Assert.Equal("body{background:url(../images/body.png)} @font-face{src:url('../fonts/f.woff2')}", File.ReadAllText(Path.Combine(root, "static/css/site.css")));
         }
 
-        private static Obj NewObj()
+        private static DownloadModel NewObj()
         {
-            Cfg.InitModel = new Iml { DefaultEncoding = Encoding.UTF8, SaveEncoding = Encoding.UTF8, DownloadDatetime = DateTime.Now };
-            return new Obj
+            Cfg.InitModel = new InitModel { DefaultEncoding = Encoding.UTF8, SaveEncoding = Encoding.UTF8, DownloadDatetime = DateTime.Now };
+            return new DownloadModel
             {
                 _rootWebSite = "/save/h",
                 _DirectoryPicture = "/static/picture/",
@@ -133,7 +133,7 @@ namespace Tool.Tests
             using (var site = new Site())
             {
                 var page = site.Add("/p.html", "<p>中文</p>", "text/html", gbk);
-                Cfg.InitModel = new Iml { Cooike = "a=1; b=2", UserAgent = "tester", DefaultEncoding = gbk };
+                Cfg.InitModel = new InitModel { Cooike = "a=1; b=2", UserAgent = "tester", DefaultEncoding = gbk };
 
                 Assert.Equal("<p>中文</p>", Hrt.GetRequestContent(site.Root + "p.html"));
                 Assert.Equal("a=1; b=2", page.Cookie);
@@ -149,7 +149,7 @@ namespace Tool.Tests
         public void FilesAreWrittenInTheSaveEncodingWithABomOnlyForUtf8WhenAsked(string encoding, bool bom, byte[] expected)
         {
             var path = Path.GetTempFileName();
-            Cfg.InitModel = new Iml { SaveEncoding = Encoding.GetEncoding(encoding), UserUtf8Bom = bom };
+            Cfg.InitModel = new InitModel { SaveEncoding = Encoding.GetEncoding(encoding), UserUtf8Bom = bom };
             Feo.CreateFile(path, "中", true);
             Assert.Equal(expected, File.ReadAllBytes(path));
         }

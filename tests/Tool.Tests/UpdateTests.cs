@@ -46,7 +46,7 @@ namespace Tool.Tests
             File.Delete(beside);
             using (var site = new Site(Port))
             {
-                var answer = new Nvr { HasNewVersion = true, LinkTitle = "有新版本了：v9.9.9", FileName = "Tool-slow.zip", FileMd5Value = "", DownFileUrl = site.Root + "slow.zip" };
+                var answer = new NewVersionResponse { HasNewVersion = true, LinkTitle = "有新版本了：v9.9.9", FileName = "Tool-slow.zip", FileMd5Value = "", DownFileUrl = site.Root + "slow.zip" };
                 site.Add("/api/version/check", JsonConvert.SerializeObject(answer), "application/json");
                 site.Add("/slow.zip", new byte[] { 1, 2, 3 }, "application/zip").Delay = 2000;
                 Ui.Run(() =>

@@ -1,18 +1,17 @@
 namespace Tool.Form
 {
     /// <summary>
-    /// 用获取枚举类型是获取值还是描述
+    /// 模拟平台
     /// </summary>
-    public enum Ene
+    public enum SiteType
     {
         /// <summary>
-        /// 名称
+        /// 计算机
         /// </summary>
-        Name = 0,
-
+        Computer = 0,
         /// <summary>
-        /// 描述
+        /// 移动设备
         /// </summary>
-        Description = 1
+        Mobile = 1
     }
 }

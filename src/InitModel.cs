@@ -6,7 +6,7 @@ namespace Tool.Form
     /// <summary>
     /// Settings of the running download (Cfg.InitModel).
     /// </summary>
-    public class Iml
+    public class InitModel
     {
         public string Cooike { get; set; }
 

@@ -3,7 +3,7 @@ namespace Tool.Form
     /// <summary>
     /// The update server's answer.
     /// </summary>
-    public class Nvr
+    public class NewVersionResponse
     {
         public bool HasNewVersion { get; set; }
 

@@ -7,7 +7,7 @@ namespace Tool.Form
     /// 不存在链接
     /// </summary>
     [System.Serializable]
-    public class Nef 
+    public class NoExists 
     {
         #region  NoExists基础属性
         

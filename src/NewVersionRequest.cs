@@ -3,7 +3,7 @@ namespace Tool.Form
     /// <summary>
     /// What the update check tells the update server: the version that runs, and on which machine.
     /// </summary>
-    public class Nvm
+    public class NewVersionRequest
     {
         public string Vs { get; set; }
 

@@ -1,6 +1,6 @@
 namespace Tool.Form
 {
-    public enum Cte
+    public enum HtmlVersion
     {
         /// <summary>
         /// Values equal the HTML version numbers they name.

@@ -1,6 +1,6 @@
 namespace Tool.Form
 {
-    public enum Anm
+    public enum RedownAction
     {
         /// <summary>
         /// Begin is zero, so an unset value reads as Begin.

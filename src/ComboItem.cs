@@ -3,9 +3,9 @@ namespace Tool.Form
     /// <summary>
     /// An item of a combo box: the text shown and the value behind it.
     /// </summary>
-    public class Cim
+    public class ComboItem
     {
-        public Cim(string displayText, string realValue)
+        public ComboItem(string displayText, string realValue)
         {
             DisplayText = displayText;
             RealValue = realValue;

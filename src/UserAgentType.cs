@@ -5,7 +5,7 @@ namespace Tool.Form
     /// <summary>
     /// Http User Agent 类型
     /// </summary>
-    public enum Uat
+    public enum UserAgentType
     {
         /// <summary>
         /// Numbers start at 1 and PC agents come before mobile ones; stored settings may keep these

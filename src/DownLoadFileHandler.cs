@@ -4,5 +4,5 @@ namespace Tool.Form
     /// Returns whether the download to the given path succeeded; millisecond is a time limit given
     /// in milliseconds.
     /// </summary>
-    public delegate bool Mde(string url, string path, int millisecond, string userAgent);
+    public delegate bool DownLoadFileHandler(string url, string path, int millisecond, string userAgent);
 }

@@ -1,17 +1,18 @@
 namespace Tool.Form
 {
     /// <summary>
-    /// 模拟平台
+    /// 用获取枚举类型是获取值还是描述
     /// </summary>
-    public enum Ste
+    public enum EnumText
     {
         /// <summary>
-        /// 计算机
+        /// 名称
         /// </summary>
-        Computer = 0,
+        Name = 0,
+
         /// <summary>
-        /// 移动设备
+        /// 描述
         /// </summary>
-        Mobile = 1
+        Description = 1
     }
 }

@@ -3,7 +3,7 @@ namespace Tool.Form
     /// <summary>
     /// Plain holder; Cookies stays null until it is set.
     /// </summary>
-    public class Mce
+    public class MemoryCache
     {
         /// <summary>
         /// 自动拉取Cookies

@@ -3,7 +3,7 @@ namespace Tool.Form
     /// <summary>
     /// Values start at 1, so a default (zero) value matches no member.
     /// </summary>
-    public enum Ace
+    public enum ProgressAction
     {
         Begin = 1,
         Error = 2,

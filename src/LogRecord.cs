@@ -7,7 +7,7 @@ namespace Tool.Form
     /// 日志
     /// </summary>
     [System.Serializable]
-    public class Dog 
+    public class LogRecord 
     {
         #region  Log基础属性
         

@@ -7,7 +7,7 @@ namespace Tool.Form
     /// 加载错误
     /// </summary>
     [System.Serializable]
-    public class Dff 
+    public class LoadFail 
     {
         #region  LoadFail基础属性
         

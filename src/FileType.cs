@@ -1,6 +1,6 @@
 namespace Tool.Form
 {
-    public enum Fte
+    public enum FileType
     {
         /// <summary>
         /// Member names are lowercase to match file extensions, so their names can be compared with

@@ -5,7 +5,7 @@ namespace Tool.Form
     /// <summary>
     /// 错误枚举
     /// </summary>
-    public enum Cen
+    public enum ErrorCategory
     {
         /// <summary>
         /// 标签错误

@@ -6,9 +6,9 @@ namespace Tool.Form
     /// <summary>
     /// One download: the pages, the folders of each kind of file, and how it reports its progress.
     /// </summary>
-    public class Obj
+    public class DownloadModel
     {
-        public List<Lts> _Lists { get; set; }
+        public List<PageModel> _Lists { get; set; }
 
         /// <summary>
         /// 保存地址 and the site's host: the root of every file of this download.
@@ -40,13 +40,13 @@ namespace Tool.Form
 
         public string UserAgent { get; set; }
 
-        public Dcs Collections { get; set; } = new Dcs();
+        public DownloadCollections Collections { get; set; } = new DownloadCollections();
 
-        public Action<Obj, string> ReportMessage { get; set; }
+        public Action<DownloadModel, string> ReportMessage { get; set; }
 
-        public Action<Obj, string, int> ReportMessageProgress { get; set; }
+        public Action<DownloadModel, string, int> ReportMessageProgress { get; set; }
 
-        public Action<Obj, string, int, Ace> ReportMessageProgressAction { get; set; }
+        public Action<DownloadModel, string, int, ProgressAction> ReportMessageProgressAction { get; set; }
 
         public Action<string> MsgToolTip { get; set; }
     }

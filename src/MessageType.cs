@@ -3,7 +3,7 @@ namespace Tool.Form
     /// <summary>
     /// 消息类型
     /// </summary>
-    public enum Met
+    public enum MessageType
     {
         /// <summary>
         /// 删除文件夹失败

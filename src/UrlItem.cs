@@ -7,7 +7,7 @@ namespace Tool.Form
     /// 链接缓存
     /// </summary>
     [System.Serializable]
-    public class Dut 
+    public class UrlItem 
     {
         
         /// <summary>
@@ -49,8 +49,9 @@ namespace Tool.Form
         }
         
         /// <summary>
-        /// Empty when no per-link encoding is recorded, unlike Dcg, which starts from a ConfigForm
-        /// default.
+        /// Empty when no per-link encoding is recorded, unlike Config, which starts from a
+        /// ConfigForm default.
+
         /// </summary>
         private string _urlEncoding="";
         public string UrlEncoding

@@ -9,7 +9,7 @@ namespace Tool.Form
     /// already usable without setting every property.
     /// </summary>
     [System.Serializable]
-    public class Dcg 
+    public class Config 
     {
         #region  Website基础属性
         
