@@ -13,7 +13,7 @@ namespace Tool.Form
             Controls.Add(new Label
             {
                 Dock = DockStyle.Fill,
-                Text = string.Format(Stv.Rq, Cfg.V) + "\r\n\r\n版本：" + Cfg.V,
+                Text = string.Format(AppText.Title, Cfg.Version) + "\r\n\r\n版本：" + Cfg.Version,
                 TextAlign = ContentAlignment.MiddleCenter
             });
             ClientSize = new Size(320, 120);

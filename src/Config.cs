@@ -94,7 +94,7 @@ namespace Tool.Form
         /// Defaults come from ConfigForm at construction time; changing ConfigForm later does not
         /// alter instances already created.
         /// </summary>
-        private string _Encoding = ConfigForm.bm1;
+        private string _Encoding = ConfigForm.AutoEncoding;
         /// <summary>
         /// 转码
         /// </summary>
@@ -108,7 +108,7 @@ namespace Tool.Form
         /// Held separately from Encoding, so pages can be read in one encoding and written in
         /// another.
         /// </summary>
-        private string _saveencoding = ConfigForm.bm2;
+        private string _saveencoding = ConfigForm.SameEncoding;
         /// <summary>
         /// 保存编码
         /// </summary>

@@ -10,8 +10,8 @@ namespace Tool.Form
 {
     /// <summary>
     /// Settings dialog for the download folders, the page encoding, the save encoding and the UTF-8
-    /// BOM option. Values are read from Sgr.GetConfig() on load and written back only when every
-    /// check passes.
+    /// BOM option. Values are read from Singleton.GetConfig() on load and written back only when
+    /// every check passes.
     /// </summary>
     public class ConfigForm : System.Windows.Forms.Form
     {
@@ -42,8 +42,8 @@ namespace Tool.Form
         /// The first entry of each encoding list. CheckEncoding accepts it without trying a
         /// conversion. First() throws if a list is empty, and that would fail type initialisation.
         /// </summary>
-        public static readonly string bm1 = Cfg.GetEncodingString1().First();
-        public static readonly string bm2 = Cfg.GetEncodingString2().First();
+        public static readonly string AutoEncoding = Cfg.GetWebsiteEncodings().First();
+        public static readonly string SameEncoding = Cfg.GetSaveEncodings().First();
 
         public ConfigForm()
         {
@@ -59,7 +59,7 @@ namespace Tool.Form
         private void SetRequestEncoding()
         {
             ArrayList arrayList = new ArrayList();
-            foreach (string current in Cfg.GetEncodingString1())
+            foreach (string current in Cfg.GetWebsiteEncodings())
             {
                 arrayList.Add(new ComboItem(current, current));
             }
@@ -69,7 +69,7 @@ namespace Tool.Form
             // This selection only holds until Config_Load sets Text to the saved encoding, because
             // Load runs after the constructor.
             this.cb_encoding.SelectedIndex = 0;
-            this.cb_encoding.SelectedText = bm1;
+            this.cb_encoding.SelectedText = AutoEncoding;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Tool.Form
         private void SetSaveEncoding()
         {
             ArrayList arrayList = new ArrayList();
-            foreach (string current in Cfg.GetEncodingString2())
+            foreach (string current in Cfg.GetSaveEncodings())
             {
                 arrayList.Add(new ComboItem(current, current));
             }
@@ -86,7 +86,7 @@ namespace Tool.Form
             this.cbSaveEncoding.DisplayMember = "DisplayText";
             this.cbSaveEncoding.ValueMember = "RealValue";
             this.cbSaveEncoding.SelectedIndex = 0;
-            this.cbSaveEncoding.SelectedText = bm2;
+            this.cbSaveEncoding.SelectedText = SameEncoding;
         }
 
         private void bt_save_Click(object sender, EventArgs e)
@@ -100,8 +100,8 @@ namespace Tool.Form
             if (CheckFilePathIsTrue(this.tb_css, "Css目录" + ts) && CheckFilePathIsTrue(this.tb_js, "Js目录" + ts) && CheckFilePathIsTrue(this.tb_bg, "背景目录" + ts) && CheckFilePathIsTrue(this.tb_pic, "图片目录" + ts) && CheckFilePathIsTrue(this.tb_flash, "Flash目录" + ts) && CheckFilePathIsTrue(this.tb_fontpath, "字体图标目录" + ts) && CheckEncoding(this.cb_encoding, "输入的网站编码不支持") && CheckEncoding(this.cbSaveEncoding, "输入的保存编码不支持"))
             {
                 // Fields are set on the shared config object and then persisted with
-                // Rfe.SaveMemoryToFile. Nothing changes if any check failed.
-                Config Config = Sgr.GetConfig();
+                // DataFile.SaveMemoryToFile. Nothing changes if any check failed.
+                Config Config = Singleton.GetConfig();
                 Config.BackgroundImageFilePath = this.tb_bg.Text.Trim();
                 Config.CssFilePath = this.tb_css.Text.Trim();
                 Config.FlashFilePath = this.tb_flash.Text.Trim();
@@ -111,7 +111,7 @@ namespace Tool.Form
                 Config.FontPath = fontpath;
                 Config.Utf8Bom = u8;
                 Config.SaveEncoding = GetEncodingText(cbSaveEncoding);
-                Rfe.SaveMemoryToFile();
+                DataFile.SaveMemoryToFile();
 
                 this.lb_msg.Text = "保存成功";
                 this.lb_msg.ForeColor = Color.Green;
@@ -123,7 +123,7 @@ namespace Tool.Form
             bool isTrue = true;
             string text = this.GetEncodingText(cb);
             // The default entries pass here, before the empty and conversion checks.
-            if (text.IsEquals(bm1) || text.IsEquals(bm2))
+            if (text.IsEquals(AutoEncoding) || text.IsEquals(SameEncoding))
             {
                 return true;
             }
@@ -132,7 +132,7 @@ namespace Tool.Form
             {
                 isTrue = false;
             }
-            else if (!Mts.TryToConvertEncoding(ref text))
+            else if (!Utility.TryToConvertEncoding(ref text))
             {
                 isTrue = false;
             }
@@ -147,9 +147,9 @@ namespace Tool.Form
         }
         private bool CheckFilePathIsTrue(TextBox tb, string msg)
         {
-            // A true result from Mts.InvalidPath counts as a pass. The message clears so earlier
-            // errors vanish as checks proceed.
-            if (Mts.InvalidPath(tb.Text.Trim()))
+            // A true result from Utility.InvalidPath counts as a pass. The message clears so
+            // earlier errors vanish as checks proceed.
+            if (Utility.InvalidPath(tb.Text.Trim()))
             {
                 this.lb_msg.Text = "";
                 return true;
@@ -166,7 +166,7 @@ namespace Tool.Form
         }
         private void Config_Load(object sender, EventArgs e)
         {
-            Config Config = Sgr.GetConfig();
+            Config Config = Singleton.GetConfig();
             this.tb_bg.Text = Config.BackgroundImageFilePath;
             this.tb_css.Text = Config.CssFilePath;
             this.tb_flash.Text = Config.FlashFilePath;

@@ -12,8 +12,8 @@ using Tool;
 namespace Tool.Form
 {
     /// <summary>
-    /// Panel listing failed downloads from Sgr.GetDownFailFile(). It can export them to HTML, retry
-    /// them in the background or clear them.
+    /// Panel listing failed downloads from Singleton.GetDownFailFile(). It can export them to HTML,
+    /// retry them in the background or clear them.
     /// </summary>
     public class DataDownFailFile : UserControl
     {
@@ -60,7 +60,7 @@ namespace Tool.Form
         }
         private List<LoadFail> GetData()
         {
-            return Sgr.GetDownFailFile();
+            return Singleton.GetDownFailFile();
         }
         private void bt_export_Click(object sender, EventArgs e)
         {
@@ -93,7 +93,7 @@ namespace Tool.Form
                         text += "</tr>";
                     }
                     text += "</table>";
-                    objStreamWriter.Write(Mts.MakeFile("下载失败记录", text));
+                    objStreamWriter.Write(Utility.MakeFile("下载失败记录", text));
                     objStreamWriter.Close();
                 }
             }
@@ -153,10 +153,10 @@ namespace Tool.Form
                 rdModel.Url = current.Url;
                 rdModel.Path = current.Path;
                 rdModel.TotalNumber = lists.Count;
-                Dlf downLoadFile = new Dlf();
+                DownLoadFile downLoadFile = new DownLoadFile();
                 // rdModel travels as the async state, so the callback knows the record Id and the
                 // total count.
-                new DownLoadFileHandler(downLoadFile.BeginRequest).BeginInvoke(current.Url, current.Path, this.TimeOut, Mts.UserAgent, new AsyncCallback(this.LoadFilesCompleteMethod), rdModel);
+                new DownLoadFileHandler(downLoadFile.BeginRequest).BeginInvoke(current.Url, current.Path, this.TimeOut, Utility.UserAgent, new AsyncCallback(this.LoadFilesCompleteMethod), rdModel);
             }
             while (this.Reported < lists.Count)
             {
@@ -232,7 +232,7 @@ namespace Tool.Form
                     // foreach.
                     if (redown.IsDown)
                     {
-                        List<LoadFail> downFailFile = Sgr.GetDownFailFile();
+                        List<LoadFail> downFailFile = Singleton.GetDownFailFile();
                         foreach (var current in downFailFile)
                         {
                             if (current.FailId.Equals(redown.Id))
@@ -281,7 +281,7 @@ namespace Tool.Form
         private void btClear_Click(object sender, EventArgs e)
         {
             // Clears the shared list in place, then reloads the grid and the count.
-            Sgr.GetDownFailFile().Clear();
+            Singleton.GetDownFailFile().Clear();
             DataDownFailFile_Load(sender, e);
         }
 

@@ -26,7 +26,7 @@ namespace Tool.Form
         /// </summary>
         private void Main_Load(object sender, EventArgs e)
         {
-            Text = string.Format(Stv.Rq, Cfg.V);
+            Text = string.Format(AppText.Title, Cfg.Version);
             panel1.Controls.Clear();
             var su = new Step1(SiteType.Computer);
             su.Load += step1_Load;
@@ -35,21 +35,21 @@ namespace Tool.Form
             bgw.ProgressChanged += Bgw_ProgressChanged;
             bgw.DoWork += Bgw_DoWork;
             bgw.RunWorkerAsync();
-            tsiSiteDownload.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Ig, Cfg.V)); };
-            tsiHome.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(Stv.Go, Cfg.V)); };
+            tsiSiteDownload.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(AppText.SiteDownloadUrl, Cfg.Version)); };
+            tsiHome.Click += (s, e1) => { System.Diagnostics.Process.Start(string.Format(AppText.HomeUrl, Cfg.Version)); };
         }
 
         private void Bgw_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {
-                var token = Thr.GetToken(new NewVersionRequest {
-                    Vs = Cfg.V,
-                    DeviceId = Cms.Gd()
+                var token = TokenHelper.GetToken(new NewVersionRequest {
+                    Vs = Cfg.Version,
+                    DeviceId = Device.GetId()
                 });
-                foreach (string v in Cfg.Us())
+                foreach (string v in Cfg.UpdateServers())
                 {
-                    var res = Hrt.PostCheckNewVersion(string.Format(Stv.Nc, v), token);
+                    var res = HttpHelper.PostCheckNewVersion(string.Format(AppText.VersionCheckUrl, v), token);
                     if (res != null)
                     {
                         bgw.ReportProgress(100, res);

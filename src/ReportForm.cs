@@ -14,8 +14,8 @@ namespace Tool.Form
         {
             var tabs = new TabControl { Dock = DockStyle.Fill };
             AddPage(tabs, "下载失败", new DataDownFailFile());
-            AddPage(tabs, "运行日志", Grid(Sgr.GetLog(), "LogCategoryName", "分类", "LogMessage", "内容"));
-            AddPage(tabs, "失效链接", Grid(Sgr.GetNoExistsFile(), "NoExistsUrl", "网址", "NoExistsPath", "保存路径"));
+            AddPage(tabs, "运行日志", Grid(Singleton.GetLog(), "LogCategoryName", "分类", "LogMessage", "内容"));
+            AddPage(tabs, "失效链接", Grid(Singleton.GetNoExistsFile(), "NoExistsUrl", "网址", "NoExistsPath", "保存路径"));
             Controls.Add(tabs);
             ClientSize = new Size(560, 360);
             FormBorderStyle = FormBorderStyle.FixedSingle;

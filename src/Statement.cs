@@ -181,7 +181,7 @@ namespace Tool.Form
         public int ErrorNumber { get; set; }
     }
 
-    public class Ueg
+    public class UrlEncodingUpdater
     {
         /// <summary>
         /// Finds the page encoding of the entry on a thread of its own, so the window does not
@@ -196,12 +196,12 @@ namespace Tool.Form
         {
             try
             {
-                var item = Sgr.GetUrlList().Find(m => m.Guid.Equals((Guid)obj));
-                var encoding = item == null ? null : Euy.GetEncoding(item.UrlHref);
+                var item = Singleton.GetUrlList().Find(m => m.Guid.Equals((Guid)obj));
+                var encoding = item == null ? null : EncodingHelper.GetEncoding(item.UrlHref);
                 if (encoding != null)
                 {
                     item.UrlEncoding = encoding.WebName;
-                    Rfe.SaveMemoryToFile();
+                    DataFile.SaveMemoryToFile();
                 }
             }
             catch (Exception)
@@ -211,14 +211,14 @@ namespace Tool.Form
         }
     }
 
-    public class Pcr
+    public class DownloadProcess
     {
         public void BeingDoWork(DownloadModel obj)
         {
             obj.ReportMessageProgressAction(obj, "准备下载……", 0, ProgressAction.Begin);
             Thread.Sleep(50);
             var taskException = default(Exception);
-            var cfg = Sgr.GetConfig();
+            var cfg = Singleton.GetConfig();
             // Cookie and URL come from the first page only. With an empty list, the cookie is ""
             // and url is null.
             string cookie = obj._Lists.FirstOrDefault()?._Cookies ?? "";
@@ -235,16 +235,16 @@ namespace Tool.Form
             // encoding is detected. It is replaced in full at the end of this block.
             Cfg.InitModel = new InitModel
             {
-                DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.bm1) ? Encoding.UTF8 : Encoding.GetEncoding(cfg.Encoding))
+                DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.AutoEncoding) ? Encoding.UTF8 : Encoding.GetEncoding(cfg.Encoding))
             };
             obj.ReportMessageProgressAction(obj, "获取网站编码……", 0, ProgressAction.Begin);
 
-            Encoding encode = Euy.GetEncoding(url);
-            // When cfg.Encoding equals ConfigForm.bm1, the detected encoding is used. Otherwise the
-            // configured name goes to Encoding.GetEncoding, which throws on a name it does not
-            // know.
-            initModel.DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.bm1) ? encode : Encoding.GetEncoding(cfg.Encoding));
-            if (DwrUtility.ObjectExt.IsEquals(cfg.SaveEncoding, ConfigForm.bm2))
+            Encoding encode = EncodingHelper.GetEncoding(url);
+            // When cfg.Encoding equals ConfigForm.AutoEncoding, the detected encoding is used.
+            // Otherwise the configured name goes to Encoding.GetEncoding, which throws on a name it
+            // does not know.
+            initModel.DefaultEncoding = (DwrUtility.ObjectExt.IsEquals(cfg.Encoding, ConfigForm.AutoEncoding) ? encode : Encoding.GetEncoding(cfg.Encoding));
+            if (DwrUtility.ObjectExt.IsEquals(cfg.SaveEncoding, ConfigForm.SameEncoding))
             {
                 initModel.SaveEncoding = encode;
                 initModel.IsChangePageEncoding = false;
@@ -302,14 +302,14 @@ namespace Tool.Form
             {
                 foreach (DictionaryEntry item in obj.Collections.hashTable)
                 {
-                    Mts.HashTableAdd(obj.Collections.hashTableFailSecond, item.Key.ToString(), item.Value.ToString());
+                    Utility.HashTableAdd(obj.Collections.hashTableFailSecond, item.Key.ToString(), item.Value.ToString());
                 }
             }
             if (obj.Collections.hashTableFailSecond.Count > 0)
             {
                 // Ids are numbered from 1 in enumeration order of the table, and Hashtable gives
                 // no fixed order.
-                var downFailFileList = Sgr.GetDownFailFile();
+                var downFailFileList = Singleton.GetDownFailFile();
                 int i = 1;
                 foreach (DictionaryEntry dictionaryEntry in obj.Collections.hashTableFailSecond)
                 {
@@ -324,7 +324,7 @@ namespace Tool.Form
             }
             if (obj.Collections.log.Count > 0)
             {
-                var getLog = Sgr.GetLog();
+                var getLog = Singleton.GetLog();
                 int i = 1;
                 foreach (Log log in obj.Collections.log)
                 {
@@ -332,7 +332,7 @@ namespace Tool.Form
                     {
                         LogId = i,
                         LogCategoryId = (int)log.Category,
-                        LogCategoryName = Cem.GetEnumDescription<ErrorCategory>((int)log.Category),
+                        LogCategoryName = EnumHelper.GetEnumDescription<ErrorCategory>((int)log.Category),
                         LogMessage = log.Message
 
                     });
@@ -341,7 +341,7 @@ namespace Tool.Form
             }
             if (obj.Collections.hashTableNoExists.Count > 0)
             {
-                var getNoExistsFile = Sgr.GetNoExistsFile();
+                var getNoExistsFile = Singleton.GetNoExistsFile();
                 int i = 1;
                 foreach (DictionaryEntry dictionaryEntry2 in obj.Collections.hashTableNoExists)
                 {
@@ -366,12 +366,12 @@ namespace Tool.Form
                     // the file download starts at 30.
                     int progressBarCount = CountProgressBar(4, 15, obj._Lists.Count, j);
                     obj.ReportMessageProgressAction(obj, "下载页面:" + obj._Lists[j]._Url, progressBarCount, ProgressAction.Message);
-                    obj._Lists[j]._PageContent = Hrt.GetRequestContent(obj._Lists[j]._Url);
-                    var match = new Regex(Bas.BaseTag, RegexOptions.IgnoreCase | RegexOptions.Singleline).Matches(obj._Lists[j]._PageContent);
+                    obj._Lists[j]._PageContent = HttpHelper.GetRequestContent(obj._Lists[j]._Url);
+                    var match = new Regex(RegexPattern.BaseTag, RegexOptions.IgnoreCase | RegexOptions.Singleline).Matches(obj._Lists[j]._PageContent);
                     if (match.Count > 0)
                     {
-                        string baseTag = Mts.FormatString(match[0].Value);
-                        var regex = new Regex(Bas.BaseTagHref, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                        string baseTag = Utility.FormatString(match[0].Value);
+                        var regex = new Regex(RegexPattern.BaseTagHref, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                         var matchHref = regex.Matches(baseTag);
                         if (matchHref.Count > 0)
                         {
@@ -383,7 +383,7 @@ namespace Tool.Form
                     }
                     if (obj.RemovePreload)
                     {
-                        obj._Lists[j]._PageContent = Mts.RemovePreloadCode(obj._Lists[j]._PageContent);
+                        obj._Lists[j]._PageContent = Utility.RemovePreloadCode(obj._Lists[j]._PageContent);
                     }
                 }
             }
@@ -399,11 +399,11 @@ namespace Tool.Form
                     int progressBarCount = this.CountProgressBar(20, 10, obj._Lists.Count, i);
                     obj.ReportMessageProgressAction(obj, obj._Lists[i]._Url, progressBarCount, ProgressAction.Message);
                     string baseHref = (!string.IsNullOrEmpty(obj._Lists[i]._BaseHref)) ? obj._Lists[i]._BaseHref : obj._Lists[i]._Url;
-                    obj._Lists[i]._PageContent = Glk.GetHtmlBackground(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlBackground);
-                    obj._Lists[i]._PageContent = Glk.GetHtmlPicture(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlPicture);
-                    obj._Lists[i]._PageContent = Glk.GetHtmlFlash(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlFlash);
-                    obj._Lists[i]._PageContent = Glk.GetHtmlLink(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlLink, obj._Lists[i]._PageCode);
-                    obj._Lists[i]._PageContent = Glk.GetHtmlScript(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlScript);
+                    obj._Lists[i]._PageContent = LinkRewriter.GetHtmlBackground(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlBackground);
+                    obj._Lists[i]._PageContent = LinkRewriter.GetHtmlPicture(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlPicture);
+                    obj._Lists[i]._PageContent = LinkRewriter.GetHtmlFlash(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlFlash);
+                    obj._Lists[i]._PageContent = LinkRewriter.GetHtmlLink(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlLink, obj._Lists[i]._PageCode);
+                    obj._Lists[i]._PageContent = LinkRewriter.GetHtmlScript(obj, obj._Lists[i]._PageContent, baseHref, obj._Lists[i]._HtmlScript);
                 }
             }
             // Keys are URLs and values are local paths. Entries whose file already exists on disk
@@ -427,7 +427,7 @@ namespace Tool.Form
             if (obj.Collections.hashTable.Count > 0)
             {
                 // Every URL that DownFiles returns is taken out of hashTableLose.
-                o = Dfu.DownFiles(obj, 30, 65);
+                o = FileDownloader.DownFiles(obj, 30, 65);
                 o.ForEach(delegate (string url)
                 {
                     this.HashTableRemove(obj.Collections.hashTableLose, url);
@@ -445,16 +445,16 @@ namespace Tool.Form
                     // The base tag is stripped before saving. Its href was only needed to resolve
                     // links, and left in place it would make browsers resolve the rewritten
                     // relative paths against the remote base.
-                    t._PageContent = new Regex(Bas.BaseTag, RegexOptions.IgnoreCase | RegexOptions.Singleline).Replace(t._PageContent, "");
+                    t._PageContent = new Regex(RegexPattern.BaseTag, RegexOptions.IgnoreCase | RegexOptions.Singleline).Replace(t._PageContent, "");
                     if (Cfg.InitModel.IsChangePageEncoding)
                     {
                         var charset = Cfg.InitModel.SavePageEncodingName;
                         if (!string.IsNullOrWhiteSpace(charset))
                         {
-                            t._PageContent = Euy.ReplateHtmlCharsetEncoding(t._PageContent, charset);
+                            t._PageContent = EncodingHelper.ReplateHtmlCharsetEncoding(t._PageContent, charset);
                         }
                     }
-                    Feo.CreateFile(obj._rootWebSite + t._FilePath + t._FileName, t._PageContent, true);
+                    FileHelper.CreateFile(obj._rootWebSite + t._FilePath + t._FileName, t._PageContent, true);
                 }
                 obj.ReportMessage(obj, "Html生成完毕");
             }
@@ -476,14 +476,14 @@ namespace Tool.Form
         {
             foreach (PageModel lts in obj._Lists)
             {
-                Feo.CreateDirectory(obj._rootWebSite + lts._FilePath);
+                FileHelper.CreateDirectory(obj._rootWebSite + lts._FilePath);
             }
-            Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryFlash);
-            Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryCss);
-            Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryJs);
-            Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryPicture);
-            Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryBackground);
-            Feo.CreateDirectory(obj._rootWebSite + obj._DirectoryFonts);
+            FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryFlash);
+            FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryCss);
+            FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryJs);
+            FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryPicture);
+            FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryBackground);
+            FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryFonts);
         }
 
         private void DeleteNullDirectory(DownloadModel obj, string path)
@@ -536,7 +536,7 @@ namespace Tool.Form
             }
         }
     }
-    internal class Csu
+    internal class ByteOrderMark
     {
         /// <summary>
         /// Returns an encoding name only when the leading bytes match one of the fixed prefixes,
@@ -625,11 +625,11 @@ namespace Tool.Form
             return null;
         }
     }
-    internal static class Eue
+    internal static class ResponseExtensions
     {
         public static ResponseEncoding GetResponseEncoding(this RestSharp.IRestResponse response, string defaultEncoding = null)
         {
-            Hsu.GetResponseEncoding(response, out string headerEncoding, out string byteEncoding, out string contentEncoding, defaultEncoding);
+            ResponseEncodingHelper.GetResponseEncoding(response, out string headerEncoding, out string byteEncoding, out string contentEncoding, defaultEncoding);
             return new ResponseEncoding
             {
                 HeaderEncoding = headerEncoding,
@@ -671,17 +671,17 @@ namespace Tool.Form
         public string ContentEncoding { get; set; }
     }
 
-    public class Tts
+    public class ToolTipHelper
     {
         public ToolTip Tooltip = new ToolTip();
         /// <summary>
         /// Each access creates a new instance with its own ToolTip.
         /// </summary>
-        public static Tts Object
+        public static ToolTipHelper Object
         {
             get
             {
-                return new Tts();
+                return new ToolTipHelper();
             }
         }
 

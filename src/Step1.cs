@@ -12,7 +12,7 @@ namespace Tool.Form
 {
     /// <summary>
     /// First wizard step, hosted as a UserControl: collects URL, relative folder and file name into
-    /// the list returned by Sgr.GetUrlList(), then swaps itself for Step2.
+    /// the list returned by Singleton.GetUrlList(), then swaps itself for Step2.
     /// </summary>
     public class Step1 : UserControl
     {
@@ -34,8 +34,8 @@ namespace Tool.Form
 
         private void Step1_Load(object sender, EventArgs e)
         {
-            // Must run before GetDataBind below, which reads Sgr.GetUrlList().
-            Sgr.GetConfig(); //这句代码很关键
+            // Must run before GetDataBind below, which reads Singleton.GetUrlList().
+            Singleton.GetConfig(); //这句代码很关键
             tb_dir.Text = "/"; //初始化相对目录
             tb_filename.Text = "index.html"; //初始化文件名称
 
@@ -60,18 +60,18 @@ namespace Tool.Form
 
         /// <summary>
         /// Rebinds the grid to the same list after every add, edit, delete or clear, so
-        /// Rfe.SaveMemoryToFile also runs after each of them.
+        /// DataFile.SaveMemoryToFile also runs after each of them.
         /// </summary>
         private void GetDataBind()
         {
-            var list = Sgr.GetUrlList();
+            var list = Singleton.GetUrlList();
             gv_list.DataSource = new BindingList<UrlItem>(list);
 
             lb_datamsg.Text = "共“" + list.Count + "”项";
             // With an empty list there is nothing to clear or download, so both buttons are
             // hidden.
             bt_clear.Visible = bt_next.Visible = list.Count > 0; //如果为0则清空按钮和下一步按钮
-            Rfe.SaveMemoryToFile();
+            DataFile.SaveMemoryToFile();
         }
 
         /// <summary>
@@ -113,12 +113,13 @@ namespace Tool.Form
 
             // Entries are changed in place on this list; GetDataBind reads the same list again to
             // show the change.
-            var allUrls = Sgr.GetUrlList();
+            var allUrls = Singleton.GetUrlList();
             if (urlid != null)
             {
                 var cur = allUrls.Find(m => m.Guid.Equals(urlid.Value));
-                // An empty UrlEncoding marks the entry for Ueg.UpdateDcUrlListUrlEncoding;
-                // bt_next_Click calls it again for any entry still empty.
+                // An empty UrlEncoding marks the entry for
+                // UrlEncodingUpdater.UpdateDcUrlListUrlEncoding; bt_next_Click calls it again for
+                // any entry still empty.
                 if (cur.UrlHref != data.UrlHref)
                 {
                     //URL修改了，需要重启设置编码为空
@@ -138,7 +139,7 @@ namespace Tool.Form
                 this.ShowMsg("更新成功", true);
                 if (cur.UrlEncoding == "")
                 {
-                    Ueg.UpdateDcUrlListUrlEncoding(urlid.Value);
+                    UrlEncodingUpdater.UpdateDcUrlListUrlEncoding(urlid.Value);
                 }
             }
             else
@@ -150,7 +151,7 @@ namespace Tool.Form
 
                 lb_msg.Text = "添加成功";
                 lb_msg.ForeColor = Color.Green;
-                Ueg.UpdateDcUrlListUrlEncoding(data.Guid);
+                UrlEncodingUpdater.UpdateDcUrlListUrlEncoding(data.Guid);
             }
             if (rowindex > 0)
             {
@@ -180,7 +181,7 @@ namespace Tool.Form
             {
                 // The shared list is emptied in place, and the rebind then hides the clear and
                 // next buttons.
-                Sgr.GetUrlList().Clear();
+                Singleton.GetUrlList().Clear();
                 GetDataBind();
             }
         }
@@ -192,7 +193,7 @@ namespace Tool.Form
         /// <param name="e"></param>
         private void bt_next_Click(object sender, EventArgs e)
         {
-            var list = Sgr.GetUrlList();
+            var list = Singleton.GetUrlList();
             // Every entry must have a UrlEncoding before the next step, so any still empty are
             // filled here first.
             if (list != null && list.Count > 0)
@@ -201,7 +202,7 @@ namespace Tool.Form
                 {
                     if (string.IsNullOrEmpty(item.UrlEncoding))
                     {
-                        Ueg.UpdateDcUrlListUrlEncoding(item.Guid);
+                        UrlEncodingUpdater.UpdateDcUrlListUrlEncoding(item.Guid);
                     }
                 }
                 // Removes and disposes groupBox1 and everything in it; this control stays as the
@@ -345,7 +346,7 @@ namespace Tool.Form
                 //当文件名称为空的的时候
                 if (tb_filename.Text.Trim() == "")
                 {
-                    var gv_url_list = Sgr.GetUrlList();
+                    var gv_url_list = Singleton.GetUrlList();
 
                     // Picks the first free name in this folder, compared without case: index.html,
                     // then index_1.html, index_2.html, and so on.
@@ -388,7 +389,7 @@ namespace Tool.Form
 
         private bool CheckUrl(string url, Action<string, bool> msg)
         {
-            var list = Sgr.GetUrlList();
+            var list = Singleton.GetUrlList();
             var urlid = (Guid?)gv_list.Tag;
             var success = false;
             if (url == "")
@@ -424,7 +425,7 @@ namespace Tool.Form
                 this.tb_dir.Focus();
                 msg("请输入目录", false);
             }
-            else if (!Mts.InvalidPath(dir))
+            else if (!Utility.InvalidPath(dir))
             {
                 this.tb_dir.Select();
                 msg("输入目录不正确,格式以“/”开头或结尾，如：“/”或“/DirName/”", false);
@@ -435,7 +436,8 @@ namespace Tool.Form
 
         /// <summary>
         /// Reads the folder from tb_dir itself rather than taking it as a parameter. The name needs
-        /// at least one dot, must pass Mts.InvalidFileName, and must be unique within that folder.
+        /// at least one dot, must pass Utility.InvalidFileName, and must be unique within that
+        /// folder.
         /// </summary>
         private bool CheckFileName(string filename, Action<string, bool> msg)
         {
@@ -443,14 +445,14 @@ namespace Tool.Form
 
             var urlid = (Guid?)gv_list.Tag;
             var dir = tb_dir.Text.Trim();
-            var list = Sgr.GetUrlList();
+            var list = Singleton.GetUrlList();
 
             if (filename == "")
             {
                 this.tb_filename.Focus();
                 msg("请输入文件名", false);
             }
-            else if (new Regex(@"^.*\..*$").Match(filename).Length <= 0 || !Mts.InvalidFileName(filename))
+            else if (new Regex(@"^.*\..*$").Match(filename).Length <= 0 || !Utility.InvalidFileName(filename))
             {
                 this.tb_filename.Select();
                 msg("输入文件名不正确,格式如：“FileName.html”", false);
@@ -476,22 +478,22 @@ namespace Tool.Form
 
         private void tb_url_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "网址必须以“http://”或“https://”开头");
+            ToolTipHelper.Object.Show(sender, "网址必须以“http://”或“https://”开头");
         }
 
         private void tb_dir_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "相对于根目录，格式以“/”开头或结尾，如：“/”或“/dirname/”" + Environment.NewLine + "备注：根目录位置为当前软件位置/下载网站域名");
+            ToolTipHelper.Object.Show(sender, "相对于根目录，格式以“/”开头或结尾，如：“/”或“/dirname/”" + Environment.NewLine + "备注：根目录位置为当前软件位置/下载网站域名");
         }
 
         private void tb_filename_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "格式如：index.html");
+            ToolTipHelper.Object.Show(sender, "格式如：index.html");
         }
 
         private void gv_list_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "1、支持批量下载，即可以添加多个网址到这表格。" + Environment.NewLine
+            ToolTipHelper.Object.Show(sender, "1、支持批量下载，即可以添加多个网址到这表格。" + Environment.NewLine
                 + "2、这里的文件目录是当前HTML存放目录，非HTML文件(js/css等等)存放目录在“系统设置”里面修改。" + Environment.NewLine
                 + "备注：右键数据行以进行编辑或删除数据；双击数据行也可以编辑数据。");
         }
@@ -544,7 +546,7 @@ namespace Tool.Form
         }
         private void Update_Click(object sender, EventArgs e)
         {
-            var urls = Sgr.GetUrlList();
+            var urls = Singleton.GetUrlList();
             // The row index is used directly as the list index; this holds because the grid is
             // bound, in order, to a BindingList over this same list.
             var index = gv_list.SelectedRows[0].Index;
@@ -560,7 +562,7 @@ namespace Tool.Form
                                        MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             if (dr == DialogResult.OK)
             {
-                var urls = Sgr.GetUrlList();
+                var urls = Singleton.GetUrlList();
                 var index = gv_list.SelectedRows[0].Index;
                 Guid guid = urls[index].Guid;
 
@@ -591,7 +593,7 @@ namespace Tool.Form
                 //修改状态
                 gv_list.Tag = id;
                 this.bt_save.Text = "更新";
-                var url = Sgr.GetUrlList().Find(m => m.Guid.Equals(id.Value));
+                var url = Singleton.GetUrlList().Find(m => m.Guid.Equals(id.Value));
 
                 this.tb_url.Text = url.UrlHref;
                 this.tb_dir.Text = url.UrlFilePath;
@@ -703,9 +705,7 @@ namespace Tool.Form
             this.groupBox1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gv_list)).BeginInit();
             this.SuspendLayout();
-            // 
             // groupBox1
-            // 
             this.groupBox1.Controls.Add(this.lb_datamsg);
             this.groupBox1.Controls.Add(this.lb_msg);
             this.groupBox1.Controls.Add(this.bt_next);
@@ -724,26 +724,20 @@ namespace Tool.Form
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "第一步：添加网址";
-            // 
             // lb_datamsg
-            // 
             this.lb_datamsg.AutoSize = true;
             this.lb_datamsg.Location = new System.Drawing.Point(7, 340);
             this.lb_datamsg.Name = "lb_datamsg";
             this.lb_datamsg.Size = new System.Drawing.Size(0, 12);
             this.lb_datamsg.TabIndex = 8;
-            // 
             // lb_msg
-            // 
             this.lb_msg.AutoSize = true;
             this.lb_msg.ForeColor = System.Drawing.Color.Red;
             this.lb_msg.Location = new System.Drawing.Point(80, 88);
             this.lb_msg.Name = "lb_msg";
             this.lb_msg.Size = new System.Drawing.Size(0, 12);
             this.lb_msg.TabIndex = 7;
-            // 
             // bt_next
-            // 
             this.bt_next.Location = new System.Drawing.Point(468, 365);
             this.bt_next.Name = "bt_next";
             this.bt_next.Size = new System.Drawing.Size(140, 23);
@@ -751,9 +745,7 @@ namespace Tool.Form
             this.bt_next.Text = "转到下一步";
             this.bt_next.UseVisualStyleBackColor = true;
             this.bt_next.Click += new System.EventHandler(this.bt_next_Click);
-            // 
             // bt_clear
-            // 
             this.bt_clear.Location = new System.Drawing.Point(23, 365);
             this.bt_clear.Name = "bt_clear";
             this.bt_clear.Size = new System.Drawing.Size(140, 23);
@@ -761,9 +753,7 @@ namespace Tool.Form
             this.bt_clear.Text = "清空网址";
             this.bt_clear.UseVisualStyleBackColor = true;
             this.bt_clear.Click += new System.EventHandler(this.bt_clear_Click);
-            // 
             // bt_save
-            // 
             this.bt_save.Location = new System.Drawing.Point(523, 60);
             this.bt_save.Name = "bt_save";
             this.bt_save.Size = new System.Drawing.Size(75, 23);
@@ -771,9 +761,7 @@ namespace Tool.Form
             this.bt_save.Text = "添加";
             this.bt_save.UseVisualStyleBackColor = true;
             this.bt_save.Click += new System.EventHandler(this.bt_save_Click);
-            // 
             // tb_filename
-            // 
             this.tb_filename.Location = new System.Drawing.Point(337, 60);
             this.tb_filename.Name = "tb_filename";
             this.tb_filename.Size = new System.Drawing.Size(180, 21);
@@ -781,36 +769,28 @@ namespace Tool.Form
             this.tb_filename.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_filename_KeyDown);
             this.tb_filename.Leave += new System.EventHandler(this.tb_filename_Leave);
             this.tb_filename.MouseHover += new System.EventHandler(this.tb_filename_MouseHover);
-            // 
             // tb_dir
-            // 
             this.tb_dir.Location = new System.Drawing.Point(80, 60);
             this.tb_dir.Name = "tb_dir";
             this.tb_dir.Size = new System.Drawing.Size(180, 21);
             this.tb_dir.TabIndex = 2;
             this.tb_dir.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_dir_KeyDown);
             this.tb_dir.MouseHover += new System.EventHandler(this.tb_dir_MouseHover);
-            // 
             // label3
-            // 
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(266, 67);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(65, 12);
             this.label3.TabIndex = 3;
             this.label3.Text = "文件名称：";
-            // 
             // label2
-            // 
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(9, 67);
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(65, 12);
             this.label2.TabIndex = 3;
             this.label2.Text = "相对路径：";
-            // 
             // tb_url
-            // 
             this.tb_url.Location = new System.Drawing.Point(80, 33);
             this.tb_url.Name = "tb_url";
             this.tb_url.Size = new System.Drawing.Size(518, 21);
@@ -818,18 +798,14 @@ namespace Tool.Form
             this.tb_url.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_url_KeyDown);
             this.tb_url.Leave += new System.EventHandler(this.tb_url_Leave);
             this.tb_url.MouseHover += new System.EventHandler(this.tb_url_MouseHover);
-            // 
             // label1
-            // 
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(9, 36);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(65, 12);
             this.label1.TabIndex = 1;
             this.label1.Text = "输入网址：";
-            // 
             // gv_list
-            // 
             this.gv_list.AllowUserToAddRows = false;
             this.gv_list.BackgroundColor = System.Drawing.Color.White;
             this.gv_list.BorderStyle = System.Windows.Forms.BorderStyle.None;
@@ -855,40 +831,30 @@ namespace Tool.Form
             this.gv_list.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gv_list_CellDoubleClick);
             this.gv_list.MouseDown += new System.Windows.Forms.MouseEventHandler(this.gv_list_MouseDown);
             this.gv_list.MouseHover += new System.EventHandler(this.gv_list_MouseHover);
-            // 
             // ID
-            // 
             this.ID.DataPropertyName = "UrlId";
             this.ID.HeaderText = "ID";
             this.ID.Name = "ID";
             this.ID.ReadOnly = true;
             this.ID.Visible = false;
-            // 
             // UrlHref
-            // 
             this.UrlHref.DataPropertyName = "UrlHref";
             this.UrlHref.HeaderText = "网址";
             this.UrlHref.MinimumWidth = 100;
             this.UrlHref.Name = "UrlHref";
             this.UrlHref.ReadOnly = true;
             this.UrlHref.Width = 402;
-            // 
             // UrlFilePath
-            // 
             this.UrlFilePath.DataPropertyName = "UrlFilePath";
             this.UrlFilePath.HeaderText = "文件目录";
             this.UrlFilePath.Name = "UrlFilePath";
             this.UrlFilePath.ReadOnly = true;
-            // 
             // UrlFileName
-            // 
             this.UrlFileName.DataPropertyName = "UrlFileName";
             this.UrlFileName.HeaderText = "文件名称";
             this.UrlFileName.Name = "UrlFileName";
             this.UrlFileName.ReadOnly = true;
-            // 
             // Step1
-            // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBox1);

@@ -21,7 +21,7 @@ namespace Tool.Form
             SiteType = siteType;
             InitializeComponent();
             groupBox1.Text = "第二步：开始下载";
-            var log = Sgr.GetConfig();
+            var log = Singleton.GetConfig();
             tbFolderPath.Text = log.Path;
             lbWebSiteEncoding.Text = $"网站编码：{log.Encoding}";
             lbSaveEncoding.Text = $"保存编码：{log.SaveEncoding}";
@@ -78,9 +78,9 @@ namespace Tool.Form
             lb_msg.MouseHover -= lb_msg_MouseHover;
             // These lists are cleared before each run, so the report and counts cover only the new
             // download.
-            Sgr.GetDownFailFile().Clear();
-            Sgr.GetLog().Clear();
-            Sgr.GetNoExistsFile().Clear();
+            Singleton.GetDownFailFile().Clear();
+            Singleton.GetLog().Clear();
+            Singleton.GetNoExistsFile().Clear();
             lb_msg.ForeColor = Color.Green;
             // RunWorkerAsync throws while the worker is busy, so a second click only shows a
             // message.
@@ -111,7 +111,7 @@ namespace Tool.Form
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
             var obj = (DownloadModel)e.Argument;
-            var dwr = new Pcr();
+            var dwr = new DownloadProcess();
             dwr.BeingDoWork(obj);
             // The counts are read only after BeingDoWork returns, so they are final.
             string inf = $@"执行完成，运行出错数：“{obj.Collections.log.Count}”，下载失败数：“{obj.Collections.hashTableFailSecond.Count}”，链接失效数：“{obj.Collections.hashTableNoExists.Count}”";
@@ -210,12 +210,12 @@ namespace Tool.Form
         }
         private DownloadModel GetModel()
         {
-            var urllist = Sgr.GetUrlList();
+            var urllist = Singleton.GetUrlList();
             // Only the first URL decides the host folder, and an empty list throws here.
             var url = urllist[0].UrlHref;
             var path = tbFolderPath.Text.Trim();
             var host = "/" + (new Uri(url)).Host;
-            var log = Sgr.GetConfig();
+            var log = Singleton.GetConfig();
             var obj = new DownloadModel
             {
                 RemovePreload = cbPreload.Checked,
@@ -272,11 +272,11 @@ namespace Tool.Form
         private void Step2_Load(object sender, EventArgs e)
         {
             var parentform = ParentForm;
-            // The controls are filled only when the host form's title equals the formatted Stv.Ld
-            // text. Any other host form is closed.
-            if (parentform != null && parentform.Text.Equals(string.Format(Stv.Ld, Cfg.V)))
+            // The controls are filled only when the host form's title equals the formatted
+            // AppText.Title text. Any other host form is closed.
+            if (parentform != null && parentform.Text.Equals(string.Format(AppText.Title, Cfg.Version)))
             {
-                var cache = Sgr.GetMemoryCache();
+                var cache = Singleton.GetMemoryCache();
                 tx_cookie.Text = cache.Cookies;
                 var ilist = new System.Collections.ArrayList();
                 ilist.Add(new ComboItem("相对路径", "0"));
@@ -302,7 +302,7 @@ namespace Tool.Form
                 cbSimulation.ValueMember = "RealValue";
                 cbSimulation.SelectedIndex = 0;
                 cbSimulation.SelectedIndexChanged += CbSimulation_SelectedIndexChanged;
-                var urllist = Sgr.GetUrlList();
+                var urllist = Singleton.GetUrlList();
                 var tbTxt = "";
                 for (var i = 0; i < urllist.Count; i++)
                 {
@@ -331,17 +331,17 @@ namespace Tool.Form
 
         private void tb_urls_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "修改网址请点击右下角的[返回第一步]");
+            ToolTipHelper.Object.Show(sender, "修改网址请点击右下角的[返回第一步]");
         }
 
         private void cb_pathsetting_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "如“user目录下的index.html引用js目录下的jquery.js”，\r\n相对路径则是：“../js/jquery.js”，绝对路径则是：“/js/jquery.js”");
+            ToolTipHelper.Object.Show(sender, "如“user目录下的index.html引用js目录下的jquery.js”，\r\n相对路径则是：“../js/jquery.js”，绝对路径则是：“/js/jquery.js”");
         }
 
         private void lb_msg_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "查看详细信息请点击菜单栏中的“报告”");
+            ToolTipHelper.Object.Show(sender, "查看详细信息请点击菜单栏中的“报告”");
         }
 
         public void bt_open_Click(object sender, EventArgs e)
@@ -410,13 +410,13 @@ namespace Tool.Form
                 return;
             }
             tbFolderPath.Text = fbd.SelectedPath;
-            Sgr.GetConfig().Path = fbd.SelectedPath;
-            Rfe.SaveMemoryToFile();
+            Singleton.GetConfig().Path = fbd.SelectedPath;
+            DataFile.SaveMemoryToFile();
         }
 
         private void tx_cookie_MouseHover(object sender, EventArgs e)
         {
-            Tts.Object.Show(sender, "不需要登录请留空，需要登录页面请输入格式如：a=1; b=2");
+            ToolTipHelper.Object.Show(sender, "不需要登录请留空，需要登录页面请输入格式如：a=1; b=2");
         }
 
         private void tx_cookie_TextChanged(object sender, EventArgs e)
@@ -426,28 +426,28 @@ namespace Tool.Form
             {
                 // Only non-empty text is stored, so clearing the box keeps the previously cached
                 // cookies.
-                Sgr.GetMemoryCache().Cookies = text;
+                Singleton.GetMemoryCache().Cookies = text;
             }
         }
 
         private void ll_used_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Stv.Ml);
+            Process.Start(AppText.CookieHelpUrl);
         }
 
         private void ll_weixin_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Stv.Mu);
+            Process.Start(AppText.WeixinHelpUrl);
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Stv.Vt);
+            Process.Start(AppText.Https404HelpUrl);
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Stv.Or);
+            Process.Start(AppText.LoginPageHelpUrl);
         }
 
         private void tbUserAgent_KeyDown(object sender, KeyEventArgs e)
@@ -468,7 +468,7 @@ namespace Tool.Form
 
         private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Stv.Xf);
+            Process.Start(AppText.HttpsCertificateHelpUrl);
         }
 
         private void tbFolderPath_TextChanged(object sender, EventArgs e)
@@ -478,8 +478,8 @@ namespace Tool.Form
             // persisted.
             if(System.IO.Directory.Exists(path))
             {
-                Sgr.GetConfig().Path = path;
-                Rfe.SaveMemoryToFile();
+                Singleton.GetConfig().Path = path;
+                DataFile.SaveMemoryToFile();
             }
         }
     }

@@ -22,9 +22,9 @@ namespace Tool.Tests
                 gone.Failures = int.MaxValue;
                 gone.FailStatus = 404;
                 StepTwoTests.ResetSettings("utf-8");
-                Sgr.GetDownFailFile().Clear();
-                Sgr.GetLog().Clear();
-                Sgr.GetNoExistsFile().Clear();
+                Singleton.GetDownFailFile().Clear();
+                Singleton.GetLog().Clear();
+                Singleton.GetNoExistsFile().Clear();
                 var root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
                 var config = new Config();
                 var obj = new DownloadModel
@@ -44,7 +44,7 @@ namespace Tool.Tests
                     _Lists = new List<PageModel> { new PageModel { _Url = site.Root + "index.html", _FilePath = "/", _FileName = "index.html", _HtmlPicture = "static/picture/" } }
                 };
 
-                new Pcr().BeingDoWork(obj);
+                new DownloadProcess().BeingDoWork(obj);
 
                 var collections = obj.Collections;
                 Assert.True(File.Exists(root + "/static/picture/flaky.png"));
@@ -54,11 +54,11 @@ namespace Tool.Tests
                 Assert.Equal(new[] { down }, collections.hashTableFailSecond.Keys.Cast<string>());
                 Assert.Equal(new[] { site.Root + "gone.png" }, collections.hashTableNoExists.Keys.Cast<string>());
 
-                var failed = Assert.Single(Sgr.GetDownFailFile());
+                var failed = Assert.Single(Singleton.GetDownFailFile());
                 Assert.Equal(down, failed.FailUrl);
                 Assert.Equal((root + "/static/picture/down.png").Replace("/", "\\"), failed.FailPath);
-                Assert.Equal(site.Root + "gone.png", Assert.Single(Sgr.GetNoExistsFile()).NoExistsUrl);
-                var log = Assert.Single(Sgr.GetLog());
+                Assert.Equal(site.Root + "gone.png", Assert.Single(Singleton.GetNoExistsFile()).NoExistsUrl);
+                var log = Assert.Single(Singleton.GetLog());
                 Assert.Equal("转URI失败", log.LogCategoryName);
                 Assert.Equal("转URI地址失败：http://127.0.0.1:99999/bad.png", log.LogMessage);
             }

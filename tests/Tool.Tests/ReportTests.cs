@@ -22,13 +22,13 @@ namespace Tool.Tests
             {
                 var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
                 site.Add("/late.png", new byte[] { 1, 2 }, "image/png");
-                Sgr.GetDownFailFile().Clear();
-                Sgr.GetLog().Clear();
-                Sgr.GetNoExistsFile().Clear();
-                // As Pcr.AddRecord hands them on.
-                Sgr.GetDownFailFile().Add(new LoadFail { FailId = 1, FailUrl = site.Root + "late.png", FailPath = path.Replace("/", "\\") });
-                Sgr.GetLog().Add(new LogRecord { LogId = 1, LogCategoryId = 3, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
-                Sgr.GetNoExistsFile().Add(new NoExists { NoExistsId = 1, NoExistsUrl = site.Root + "gone.png", NoExistsPath = "/save/gone.png" });
+                Singleton.GetDownFailFile().Clear();
+                Singleton.GetLog().Clear();
+                Singleton.GetNoExistsFile().Clear();
+                // As DownloadProcess.AddRecord hands them on.
+                Singleton.GetDownFailFile().Add(new LoadFail { FailId = 1, FailUrl = site.Root + "late.png", FailPath = path.Replace("/", "\\") });
+                Singleton.GetLog().Add(new LogRecord { LogId = 1, LogCategoryId = 3, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
+                Singleton.GetNoExistsFile().Add(new NoExists { NoExistsId = 1, NoExistsUrl = site.Root + "gone.png", NoExistsPath = "/save/gone.png" });
 
                 Ui.Run(() =>
                 {
@@ -47,7 +47,7 @@ namespace Tool.Tests
                         Ui.WaitFor(() => message.Text.StartsWith("已完成"));
                         Assert.Equal("已完成:100%，成功:1，失败:0", message.Text);
                         Assert.True(File.Exists(path));
-                        Assert.Empty(Sgr.GetDownFailFile());
+                        Assert.Empty(Singleton.GetDownFailFile());
 
                         Ui.Call(downFail, "bt_down_Click", null, EventArgs.Empty);
                         Assert.Equal("数据为空,拒绝执行.", message.Text);

@@ -14,7 +14,7 @@ namespace Tool.Tests
             {
                 var main = Ui.OpenMain();
 
-                Assert.Equal(string.Format(Stv.Rq, Cfg.V), main.Text);
+                Assert.Equal(string.Format(AppText.Title, Cfg.Version), main.Text);
                 var menu = Ui.Get<MenuStrip>(main, "menuStrip").Items.Cast<ToolStripItem>().Select(i => i.Text);
                 Assert.Equal(new[] { "软件配置", "下载报告", "软件官网", "整站下载", "帮助" }, menu);
                 var step1 = Ui.Get<Panel>(main, "panel1").Controls.OfType<Step1>().Single();

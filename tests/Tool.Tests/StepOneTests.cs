@@ -18,7 +18,7 @@ namespace Tool.Tests
 
         private static Step1 OpenStepOne()
         {
-            Sgr.GetUrlList().Clear();
+            Singleton.GetUrlList().Clear();
             return Ui.Get<Panel>(Ui.OpenMain(), "panel1").Controls.OfType<Step1>().Single();
         }
 
@@ -38,7 +38,7 @@ namespace Tool.Tests
             // The program may be writing the file just then.
             try
             {
-                var list = JsonConvert.DeserializeObject<List<UrlItem>>(File.ReadAllText(Sgr.GetPath() + "/Urls.dll"));
+                var list = JsonConvert.DeserializeObject<List<UrlItem>>(File.ReadAllText(Singleton.GetPath() + "/Urls.dll"));
                 return list?.ToDictionary(d => d.UrlHref, d => d.UrlEncoding) ?? new Dictionary<string, string>();
             }
             catch (Exception e) when (e is IOException || e is JsonException)
@@ -84,7 +84,7 @@ namespace Tool.Tests
                 Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(step1, "http://127.0.0.1/b.html", "/", "b"));
                 Assert.Equal("输入文件名不正确,格式如：“FileName.html”", Save(step1, "http://127.0.0.1/c.html", "/", "c?.html"));
                 Assert.Equal("文件名已存在", Save(step1, "http://127.0.0.1/d.html", "/", "INDEX.html"));
-                Assert.Single(Sgr.GetUrlList());
+                Assert.Single(Singleton.GetUrlList());
             });
         }
 
@@ -108,7 +108,7 @@ namespace Tool.Tests
                     Ui.Call(step1, "gv_list_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, row.X + 20, row.Y + 5, 0));
                 }
                 Assert.Null(grid.ContextMenu);
-                Sgr.GetUrlList().Clear();
+                Singleton.GetUrlList().Clear();
                 Ui.Call(step1, "GetDataBind");
                 Ui.Call(step1, "gv_list_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, -1));
                 Assert.Equal("添加", Ui.Get<Button>(step1, "bt_save").Text);
@@ -135,7 +135,7 @@ namespace Tool.Tests
             using (var site = new Site())
             {
                 site.Add("/p.html", body, contentType);
-                Assert.Equal(Encoding.GetEncoding(expected).CodePage, Euy.GetEncoding(site.Root + "p.html").CodePage);
+                Assert.Equal(Encoding.GetEncoding(expected).CodePage, EncodingHelper.GetEncoding(site.Root + "p.html").CodePage);
             }
         }
 
@@ -143,9 +143,9 @@ namespace Tool.Tests
         public void UnreadablePageGivesTheDownloadsDefaultEncoding()
         {
             Cfg.InitModel = null;
-            Assert.Null(Euy.GetEncoding(Site.Down + "p.html"));
+            Assert.Null(EncodingHelper.GetEncoding(Site.Down + "p.html"));
             Cfg.InitModel = new InitModel { DefaultEncoding = Encoding.GetEncoding("big5") };
-            Assert.Equal("big5", Euy.GetEncoding(Site.Down + "p.html").WebName);
+            Assert.Equal("big5", EncodingHelper.GetEncoding(Site.Down + "p.html").WebName);
             Cfg.InitModel = null;
         }
     }

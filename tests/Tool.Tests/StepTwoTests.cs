@@ -17,8 +17,8 @@ namespace Tool.Tests
         /// </summary>
         public static void ResetSettings(string saveEncoding)
         {
-            JsonConvert.PopulateObject(JsonConvert.SerializeObject(new Config { SaveEncoding = saveEncoding }), Sgr.GetConfig());
-            Sgr.GetUrlList().Clear();
+            JsonConvert.PopulateObject(JsonConvert.SerializeObject(new Config { SaveEncoding = saveEncoding }), Singleton.GetConfig());
+            Singleton.GetUrlList().Clear();
         }
 
         [Fact]
@@ -39,8 +39,8 @@ namespace Tool.Tests
                     site.Add(file, Encoding.ASCII.GetBytes(file), "application/octet-stream");
                 }
                 ResetSettings("utf-8");
-                Sgr.GetUrlList().Add(new UrlItem { UrlHref = site.Root + "news/a.html", UrlFilePath = "/news/", UrlFileName = "a.html", UrlEncoding = gbk.WebName });
-                Sgr.GetUrlList().Add(new UrlItem { UrlHref = site.Root + "index.html", UrlFilePath = "/", UrlFileName = "index.html", UrlEncoding = "utf-8" });
+                Singleton.GetUrlList().Add(new UrlItem { UrlHref = site.Root + "news/a.html", UrlFilePath = "/news/", UrlFileName = "a.html", UrlEncoding = gbk.WebName });
+                Singleton.GetUrlList().Add(new UrlItem { UrlHref = site.Root + "index.html", UrlFilePath = "/", UrlFileName = "index.html", UrlEncoding = "utf-8" });
 
                 Ui.Run(() =>
                 {
@@ -54,7 +54,7 @@ namespace Tool.Tests
                 });
             }
 
-            Assert.Equal(target, Sgr.GetConfig().Path);
+            Assert.Equal(target, Singleton.GetConfig().Path);
             var root = Path.Combine(target, "127.0.0.1");
             foreach (var file in new[] { "css/site.css", "js/app.js", "picture/pic.png", "picture/logo.png", "images/bg.png", "images/inline.png", "images/body.png", "flash/movie.swf", "fonts/f.woff2" })
             {
@@ -99,10 +99,10 @@ namespace Tool.Tests
             var html = "<img alt=\"a\" src=\"i/a.png\"><td background='/b.gif'><p style=\"color:red;background:url( 'c.png' )\">"
                 + "<style>x{background:url(d.png)}</style><embed src=e.swf><object data=\"f.swf\"><param name=\"movie\" value=\"g.swf\"></object><script src=\"h.js?v=1\"></script>";
 
-            html = Glk.GetHtmlBackground(obj, html, page, Relative(obj._DirectoryBackground));
-            html = Glk.GetHtmlPicture(obj, html, page, Relative(obj._DirectoryPicture));
-            html = Glk.GetHtmlFlash(obj, html, page, Relative(obj._DirectoryFlash));
-            html = Glk.GetHtmlScript(obj, html, page, Relative(obj._DirectoryJs));
+            html = LinkRewriter.GetHtmlBackground(obj, html, page, Relative(obj._DirectoryBackground));
+            html = LinkRewriter.GetHtmlPicture(obj, html, page, Relative(obj._DirectoryPicture));
+            html = LinkRewriter.GetHtmlFlash(obj, html, page, Relative(obj._DirectoryFlash));
+            html = LinkRewriter.GetHtmlScript(obj, html, page, Relative(obj._DirectoryJs));
 
             Assert.Equal($"<img alt=\"a\" src=\"{prefix}picture/a.png\"><td background='{prefix}images/b.gif'><p style=\"color:red;background:url( '{prefix}images/c.png' )\">"
                 + $"<style>x{{background:url({prefix}images/d.png)}}</style><embed src={prefix}flash/e.swf><object data=\"{prefix}flash/f.swf\"><param name=\"movie\" value=\"{prefix}flash/g.swf\"></object><script src=\"{prefix}js/h.js\"></script>", html);
@@ -119,7 +119,7 @@ namespace Tool.Tests
             var html = "<img src=\"/x/logo.png\"><img src=\"/y/logo.png\"><img src=\"/x/logo.png\">"
                 + "<img src=\"\"><img src=\"#a\"><img src=\"data:image/gif;base64,R0l=\"><img src=\"javascript:void(0)\">";
 
-            html = Glk.GetHtmlPicture(obj, html, "http://h/", "p/");
+            html = LinkRewriter.GetHtmlPicture(obj, html, "http://h/", "p/");
 
             Assert.Equal("<img src=\"p/logo.png\"><img src=\"p/logo_1.png\"><img src=\"p/logo.png\">"
                 + "<img src=\"\"><img src=\"#a\"><img src=\"data:image/gif;base64,R0l=\"><img src=\"javascript:void(0)\">", html);
@@ -135,10 +135,10 @@ namespace Tool.Tests
                 var page = site.Add("/p.html", "<p>中文</p>", "text/html", gbk);
                 Cfg.InitModel = new InitModel { Cooike = "a=1; b=2", UserAgent = "tester", DefaultEncoding = gbk };
 
-                Assert.Equal("<p>中文</p>", Hrt.GetRequestContent(site.Root + "p.html"));
+                Assert.Equal("<p>中文</p>", HttpHelper.GetRequestContent(site.Root + "p.html"));
                 Assert.Equal("a=1; b=2", page.Cookie);
                 Assert.Equal("tester", page.UserAgent);
-                Assert.Equal("", Hrt.GetRequestContent(site.Root + "missing.html"));
+                Assert.Equal("", HttpHelper.GetRequestContent(site.Root + "missing.html"));
             }
         }
 
@@ -150,21 +150,21 @@ namespace Tool.Tests
         {
             var path = Path.GetTempFileName();
             Cfg.InitModel = new InitModel { SaveEncoding = Encoding.GetEncoding(encoding), UserUtf8Bom = bom };
-            Feo.CreateFile(path, "中", true);
+            FileHelper.CreateFile(path, "中", true);
             Assert.Equal(expected, File.ReadAllBytes(path));
         }
 
         [Fact]
         public void TagsAreNormalisedWithTheirSpacesKept()
         {
-            Assert.Equal("<base href=\"/a/\" target=\"_blank\" ></base>", Mts.FormatString("<base href=\"/a/\" target=_blank></base>"));
+            Assert.Equal("<base href=\"/a/\" target=\"_blank\" ></base>", Utility.FormatString("<base href=\"/a/\" target=_blank></base>"));
         }
 
         [Fact]
         public void DeclaredCharsetIsReplacedInEitherMetaForm()
         {
             Assert.Equal("<meta charset='utf-8'><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\"><p>charset=gbk</p>",
-                Euy.ReplateHtmlCharsetEncoding("<meta charset='gbk'><meta http-equiv=\"Content-Type\" content=\"text/html; charset=gb2312\"><p>charset=gbk</p>", "utf-8"));
+                EncodingHelper.ReplateHtmlCharsetEncoding("<meta charset='gbk'><meta http-equiv=\"Content-Type\" content=\"text/html; charset=gb2312\"><p>charset=gbk</p>", "utf-8"));
         }
     }
 }

@@ -4,7 +4,7 @@ using RestSharp;
 
 namespace Tool.Form
 {
-    public class Hsu
+    public class ResponseEncodingHelper
     {
         /// <summary>
         /// The encodings that a response names: the charset of its Content-Type header (else
@@ -15,8 +15,8 @@ namespace Tool.Form
         {
             var header = Regex.Match(response.ContentType ?? "", @"(?<=charset\s*=\s*[""']?)[^""'\s;]+", RegexOptions.IgnoreCase);
             headerEncoding = header.Success ? header.Value : defaultEncoding;
-            byteEncoding = Csu.GetEncodingByByte(response.RawBytes);
-            var meta = Regex.Match(Encoding.ASCII.GetString(response.RawBytes ?? new byte[0]), Bas.MetaCharset, RegexOptions.IgnoreCase);
+            byteEncoding = ByteOrderMark.GetEncodingByByte(response.RawBytes);
+            var meta = Regex.Match(Encoding.ASCII.GetString(response.RawBytes ?? new byte[0]), RegexPattern.MetaCharset, RegexOptions.IgnoreCase);
             contentEncoding = meta.Success ? meta.Value : null;
         }
     }

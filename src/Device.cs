@@ -4,12 +4,12 @@ using System.Text;
 
 namespace Tool.Form
 {
-    public class Cms
+    public class Device
     {
         /// <summary>
         /// This machine's id: the MD5 of its name, the same at every start.
         /// </summary>
-        public static string Gd()
+        public static string GetId()
         {
             using (var md5 = MD5.Create())
             {

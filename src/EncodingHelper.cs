@@ -5,7 +5,7 @@ using DwrUtility.Https;
 
 namespace Tool.Form
 {
-    public class Euy
+    public class EncodingHelper
     {
         /// <summary>
         /// The page's encoding: its byte-order mark, else its own meta charset, else the charset of
@@ -20,7 +20,7 @@ namespace Tool.Form
                 return Cfg.InitModel?.DefaultEncoding;
             }
             var found = response.GetResponseEncoding();
-            var name = new[] { found.ByteEncoding, found.ContentEncoding, found.HeaderEncoding }.FirstOrDefault(n => Mts.TryToConvertEncoding(ref n))
+            var name = new[] { found.ByteEncoding, found.ContentEncoding, found.HeaderEncoding }.FirstOrDefault(n => Utility.TryToConvertEncoding(ref n))
                 ?? response.GetResponseEncodingThenGuess();
             return Encoding.GetEncoding(name);
         }
@@ -30,7 +30,7 @@ namespace Tool.Form
         /// </summary>
         public static string ReplateHtmlCharsetEncoding(string html, string charset)
         {
-            return Regex.Replace(html, Bas.MetaCharset, charset, RegexOptions.IgnoreCase);
+            return Regex.Replace(html, RegexPattern.MetaCharset, charset, RegexOptions.IgnoreCase);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 namespace Tool.Form
 {
-    public class Cem
+    public class EnumHelper
     {
 
         public static List<ListItem> EnumToListItem<TEnum>()

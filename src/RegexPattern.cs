@@ -4,12 +4,12 @@ namespace Tool.Form
     /// Patterns of the references in a page and in its stylesheets; the group "url" holds the
     /// address.
     /// </summary>
-    public class Bas
+    public class RegexPattern
     {
         public const string BaseTag = @"<base\b[^>]*>";
 
         /// <summary>
-        /// The href of a base tag that Mts.FormatString has normalised.
+        /// The href of a base tag that Utility.FormatString has normalised.
         /// </summary>
         public const string BaseTagHref = @"(?<=\shref="")[^""]*(?="")";
 

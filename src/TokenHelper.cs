@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Tool.Form
 {
-    public class Thr
+    public class TokenHelper
     {
         /// <summary>
         /// The token of the update check: the request as JSON, in Base64.

@@ -9,16 +9,16 @@ namespace Tool.Form
     /// Points a page's references of each kind at their local files (relativePath + name) and adds
     /// those files to obj.Collections.hashTable (absolute address to local path).
     /// </summary>
-    public class Glk
+    public class LinkRewriter
     {
         private const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-        private static readonly Regex RegPicture = new Regex(Bas.Picture, Options);
-        private static readonly Regex RegScript = new Regex(Bas.Script, Options);
-        private static readonly Regex RegLink = new Regex(Bas.Link, Options);
-        private static readonly Regex RegFlash = new Regex(Bas.Flash, Options);
-        private static readonly Regex RegBackground = new Regex(Bas.Background, Options);
-        private static readonly Regex RegStyle = new Regex(Bas.Style, Options);
-        private static readonly Regex RegCssUrl = new Regex(Bas.CssUrl, Options);
+        private static readonly Regex RegPicture = new Regex(RegexPattern.Picture, Options);
+        private static readonly Regex RegScript = new Regex(RegexPattern.Script, Options);
+        private static readonly Regex RegLink = new Regex(RegexPattern.Link, Options);
+        private static readonly Regex RegFlash = new Regex(RegexPattern.Flash, Options);
+        private static readonly Regex RegBackground = new Regex(RegexPattern.Background, Options);
+        private static readonly Regex RegStyle = new Regex(RegexPattern.Style, Options);
+        private static readonly Regex RegCssUrl = new Regex(RegexPattern.CssUrl, Options);
         private static readonly Regex RegLeftAlone = new Regex("^(#|data:|javascript:)", RegexOptions.IgnoreCase);
 
         public static string GetHtmlBackground(DownloadModel obj, string content, string baseHref, string relativePath)
@@ -54,7 +54,7 @@ namespace Tool.Form
                 var fileName = FileName(obj, url, baseHref, FileType.css, obj._DirectoryCss, out string uri, out bool isNew);
                 if (isNew)
                 {
-                    var css = Hrt.GetRequestContent(uri, pageCode ?? Cfg.InitModel.DefaultEncoding);
+                    var css = HttpHelper.GetRequestContent(uri, pageCode ?? Cfg.InitModel.DefaultEncoding);
                     if (css != "")
                     {
                         css = Rewrite(css, RegCssUrl, cssUrl =>
@@ -63,7 +63,7 @@ namespace Tool.Form
                             return isFont ? LocalPath(obj, cssUrl, uri, type, obj._DirectoryFonts, obj._CssFonts)
                                 : LocalPath(obj, cssUrl, uri, FileType.gif, obj._DirectoryBackground, obj._CssBackground);
                         });
-                        Feo.CreateFile(obj._rootWebSite + obj._DirectoryCss + fileName, css, true);
+                        FileHelper.CreateFile(obj._rootWebSite + obj._DirectoryCss + fileName, css, true);
                     }
                 }
                 return fileName == null ? null : relativePath + fileName;
@@ -85,15 +85,15 @@ namespace Tool.Form
         {
             uri = "";
             isNew = false;
-            url = Mts.UrlDeleteInvalid(url);
-            if (url == "" || RegLeftAlone.IsMatch(url) || !Mts.ConvertToUri(ref uri, obj.Collections.log, url, baseHref))
+            url = Utility.UrlDeleteInvalid(url);
+            if (url == "" || RegLeftAlone.IsMatch(url) || !Utility.ConvertToUri(ref uri, obj.Collections.log, url, baseHref))
             {
                 return null;
             }
             uri = uri.Split('#')[0];
             var fileName = "";
-            isNew = Mts.Add(obj.Collections.hashTable, type, uri, obj._rootWebSite, folder, ref fileName);
-            Mts.IsNotContainsListAdd(obj.Collections.hashTable, uri, obj._rootWebSite + folder + fileName);
+            isNew = Utility.Add(obj.Collections.hashTable, type, uri, obj._rootWebSite, folder, ref fileName);
+            Utility.IsNotContainsListAdd(obj.Collections.hashTable, uri, obj._rootWebSite + folder + fileName);
             return fileName;
         }
 

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Tool.Form
 {
-    public class Oen
+    public class CheckHelper
     {
         /// <summary>
         /// The characters that a Windows file name can't hold.

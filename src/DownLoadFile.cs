@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Tool.Form
 {
-    public class Dlf : Brt
+    public class DownLoadFile : BaseRequest
     {
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace Tool.Form
             HttpWebResponse response = null;
             try
             {
-                webRequest1 = GetRequest(Mts.UrlDeleteInvalid(ho.Url));
+                webRequest1 = GetRequest(Utility.UrlDeleteInvalid(ho.Url));
                 webRequest1.CookieContainer = new CookieContainer();
                 webRequest1.Headers.Add("Accept-Language", "zh-CN");
                 if (!string.IsNullOrEmpty(ho.UserAgent))
@@ -88,7 +88,7 @@ namespace Tool.Form
                                     }
                                     break;
                             }
-                            Feo.DeleteFile(ho.Path);
+                            FileHelper.DeleteFile(ho.Path);
                             using (FileStream fs = new FileStream(ho.Path, FileMode.Create))
                             {
                                 ms.WriteTo(fs);//流写入文件
@@ -98,7 +98,7 @@ namespace Tool.Form
                 }
                 else
                 {
-                    Feo.DeleteFile(ho.Path);
+                    FileHelper.DeleteFile(ho.Path);
                     ho.LoadNumber++;
                     if (ho.LoadNumber < 3)
                     {
@@ -108,7 +108,7 @@ namespace Tool.Form
             }
             catch
             {
-                Feo.DeleteFile(ho.Path);
+                FileHelper.DeleteFile(ho.Path);
             }
             finally
             {

@@ -6,9 +6,9 @@ namespace Tool.Form
     /// Process-wide lazy holders; each value is created once under its own lock and then shared by
     /// all callers.
     /// </summary>
-    public class Sgr
+    public class Singleton
     {
-        private Sgr()
+        private Singleton()
         {
         }
 
@@ -57,7 +57,7 @@ namespace Tool.Form
                 {
                     // May write Config.dll as a side effect when the file is missing or
                     // unreadable.
-                    _config = Rfe.GetConfig();
+                    _config = DataFile.GetConfig();
                 }
             }
 
@@ -158,7 +158,7 @@ namespace Tool.Form
                     {
                         // Loaded from disk once; later changes stay in memory until
                         // SaveMemoryToFile runs.
-                        _urlList = Rfe.GetUrlList();
+                        _urlList = DataFile.GetUrlList();
                     }
                 }
             }

@@ -5,7 +5,7 @@ using RestSharp;
 
 namespace Tool.Form
 {
-    public class Hrt
+    public class HttpHelper
     {
         /// <summary>
         /// The page's text, requested with the running download's user agent and cookie and read

@@ -7,13 +7,13 @@ namespace Tool.Form
     /// Loads and saves the JSON settings and page address list kept beside the program, despite the
     /// .dll file names.
     /// </summary>
-    public class Rfe
+    public class DataFile
     {
         public static Config GetConfig()
         {
             Config config = new Config();
 
-            string file = Sgr.GetPath() + "/Config.dll";
+            string file = Singleton.GetPath() + "/Config.dll";
 
             if (System.IO.File.Exists(file))
             {
@@ -44,7 +44,7 @@ namespace Tool.Form
         {
             var list = new List<UrlItem>();
 
-            string file = Sgr.GetPath() + "/Urls.dll";
+            string file = Singleton.GetPath() + "/Urls.dll";
 
             if (System.IO.File.Exists(file))
             {
@@ -69,19 +69,19 @@ namespace Tool.Form
         }
 
         /// <summary>
-        /// Writes the cached objects, not fresh files, so in-memory edits made through Sgr are what
-        /// get persisted.
+        /// Writes the cached objects, not fresh files, so in-memory edits made through Singleton
+        /// are what get persisted.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void SaveMemoryToFile()
         {
             //Config.dll
-            var config = Sgr.GetConfig();
-            System.IO.File.WriteAllText(Sgr.GetPath() + "/Config.dll", JsonConvert.SerializeObject(config));
+            var config = Singleton.GetConfig();
+            System.IO.File.WriteAllText(Singleton.GetPath() + "/Config.dll", JsonConvert.SerializeObject(config));
 
             //Urls.dll
-            var urlList = Sgr.GetUrlList();
-            System.IO.File.WriteAllText(Sgr.GetPath() + "/Urls.dll", JsonConvert.SerializeObject(urlList));
+            var urlList = Singleton.GetUrlList();
+            System.IO.File.WriteAllText(Singleton.GetPath() + "/Urls.dll", JsonConvert.SerializeObject(urlList));
         }
     }
 

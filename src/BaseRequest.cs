@@ -5,7 +5,7 @@ namespace Tool.Form
     /// <summary>
     /// Makes the requests of the file downloads.
     /// </summary>
-    public class Brt
+    public class BaseRequest
     {
         public HttpWebRequest GetRequest(string url)
         {

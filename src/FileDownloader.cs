@@ -9,7 +9,7 @@ namespace Tool.Form
     /// <summary>
     /// Downloads the files of a download's table.
     /// </summary>
-    public class Dfu
+    public class FileDownloader
     {
         /// <summary>
         /// Downloads every file of obj.Collections.hashTable (address to local path), all at once,
@@ -27,7 +27,7 @@ namespace Tool.Form
         }
 
         /// <summary>
-        /// Starts every download through Dlf and waits until each request has ended.
+        /// Starts every download through DownLoadFile and waits until each request has ended.
         /// </summary>
         private static void DownRound(DownloadModel obj, Hashtable files, List<string> ended, int progressStart, int progressWidth, bool first)
         {
@@ -45,7 +45,7 @@ namespace Tool.Form
                         TotalNumber = files.Count,
                         obj = obj
                     };
-                    var down = new DownLoadFileHandler(new Dlf().BeginRequest);
+                    var down = new DownLoadFileHandler(new DownLoadFile().BeginRequest);
                     pending.AddCount();
                     down.BeginInvoke(state.Url, state.Path, obj._Timeout, obj.UserAgent, result =>
                     {
@@ -73,11 +73,11 @@ namespace Tool.Form
             {
                 if (dead)
                 {
-                    Mts.IsNotContainsListAdd(collections.hashTableNoExists, state.Url, state.Path);
+                    Utility.IsNotContainsListAdd(collections.hashTableNoExists, state.Url, state.Path);
                 }
                 else if (!arrived && first)
                 {
-                    Mts.IsNotContainsListAdd(collections.hashTableFailFirst, state.Url, state.Path);
+                    Utility.IsNotContainsListAdd(collections.hashTableFailFirst, state.Url, state.Path);
                 }
                 if (arrived || dead)
                 {
@@ -85,7 +85,7 @@ namespace Tool.Form
                 }
                 number = first ? ++collections.DownloadNumberFirst : ++collections.DownloadNumberSecond;
             }
-            var progress = new Pcr().CountProgressBar(state.ProgressBarCurrentValue, state.ProgressBarAddValue, state.TotalNumber, number);
+            var progress = new DownloadProcess().CountProgressBar(state.ProgressBarCurrentValue, state.ProgressBarAddValue, state.TotalNumber, number);
             state.ReportMessageProgress(state.obj, (arrived ? "下载成功：" : "下载失败：") + state.Url, progress);
         }
 
@@ -93,7 +93,7 @@ namespace Tool.Form
         {
             try
             {
-                var request = new Brt().GetRequest(Mts.UrlDeleteInvalid(url));
+                var request = new BaseRequest().GetRequest(Utility.UrlDeleteInvalid(url));
                 request.Timeout = timeout;
                 request.GetResponse().Close();
                 return false;

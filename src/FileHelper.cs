@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Tool.Form
 {
-    public class Feo
+    public class FileHelper
     {
         public static void DeleteFile(string path)
         {

@@ -9,7 +9,7 @@ using System.IO;
 using Cfg = Tool.Cfg;
 namespace Tool.Form
 {
-    public static class Mts
+    public static class Utility
     {
 
         private static readonly Regex RegLink = new Regex(@"<link[^>]+>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -91,7 +91,7 @@ namespace Tool.Form
         public static void IsNotContainsListAdd(Hashtable table, string key, string value)
         {
 
-            if (!Oen.IsContainsKey(table, key))
+            if (!CheckHelper.IsContainsKey(table, key))
             {
                 table.Add(key, value);
             }
@@ -101,7 +101,7 @@ namespace Tool.Form
         {
             value = value.Split('#')[0];
 
-            if (!Oen.IsContainsKey(table, key))
+            if (!CheckHelper.IsContainsKey(table, key))
             {
                 table.Add(key.Trim(), value.Replace("/", "\\").Trim());
             }
@@ -224,7 +224,7 @@ namespace Tool.Form
                 bool flag = true;
                 for (int i = 1; i < paths.Length - 1; i++)
                 {
-                    if (paths[i].Trim() == "" || !Oen.InvalidFileNameChars(paths[i].Trim()))
+                    if (paths[i].Trim() == "" || !CheckHelper.InvalidFileNameChars(paths[i].Trim()))
                     {
                         flag = false;
                         break;
@@ -241,7 +241,7 @@ namespace Tool.Form
 
         public static bool InvalidFileName(String filename)
         {
-            return filename != "" && Oen.InvalidFileNameChars(filename);
+            return filename != "" && CheckHelper.InvalidFileNameChars(filename);
         }
 
         /// <summary>
@@ -329,11 +329,11 @@ namespace Tool.Form
         {
             get
             {
-                Config config = Sgr.GetConfig();
+                Config config = Singleton.GetConfig();
                 string userAgent = "";
                 if (config != null)
                 {
-                    userAgent = Mts.GetUserAgent((UserAgentType)config.UserAgent);
+                    userAgent = Utility.GetUserAgent((UserAgentType)config.UserAgent);
                 }
                 return userAgent;
             }
@@ -346,8 +346,8 @@ namespace Tool.Form
         /// <returns></returns>
         public static string GetUserAgent(int userAgent)
         {
-            Sgr.GetConfig().UserAgent = userAgent;
-            return Mts.GetUserAgent((UserAgentType)userAgent);
+            Singleton.GetConfig().UserAgent = userAgent;
+            return Utility.GetUserAgent((UserAgentType)userAgent);
         }
 
         /// <summary>
