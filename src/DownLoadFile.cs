@@ -25,8 +25,8 @@ namespace Tool.Form
         public bool BeginRequest(string url, string path, int millisecond, string userAgent)
         {
             _autoResetEvent = new AutoResetEvent(false);
-            var t1 = new Thread(ProcessHttpWithAsyn);
-            t1.Start(new HttpOption { Url = url, Path = path, TimeOut = millisecond, LoadNumber = 0, UserAgent = userAgent });//参数通过Start参数传参
+            var thread = new Thread(ProcessHttpWithAsyn);
+            thread.Start(new HttpOption { Url = url, Path = path, TimeOut = millisecond, LoadNumber = 0, UserAgent = userAgent });//参数通过Start参数传参
             _autoResetEvent.WaitOne();//要加上这句就会阻止线程执行
             return File.Exists(path);
 
@@ -36,20 +36,20 @@ namespace Tool.Form
         {
             HttpOption ho = (HttpOption)sender;
             Stream responseStream = null;
-            HttpWebRequest webRequest1 = null;
+            HttpWebRequest webRequest = null;
             HttpWebResponse response = null;
             try
             {
-                webRequest1 = GetRequest(Utility.UrlDeleteInvalid(ho.Url));
-                webRequest1.CookieContainer = new CookieContainer();
-                webRequest1.Headers.Add("Accept-Language", "zh-CN");
+                webRequest = GetRequest(Utility.UrlDeleteInvalid(ho.Url));
+                webRequest.CookieContainer = new CookieContainer();
+                webRequest.Headers.Add("Accept-Language", "zh-CN");
                 if (!string.IsNullOrEmpty(ho.UserAgent))
                 {
-                    webRequest1.UserAgent = ho.UserAgent;
+                    webRequest.UserAgent = ho.UserAgent;
                 }
-                webRequest1.Timeout = ho.TimeOut;
-                webRequest1.ReadWriteTimeout = ho.TimeOut;
-                response = (HttpWebResponse)webRequest1.GetResponse();
+                webRequest.Timeout = ho.TimeOut;
+                webRequest.ReadWriteTimeout = ho.TimeOut;
+                response = (HttpWebResponse)webRequest.GetResponse();
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     responseStream = response.GetResponseStream();
@@ -121,9 +121,9 @@ namespace Tool.Form
                 {
                     response.Close();
                 }
-                if (webRequest1 != null)
+                if (webRequest != null)
                 {
-                    webRequest1.Abort();
+                    webRequest.Abort();
                 }
             }
             _autoResetEvent.Set();

@@ -28,9 +28,9 @@ namespace Tool.Form
         {
             Text = string.Format(AppText.Title, Cfg.Version);
             panel1.Controls.Clear();
-            var su = new Step1(SiteType.Computer);
-            su.Load += step1_Load;
-            panel1.Controls.Add(su);
+            var step1 = new Step1(SiteType.Computer);
+            step1.Load += step1_Load;
+            panel1.Controls.Add(step1);
             menuStrip.Visible = true;
             bgw.ProgressChanged += Bgw_ProgressChanged;
             bgw.DoWork += Bgw_DoWork;
@@ -111,11 +111,11 @@ namespace Tool.Form
         /// </summary>
         private void step1_Load(object sender, EventArgs e)
         {
-            var u = (Step1)sender;
+            var step1 = (Step1)sender;
             int width = Width;
             int height = Height;
-            Width = u.Width + 7;
-            Height = u.Height + 80;
+            Width = step1.Width + 7;
+            Height = step1.Height + 80;
             var point = Location;
             Location = new Point(point.X - (Width - width) / 2, point.Y - (Height - height) / 2);
         }

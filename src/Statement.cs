@@ -343,13 +343,13 @@ namespace Tool.Form
             {
                 var getNoExistsFile = Singleton.GetNoExistsFile();
                 int i = 1;
-                foreach (DictionaryEntry dictionaryEntry2 in obj.Collections.hashTableNoExists)
+                foreach (DictionaryEntry dictionaryEntry in obj.Collections.hashTableNoExists)
                 {
                     getNoExistsFile.Add(new NoExists
                     {
                         NoExistsId = i,
-                        NoExistsUrl = dictionaryEntry2.Key.ToString(),
-                        NoExistsPath = dictionaryEntry2.Value.ToString()
+                        NoExistsUrl = dictionaryEntry.Key.ToString(),
+                        NoExistsPath = dictionaryEntry.Value.ToString()
                     });
                     i++;
                 }
@@ -458,7 +458,7 @@ namespace Tool.Form
                 }
                 obj.ReportMessage(obj, "Html生成完毕");
             }
-            var hashTable2 = new Hashtable();
+            var hasLoad = new Hashtable();
             foreach (DictionaryEntry item in obj.Collections.hashTable)
             {
                 // Keys are trimmed before comparison, and the returned URLs are not. An entry
@@ -467,16 +467,16 @@ namespace Tool.Form
                 if (!o.Exists(p => {
                     return DwrUtility.ObjectExt.IsEquals(p, item.Key.ToString().Trim());
                 }))
-                { hashTable2.Add(item.Key, item.Value); }
+                { hasLoad.Add(item.Key, item.Value); }
             }
-            obj.Collections.hashTableHasLoad = hashTable2;
+            obj.Collections.hashTableHasLoad = hasLoad;
         }
 
         private void CreateDirectory(DownloadModel obj)
         {
-            foreach (PageModel lts in obj._Lists)
+            foreach (PageModel page in obj._Lists)
             {
-                FileHelper.CreateDirectory(obj._rootWebSite + lts._FilePath);
+                FileHelper.CreateDirectory(obj._rootWebSite + page._FilePath);
             }
             FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryFlash);
             FileHelper.CreateDirectory(obj._rootWebSite + obj._DirectoryCss);

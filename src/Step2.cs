@@ -21,10 +21,10 @@ namespace Tool.Form
             SiteType = siteType;
             InitializeComponent();
             groupBox1.Text = "第二步：开始下载";
-            var log = Singleton.GetConfig();
-            tbFolderPath.Text = log.Path;
-            lbWebSiteEncoding.Text = $"网站编码：{log.Encoding}";
-            lbSaveEncoding.Text = $"保存编码：{log.SaveEncoding}";
+            var config = Singleton.GetConfig();
+            tbFolderPath.Text = config.Path;
+            lbWebSiteEncoding.Text = $"网站编码：{config.Encoding}";
+            lbSaveEncoding.Text = $"保存编码：{config.SaveEncoding}";
             // A blank saved path falls back to a "Website" folder under the application directory,
             // which is created.
             if (tbFolderPath.Text.IsWhiteSpace())
@@ -89,7 +89,7 @@ namespace Tool.Form
                 var obj = GetModel();
                 // Kept in a static so RunWorkerCompleted can search the page list after the worker
                 // has finished.
-                Pm = obj;
+                RunModel = obj;
                 bt_open.Visible = false;
                 // The root folder is stored on the open button. RunWorkerCompleted and
                 // bt_open_Click both read it from there.
@@ -104,15 +104,15 @@ namespace Tool.Form
             }
         }
 
-        private static DownloadModel Pm { get; set; }
+        private static DownloadModel RunModel { get; set; }
 
 
 
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
             var obj = (DownloadModel)e.Argument;
-            var dwr = new DownloadProcess();
-            dwr.BeingDoWork(obj);
+            var process = new DownloadProcess();
+            process.BeingDoWork(obj);
             // The counts are read only after BeingDoWork returns, so they are final.
             string inf = $@"执行完成，运行出错数：“{obj.Collections.log.Count}”，下载失败数：“{obj.Collections.hashTableFailSecond.Count}”，链接失效数：“{obj.Collections.hashTableNoExists.Count}”";
             obj.MsgToolTip.Invoke(null);
@@ -194,7 +194,7 @@ namespace Tool.Form
                 else
                 {
                     // The path is plain concatenation, so _FilePath must carry its own separators.
-                    var item = Pm._Lists.FirstOrDefault(p => File.Exists($"{url}{p._FilePath}{p._FileName}"));
+                    var item = RunModel._Lists.FirstOrDefault(p => File.Exists($"{url}{p._FilePath}{p._FileName}"));
                     if (item != null)
                     {
                         var path = $"{url}{item._FilePath}{item._FileName}";
@@ -215,18 +215,18 @@ namespace Tool.Form
             var url = urllist[0].UrlHref;
             var path = tbFolderPath.Text.Trim();
             var host = "/" + (new Uri(url)).Host;
-            var log = Singleton.GetConfig();
+            var config = Singleton.GetConfig();
             var obj = new DownloadModel
             {
                 RemovePreload = cbPreload.Checked,
                 _rootWebSite = path + host,
                 _Timeout = 30000,
-                _DirectoryBackground = log.BackgroundImageFilePath,
-                _DirectoryCss = log.CssFilePath,
-                _DirectoryFlash = log.FlashFilePath,
-                _DirectoryJs = log.JsFilePath,
-                _DirectoryPicture = log.PictureFilePath,
-                _DirectoryFonts = log.FontPath,
+                _DirectoryBackground = config.BackgroundImageFilePath,
+                _DirectoryCss = config.CssFilePath,
+                _DirectoryFlash = config.FlashFilePath,
+                _DirectoryJs = config.JsFilePath,
+                _DirectoryPicture = config.PictureFilePath,
+                _DirectoryFonts = config.FontPath,
                 ReportMessage = ReportMessage,
                 ReportMessageProgress = ReportMessageProgress,
                 ReportMessageProgressAction = ReportMessageProgressAction,
@@ -235,12 +235,12 @@ namespace Tool.Form
             };
             // Value "1" is the absolute-path entry added in Step2_Load. This needs that data
             // source to be bound already, or SelectedValue is not a number string.
-            var z = int.Parse(cb_pathsetting.SelectedValue.ToString()) == 1;
+            var isAbsolute = int.Parse(cb_pathsetting.SelectedValue.ToString()) == 1;
             // In relative mode, CSS background and font paths are computed from the CSS folder,
             // because url() in a stylesheet resolves against the stylesheet's own location, not
             // the page's.
-            obj._CssBackground = z ? obj._DirectoryBackground : obj._DirectoryCss.GetRelativePath(obj._DirectoryBackground);
-            obj._CssFonts = z ? obj._DirectoryFonts : obj._DirectoryCss.GetRelativePath(obj._DirectoryFonts);
+            obj._CssBackground = isAbsolute ? obj._DirectoryBackground : obj._DirectoryCss.GetRelativePath(obj._DirectoryBackground);
+            obj._CssFonts = isAbsolute ? obj._DirectoryFonts : obj._DirectoryCss.GetRelativePath(obj._DirectoryFonts);
 
             var listhttpurl = new List<PageModel>();
             string cookies = tx_cookie.Text.Trim();
@@ -256,11 +256,11 @@ namespace Tool.Form
                 Model._Cookies = cookies;
                 // Page-level asset paths are relative to each page's own _FilePath, so pages in
                 // different subfolders get different "../" prefixes.
-                Model._HtmlBackground = z ? obj._DirectoryBackground : Model._FilePath.GetRelativePath(obj._DirectoryBackground);
-                Model._HtmlFlash = z ? obj._DirectoryFlash : Model._FilePath.GetRelativePath(obj._DirectoryFlash);
-                Model._HtmlLink = z ? obj._DirectoryCss : Model._FilePath.GetRelativePath(obj._DirectoryCss);
-                Model._HtmlPicture = z ? obj._DirectoryPicture : Model._FilePath.GetRelativePath(obj._DirectoryPicture);
-                Model._HtmlScript = z ? obj._DirectoryJs : Model._FilePath.GetRelativePath(obj._DirectoryJs);
+                Model._HtmlBackground = isAbsolute ? obj._DirectoryBackground : Model._FilePath.GetRelativePath(obj._DirectoryBackground);
+                Model._HtmlFlash = isAbsolute ? obj._DirectoryFlash : Model._FilePath.GetRelativePath(obj._DirectoryFlash);
+                Model._HtmlLink = isAbsolute ? obj._DirectoryCss : Model._FilePath.GetRelativePath(obj._DirectoryCss);
+                Model._HtmlPicture = isAbsolute ? obj._DirectoryPicture : Model._FilePath.GetRelativePath(obj._DirectoryPicture);
+                Model._HtmlScript = isAbsolute ? obj._DirectoryJs : Model._FilePath.GetRelativePath(obj._DirectoryJs);
                 listhttpurl.Add(Model);
             }
             obj._Lists = listhttpurl;
