@@ -116,7 +116,7 @@ namespace Tool.Form
                     return;
                 }
                 this.Total = Data.Count;
-                this.DownNumber = this.Reported = (this.Success = (this.Fail = 0));
+                this.DownNumber = this.Reported = this.Success = this.Fail = 0;
                 List<RedownModel> list = new List<RedownModel>();
                 foreach (var current in Data)
                 {
@@ -133,7 +133,7 @@ namespace Tool.Form
                 }
                 catch (Exception ex)
                 {
-                    this.lb_msg.Text = ex.Message.ToString();
+                    this.lb_msg.Text = ex.Message;
                 }
                 return;
             }

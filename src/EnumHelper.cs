@@ -10,7 +10,7 @@ namespace Tool.Form
 
         public static List<ListItem> EnumToListItem<TEnum>()
         {
-            return (EnumToListItem<TEnum>(EnumText.Name));
+            return EnumToListItem<TEnum>(EnumText.Name);
         }
 
         public static List<ListItem> EnumToListItem<TEnum>(EnumText name)
@@ -47,7 +47,7 @@ namespace Tool.Form
             {
                 throw new ArgumentException("不是枚举类型");
             }
-            string key = Enum.GetName(type, Convert.ToInt32(value));
+            string key = Enum.GetName(type, value);
             if (key == null)
             {
                 return string.Empty;

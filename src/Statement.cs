@@ -548,77 +548,33 @@ namespace Tool.Form
             {
                 return null;
             }
-            byte[] array = new byte[]
-            {
-                239,
-                187,
-                191
-            };
-            if (bt.Length >= 3 && bt[0] == array[0] && bt[1] == array[1] && bt[2] == array[2])
+            if (bt.Length >= 3 && bt[0] == 0xEF && bt[1] == 0xBB && bt[2] == 0xBF)
             {
                 return "utf-8";
             }
-            byte[] array2 = new byte[]
-            {
-                0,
-                0,
-                254,
-                byte.MaxValue
-            };
-            if (bt.Length >= 4 && bt[0] == array2[0] && bt[1] == array2[1] && bt[2] == array2[2] && bt[3] == array2[3])
+            if (bt.Length >= 4 && bt[0] == 0x00 && bt[1] == 0x00 && bt[2] == 0xFE && bt[3] == 0xFF)
             {
                 return "utf-32";
             }
-            byte[] array3 = new byte[]
-            {
-                byte.MaxValue,
-                254,
-                0,
-                0
-            };
-            if (bt.Length >= 4 && bt[0] == array3[0] && bt[1] == array3[1] && bt[2] == array3[2] && bt[3] == array3[3])
+            if (bt.Length >= 4 && bt[0] == 0xFF && bt[1] == 0xFE && bt[2] == 0x00 && bt[3] == 0x00)
             {
                 return "utf-32";
             }
-            byte[] array4 = new byte[]
-            {
-                0,
-                0,
-                byte.MaxValue,
-                254
-            };
-            if (bt.Length >= 4 && bt[0] == array4[0] && bt[1] == array4[1] && bt[2] == array4[2] && bt[3] == array4[3])
+            if (bt.Length >= 4 && bt[0] == 0x00 && bt[1] == 0x00 && bt[2] == 0xFF && bt[3] == 0xFE)
             {
                 return "utf-32";
             }
             // The four-byte prefixes are tested before the two-byte ones. A buffer starting with a
             // four-byte prefix also starts with a two-byte prefix and must yield "utf-32".
-            byte[] array5 = new byte[]
-            {
-                254,
-                byte.MaxValue,
-                0,
-                0
-            };
-            if (bt.Length >= 4 && bt[0] == array5[0] && bt[1] == array5[1] && bt[2] == array5[2] && bt[3] == array5[3])
+            if (bt.Length >= 4 && bt[0] == 0xFE && bt[1] == 0xFF && bt[2] == 0x00 && bt[3] == 0x00)
             {
                 return "utf-32";
             }
-            byte[] array6 = new byte[]
-            {
-                254,
-                byte.MaxValue
-            };
-            if (bt.Length >= 2 && bt[0] == array6[0] && bt[1] == array6[1])
+            if (bt.Length >= 2 && bt[0] == 0xFE && bt[1] == 0xFF)
             {
                 return "utf-16";
             }
-            byte[] array7 = new byte[]
-            {
-                byte.MaxValue,
-                254
-            };
-            if (bt.Length >= 2 && bt[0] == array7[0] && bt[1] == array7[1])
+            if (bt.Length >= 2 && bt[0] == 0xFF && bt[1] == 0xFE)
             {
                 return "utf-16";
             }

@@ -27,7 +27,7 @@ namespace Tool.Tests
                 Singleton.GetNoExistsFile().Clear();
                 // As DownloadProcess.AddRecord hands them on.
                 Singleton.GetDownFailFile().Add(new LoadFail { FailId = 1, FailUrl = site.Root + "late.png", FailPath = path.Replace("/", "\\") });
-                Singleton.GetLog().Add(new LogRecord { LogId = 1, LogCategoryId = 3, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
+                Singleton.GetLog().Add(new LogRecord { LogId = 1, LogCategoryId = (int)ErrorCategory.ConvertURIFail, LogCategoryName = "转URI失败", LogMessage = "转URI地址失败：http://127.0.0.1:99999/a.png" });
                 Singleton.GetNoExistsFile().Add(new NoExists { NoExistsId = 1, NoExistsUrl = site.Root + "gone.png", NoExistsPath = "/save/gone.png" });
 
                 Ui.Run(() =>
