@@ -18,7 +18,7 @@ namespace Tool.Form
         /// <summary>
         /// True when the name holds none of those characters.
         /// </summary>
-        public static bool InvalidFileNameChars(string name)
+        public static bool IsValidFileNameChars(string name)
         {
             return name.IndexOfAny(InvalidChars) < 0;
         }

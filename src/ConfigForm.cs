@@ -147,9 +147,9 @@ namespace Tool.Form
         }
         private bool CheckFilePathIsTrue(TextBox tb, string msg)
         {
-            // A true result from Utility.InvalidPath counts as a pass. The message clears so
+            // A true result from Utility.IsValidPath counts as a pass. The message clears so
             // earlier errors vanish as checks proceed.
-            if (Utility.InvalidPath(tb.Text.Trim()))
+            if (Utility.IsValidPath(tb.Text.Trim()))
             {
                 this.lb_msg.Text = "";
                 return true;

@@ -425,7 +425,7 @@ namespace Tool.Form
                 this.tb_dir.Focus();
                 msg("请输入目录", false);
             }
-            else if (!Utility.InvalidPath(dir))
+            else if (!Utility.IsValidPath(dir))
             {
                 this.tb_dir.Select();
                 msg("输入目录不正确,格式以“/”开头或结尾，如：“/”或“/DirName/”", false);
@@ -436,7 +436,7 @@ namespace Tool.Form
 
         /// <summary>
         /// Reads the folder from tb_dir itself rather than taking it as a parameter. The name needs
-        /// at least one dot, must pass Utility.InvalidFileName, and must be unique within that
+        /// at least one dot, must pass Utility.IsValidFileName, and must be unique within that
         /// folder.
         /// </summary>
         private bool CheckFileName(string filename, Action<string, bool> msg)
@@ -452,7 +452,7 @@ namespace Tool.Form
                 this.tb_filename.Focus();
                 msg("请输入文件名", false);
             }
-            else if (new Regex(@"^.*\..*$").Match(filename).Length <= 0 || !Utility.InvalidFileName(filename))
+            else if (new Regex(@"^.*\..*$").Match(filename).Length <= 0 || !Utility.IsValidFileName(filename))
             {
                 this.tb_filename.Select();
                 msg("输入文件名不正确,格式如：“FileName.html”", false);

@@ -210,7 +210,7 @@ namespace Tool.Form
         /// <summary>
         /// 检测目录是否合法
         /// </summary>
-        public static bool InvalidPath(String path)
+        public static bool IsValidPath(String path)
         {
             String regstr1 = @"^/$|^/(.+)/$";
             Regex regex1 = new Regex(regstr1, RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -224,7 +224,7 @@ namespace Tool.Form
                 bool flag = true;
                 for (int i = 1; i < paths.Length - 1; i++)
                 {
-                    if (paths[i].Trim() == "" || !CheckHelper.InvalidFileNameChars(paths[i].Trim()))
+                    if (paths[i].Trim() == "" || !CheckHelper.IsValidFileNameChars(paths[i].Trim()))
                     {
                         flag = false;
                         break;
@@ -239,9 +239,9 @@ namespace Tool.Form
         }
 
 
-        public static bool InvalidFileName(String filename)
+        public static bool IsValidFileName(String filename)
         {
-            return filename != "" && CheckHelper.InvalidFileNameChars(filename);
+            return filename != "" && CheckHelper.IsValidFileNameChars(filename);
         }
 
         /// <summary>
