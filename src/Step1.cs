@@ -705,7 +705,9 @@ namespace Tool.Form
             this.groupBox1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gv_list)).BeginInit();
             this.SuspendLayout();
+            // 
             // groupBox1
+            // 
             this.groupBox1.Controls.Add(this.lb_datamsg);
             this.groupBox1.Controls.Add(this.lb_msg);
             this.groupBox1.Controls.Add(this.bt_next);
@@ -724,20 +726,26 @@ namespace Tool.Form
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "第一步：添加网址";
+            // 
             // lb_datamsg
+            // 
             this.lb_datamsg.AutoSize = true;
             this.lb_datamsg.Location = new System.Drawing.Point(7, 340);
             this.lb_datamsg.Name = "lb_datamsg";
             this.lb_datamsg.Size = new System.Drawing.Size(0, 12);
             this.lb_datamsg.TabIndex = 8;
+            // 
             // lb_msg
+            // 
             this.lb_msg.AutoSize = true;
             this.lb_msg.ForeColor = System.Drawing.Color.Red;
             this.lb_msg.Location = new System.Drawing.Point(80, 88);
             this.lb_msg.Name = "lb_msg";
             this.lb_msg.Size = new System.Drawing.Size(0, 12);
             this.lb_msg.TabIndex = 7;
+            // 
             // bt_next
+            // 
             this.bt_next.Location = new System.Drawing.Point(468, 365);
             this.bt_next.Name = "bt_next";
             this.bt_next.Size = new System.Drawing.Size(140, 23);
@@ -745,7 +753,9 @@ namespace Tool.Form
             this.bt_next.Text = "转到下一步";
             this.bt_next.UseVisualStyleBackColor = true;
             this.bt_next.Click += new System.EventHandler(this.bt_next_Click);
+            // 
             // bt_clear
+            // 
             this.bt_clear.Location = new System.Drawing.Point(23, 365);
             this.bt_clear.Name = "bt_clear";
             this.bt_clear.Size = new System.Drawing.Size(140, 23);
@@ -753,7 +763,9 @@ namespace Tool.Form
             this.bt_clear.Text = "清空网址";
             this.bt_clear.UseVisualStyleBackColor = true;
             this.bt_clear.Click += new System.EventHandler(this.bt_clear_Click);
+            // 
             // bt_save
+            // 
             this.bt_save.Location = new System.Drawing.Point(523, 60);
             this.bt_save.Name = "bt_save";
             this.bt_save.Size = new System.Drawing.Size(75, 23);
@@ -761,7 +773,9 @@ namespace Tool.Form
             this.bt_save.Text = "添加";
             this.bt_save.UseVisualStyleBackColor = true;
             this.bt_save.Click += new System.EventHandler(this.bt_save_Click);
+            // 
             // tb_filename
+            // 
             this.tb_filename.Location = new System.Drawing.Point(337, 60);
             this.tb_filename.Name = "tb_filename";
             this.tb_filename.Size = new System.Drawing.Size(180, 21);
@@ -769,28 +783,36 @@ namespace Tool.Form
             this.tb_filename.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_filename_KeyDown);
             this.tb_filename.Leave += new System.EventHandler(this.tb_filename_Leave);
             this.tb_filename.MouseHover += new System.EventHandler(this.tb_filename_MouseHover);
+            // 
             // tb_dir
+            // 
             this.tb_dir.Location = new System.Drawing.Point(80, 60);
             this.tb_dir.Name = "tb_dir";
             this.tb_dir.Size = new System.Drawing.Size(180, 21);
             this.tb_dir.TabIndex = 2;
             this.tb_dir.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_dir_KeyDown);
             this.tb_dir.MouseHover += new System.EventHandler(this.tb_dir_MouseHover);
+            // 
             // label3
+            // 
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(266, 67);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(65, 12);
             this.label3.TabIndex = 3;
             this.label3.Text = "文件名称：";
+            // 
             // label2
+            // 
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(9, 67);
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(65, 12);
             this.label2.TabIndex = 3;
             this.label2.Text = "相对路径：";
+            // 
             // tb_url
+            // 
             this.tb_url.Location = new System.Drawing.Point(80, 33);
             this.tb_url.Name = "tb_url";
             this.tb_url.Size = new System.Drawing.Size(518, 21);
@@ -798,14 +820,18 @@ namespace Tool.Form
             this.tb_url.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_url_KeyDown);
             this.tb_url.Leave += new System.EventHandler(this.tb_url_Leave);
             this.tb_url.MouseHover += new System.EventHandler(this.tb_url_MouseHover);
+            // 
             // label1
+            // 
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(9, 36);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(65, 12);
             this.label1.TabIndex = 1;
             this.label1.Text = "输入网址：";
+            // 
             // gv_list
+            // 
             this.gv_list.AllowUserToAddRows = false;
             this.gv_list.BackgroundColor = System.Drawing.Color.White;
             this.gv_list.BorderStyle = System.Windows.Forms.BorderStyle.None;
@@ -831,30 +857,40 @@ namespace Tool.Form
             this.gv_list.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gv_list_CellDoubleClick);
             this.gv_list.MouseDown += new System.Windows.Forms.MouseEventHandler(this.gv_list_MouseDown);
             this.gv_list.MouseHover += new System.EventHandler(this.gv_list_MouseHover);
+            // 
             // ID
+            // 
             this.ID.DataPropertyName = "UrlId";
             this.ID.HeaderText = "ID";
             this.ID.Name = "ID";
             this.ID.ReadOnly = true;
             this.ID.Visible = false;
+            // 
             // UrlHref
+            // 
             this.UrlHref.DataPropertyName = "UrlHref";
             this.UrlHref.HeaderText = "网址";
             this.UrlHref.MinimumWidth = 100;
             this.UrlHref.Name = "UrlHref";
             this.UrlHref.ReadOnly = true;
             this.UrlHref.Width = 402;
+            // 
             // UrlFilePath
+            // 
             this.UrlFilePath.DataPropertyName = "UrlFilePath";
             this.UrlFilePath.HeaderText = "文件目录";
             this.UrlFilePath.Name = "UrlFilePath";
             this.UrlFilePath.ReadOnly = true;
+            // 
             // UrlFileName
+            // 
             this.UrlFileName.DataPropertyName = "UrlFileName";
             this.UrlFileName.HeaderText = "文件名称";
             this.UrlFileName.Name = "UrlFileName";
             this.UrlFileName.ReadOnly = true;
+            // 
             // Step1
+            // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBox1);
